@@ -1,0 +1,12 @@
+namespace DradaRex.Core
+{
+    /// <summary>
+    /// Order execution modes.
+    /// </summary>
+    public enum ExecutionType
+    {
+        Request,
+        Instant,
+        Market,
+    }
+}

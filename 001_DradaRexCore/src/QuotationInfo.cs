@@ -1,0 +1,113 @@
+using System;
+
+namespace DradaRex.Core
+{
+    /// <summary>
+    /// Price bar for one history period; prices are kept as decimal and only converted to double
+    /// when read.
+    /// </summary>
+    public class QuotationInfo
+    {
+        private decimal _open;
+        private decimal _high;
+        private decimal _low;
+        private decimal _close;
+        private long _volume;
+        private DateTime _time;
+
+        public QuotationInfo(decimal open, decimal high, decimal low, decimal close, long volume, DateTime time)
+        {
+            _open = open;
+            _high = high;
+            _low = low;
+            _close = close;
+            _volume = volume;
+            _time = time;
+        }
+
+        public double Open { get { return (double)_open; } }
+
+        public double High { get { return (double)_high; } }
+
+        public double Low { get { return (double)_low; } }
+
+        public double Close { get { return (double)_close; } }
+
+        public long Volume { get { return _volume; } }
+
+        public DateTime Time { get { return _time; } }
+
+        /// <summary>
+        /// Moves the bar time up to the end of its period, for example 10:07:30 on M5 becomes 10:10
+        /// and 10:05:00 stays. Seconds are dropped in every case.
+        /// </summary>
+        public void RoundTime(HistoryPeriod period)
+        {
+            switch (period)
+            {
+                case HistoryPeriod.M1:
+                {
+                    // Any nonzero second rounds up to the next minute; minute 59 becomes 60, which
+                    // AddMinutes carries into the next hour.
+                    var tick = _time.Second == 0 ? _time.Minute : _time.Minute + 1;
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    break;
+                }
+                case HistoryPeriod.M5:
+                {
+                    var ost = _time.Minute % 5;
+                    // Adds the distance to the next multiple, so minute 57 gives 60 and the time
+                    // rolls into the next hour.
+                    var tick = _time.Minute + (ost == 0 ? 0 : (5 - ost));
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    break;
+                }
+                case HistoryPeriod.M10:
+                {
+                    var ost = _time.Minute % 10;
+                    var tick = _time.Minute + (ost == 0 ? 0 : (10 - ost));
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    break;
+                }
+                case HistoryPeriod.M15:
+                {
+                    var ost = _time.Minute % 15;
+                    var tick = _time.Minute + (ost == 0 ? 0 : (15 - ost));
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    break;
+                }
+                case HistoryPeriod.M30:
+                {
+                    var ost = _time.Minute % 30;
+                    var tick = _time.Minute + (ost == 0 ? 0 : (30 - ost));
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    break;
+                }
+                // H2 and H4 round only to the next whole hour, not to a 2 or 4 hour boundary.
+                case HistoryPeriod.H1:
+                case HistoryPeriod.H2:
+                case HistoryPeriod.H4:
+                {
+                    // Hour 23 with nonzero minutes gives 24, and AddHours rolls the time into the
+                    // next day.
+                    var tick = _time.Minute == 0 ? _time.Hour : _time.Hour + 1;
+                    _time = _time.Date.AddHours(tick);
+                    break;
+                }
+                // Daily, weekly and monthly bars are truncated to midnight rather than rounded up.
+                case HistoryPeriod.D1:
+                case HistoryPeriod.W1:
+                case HistoryPeriod.MN:
+                {
+                    _time = _time.Date;
+                    break;
+                }
+            }
+        }
+
+        public override string ToString()
+        {
+            return string.Format("{0}  o:{1} h:{2} l:{3} c:{4}", _time.ToString("yyyy.MM.dd HH:mm:ss"), _open, _high, _low, _close);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DradaRex.Net.Tcp
+{
+    internal class LoginInfo
+    {
+        public string Login;
+        public string Password;
+    }
+}

@@ -1,0 +1,12 @@
+namespace DradaRex.Terminal.Model
+{
+	/// <summary>
+	/// How chart bars are drawn.
+	/// </summary>
+	public enum ChartType
+	{
+		Ohlc,
+		Candlestick,
+		FilledCandlestick
+	}
+}

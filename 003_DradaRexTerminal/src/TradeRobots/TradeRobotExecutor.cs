@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using DradaRex.TradeRobots.Api;
+using DradaRex.Terminal.Model;
+using DradaRex.Core;
+
+namespace DradaRex.Terminal.TradeRobots
+{
+    /// <summary>
+    /// Runs one robot or indicator on its own background thread, driven by the latest tick for the
+    /// chart symbol.
+    /// </summary>
+    public class TradeRobotExecutor
+    {
+        private volatile bool _isRunning;
+        private Thread _execThread;
+        private TradeRobotDescription _robotDescription;
+        private TradeRobotContext _context;
+        private TradeRobotHost _robotHost;
+        private TickEventArgs _lastTick;
+        private List<TradeRobotProperty> _robotProperties;
+
+        public TradeRobotExecutor()
+        {
+            _isRunning = false;
+
+            _robotProperties = new List<TradeRobotProperty>();
+        }
+
+        public TradeRobotDescription TradeRobotDescription
+        {
+            get { return _robotDescription; }
+        }
+
+        internal TradeRobotContext Context
+        {
+            get { return _context; }
+        }
+
+        /// <summary>
+        /// Queries the live host when one is loaded. Otherwise returns the values cached by
+        /// SetTradeRobotProperty or by the last Stop.
+        /// </summary>
+        public TradeRobotProperty[] TradeRobotProperies
+        {
+            get
+            {
+                if (_robotHost != null)
+                {
+                    _robotProperties.Clear();
+                    _robotProperties.AddRange(_robotHost.GetTradeRobotProperties());
+                }
+
+                return _robotProperties.ToArray();
+            }
+        }
+
+        public bool IsIndicator
+        {
+            get { return _robotHost.IsIndicator; }
+        }
+
+        public bool IsIndicatorSeparateWindow
+        {
+            get { return _robotHost.IsIndicatorSeparateWindow; }
+        }
+
+        public bool IsRunning
+        {
+            get { return _isRunning; }
+        }
+
+        internal void Initialize(TradeRobotDescription robotDescription)
+        {
+            _robotDescription = robotDescription;
+        }
+
+        internal void Initialize(TradeRobotHost robotHost, TradeRobotContext context)
+        {
+            _context = context;
+            _robotHost = robotHost;
+            _robotDescription = robotHost.TradeRobotDescription;
+            _robotHost.SetTradeRobotContext(context);
+        }
+
+        /// <summary>
+        /// Only the newest tick is processed; ticks that arrive while the robot is running
+        /// overwrite each other and are skipped.
+        /// </summary>
+        private void WorkThread()
+        {
+            while (_isRunning)
+            {
+                if (_lastTick != null)
+                {
+                    double bid = (double)_lastTick.Bid;
+                    double ask = (double)_lastTick.Ask;
+
+                    _lastTick = null;
+
+                    try
+                    {
+                        // Holds the context lock so bar events and view refresh cannot change
+                        // buffers during the run.
+                        lock (_context)
+                        {
+                            DateTime beginTime = DateTime.UtcNow;
+                            _robotHost.TradeRobotStart(bid, ask);
+                            TimeSpan execTimeSpan = DateTime.UtcNow - beginTime;
+
+                            // Records the bars processed so far, so the next run can handle only
+                            // new bars.
+                            _context.BarsCounted = _context.Bars.Length;
+
+                            _context.RefreshViewBuffers();
+                        }
+                    }
+                    catch(Exception ex)
+                    {
+                        _context.Print(ex.ToString());
+                        // Any robot exception ends the loop, so the robot stops and is
+                        // deinitialised.
+                        break;
+                    }
+                }
+                else
+                {
+                    Thread.Sleep(1);
+                }
+            }
+
+            // robot deinit
+
+            _robotHost.TradeRobotDeinit();
+        }
+
+        /// <summary>
+        /// Runs on the trade manager's thread; it only stores the tick for the worker to pick up.
+        /// </summary>
+        void TradeManager_Tick(object sender, TickEventArgs e)
+        {
+            if (e.Symbol != _context.Symbol)
+                return;
+
+            _lastTick = e;
+        }
+
+        public void Start()
+        {
+            if (!_isRunning && _robotHost != null)
+            {
+                // robot init
+
+                _robotHost.TradeRobotInit();
+
+                // View buffers must be built after init, which is where the indicator creates its
+                // buffers.
+                _context.InitViewBuffers();
+
+                // indicator first start
+                if (_robotHost.IsIndicator)
+                    _lastTick = new TickEventArgs(_context.Symbol, 0, 0, DateTime.MinValue);
+
+                // start robot
+
+                _isRunning = true;
+
+                _execThread = new Thread((ThreadStart)WorkThread);
+                _execThread.IsBackground = true;
+                _execThread.Start();
+                TradeManager.Instance.Tick += TradeManager_Tick;
+            }
+        }
+
+        public void Stop()
+        {
+            if (_isRunning)
+            {
+                TradeManager.Instance.Tick -= TradeManager_Tick;
+                _isRunning = false;
+                // Waits for the worker to finish its current run and deinit, so the host is idle
+                // before properties are read back.
+                _execThread.Join();
+                _execThread = null;
+
+                _robotProperties.Clear();
+                _robotProperties.AddRange(_robotHost.GetTradeRobotProperties());
+            }
+        }
+
+        public void UnloadTradeRobot()
+        {
+            if (_robotHost != null)
+            {
+                // Unloading the domain discards the robot assembly; the host must not be used
+                // afterwards.
+                AppDomain.Unload(_robotHost.AppDomain);
+                _robotHost = null;
+            }
+        }
+
+        public void Reinit()
+        {
+            // Recomputes a running indicator from scratch: BarsCounted = 0 makes it process every
+            // bar.
+            if (_isRunning && _robotHost.IsIndicator)
+            {
+                try
+                {
+                    lock (_context)
+                    {
+                        // robot init
+                        _robotHost.TradeRobotInit();
+
+                        _context.InitViewBuffers();
+
+                        _context.BarsCounted = 0;
+                        _robotHost.TradeRobotStart(0, 0);
+
+                        _context.BarsCounted = _context.Bars.Length;
+
+                        _context.RefreshViewBuffers();
+                    }
+                }
+                catch(Exception ex) 
+                {
+                    _context.Print(ex.ToString());
+                }
+            }
+        }
+
+        public void SetTradeRobotProperties(TradeRobotProperty[] robotProperties)
+        {
+            foreach (TradeRobotProperty property in robotProperties)
+            {
+                SetTradeRobotProperty(property);
+            }
+        }
+
+        public void SetTradeRobotProperty(TradeRobotProperty property)
+        {
+            if (_robotHost != null)
+            {
+                _robotHost.SetTradeRobotProperty(property.Name, property.Value);
+            }
+            else
+            {
+                int index = _robotProperties.FindIndex(delegate(TradeRobotProperty p) { return p.Name == property.Name; });
+
+                if (index < 0)
+                    _robotProperties.Add(property);
+                else
+                    _robotProperties[index] = property;
+            }
+        }
+    }
+}
