@@ -53,9 +53,9 @@ namespace DradaRex.Core
                 if (ts.Hours > 0)
                     return ts.ToString(@"h' h 'mm' min'");
 
-                // Strictly greater than one, so a period of exactly one minute fails here and
-                // falls through to the seconds checks.
-                if (ts.Minutes > 1)
+                // Longer than one minute, so a period of exactly one minute fails here and falls
+                // through to the seconds checks.
+                if (ts.TotalSeconds > 60)
                     return ts.ToString(@"mm' min'");
 
                 // Exactly 60 seconds lands here with Seconds equal to zero, so it is labelled "60

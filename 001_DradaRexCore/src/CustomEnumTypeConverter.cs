@@ -19,22 +19,16 @@ namespace DradaRex.Core
         /// </summary>
         private static readonly Dictionary<T, DisplayAttribute> _toStringLocalized = new Dictionary<T, DisplayAttribute>();
 
-        static bool _isInitialized;
-
         /// <summary>
-        /// The cache is filled by the first instance created for a given T. Until then
-        /// GetDescription finds it empty and falls back to ToString.
+        /// The cache is filled once per T before the first use of the type, so the static
+        /// GetDescription works without a converter instance.
         /// </summary>
-        public CustomEnumTypeConverter()
+        static CustomEnumTypeConverter()
         {
-            if (!_isInitialized)
-            {
-                this.Initialize();
-                _isInitialized = true;
-            }
+            Initialize();
         }
 
-        protected void Initialize()
+        protected static void Initialize()
         {
             foreach (FieldInfo fieldInfo in typeof(T).GetFields(BindingFlags.Static | BindingFlags.Public))
             {

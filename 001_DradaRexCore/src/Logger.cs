@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Windows.Threading;
 
 namespace DradaRex.Core
 {
@@ -9,6 +10,11 @@ namespace DradaRex.Core
     public static class Logger
     {
         private static LogItemsCollection logItems = new LogItemsCollection();
+
+        /// <summary>
+        /// The dispatcher of the thread that first uses the logger; views bind LogItems there.
+        /// </summary>
+        private static Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
 
         public static LogItemsCollection LogItems
         {
@@ -26,6 +32,12 @@ namespace DradaRex.Core
         {
             string ts = dt.ToString("yyyy.MM.dd HH:mm:ss.fff");
             Trace.WriteLine(type.ToString().Substring(0, 1) + "  " + ts + "  " + message);
+
+            LogItem item = new LogItem(dt, type, method, message);
+            if (dispatcher.CheckAccess())
+                logItems.Add(item);
+            else
+                dispatcher.BeginInvoke(new Action(() => logItems.Add(item)));
         }
 
         /// <summary>
@@ -74,7 +86,7 @@ namespace DradaRex.Core
         public static void WriteDebug(string message)
         {
 #if DEBUG
-            Write(LogItemType.Information, message);
+            Write(LogItemType.Debug, message);
 #endif
         }
     }

@@ -18,5 +18,7 @@ namespace DradaRex.TradeRobots.Api
         /// </summary>
         UP,
         DOWN,
+        BuyStopLimit,	//Buy stop limit pending position, 
+        SellStopLimit,	//Sell stop limit pending position.
     }
 }

@@ -1,0 +1,10 @@
+namespace DradaRex.Core
+{
+    /// <summary>
+    /// Trade mode of an instrument.
+    /// </summary>
+    public enum InstrumentTradeMode
+    {
+        FullAccess = 0
+    }
+}
