@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DradaRex.Core;
 
 namespace DradaRex.Terminal.Model
@@ -222,6 +223,13 @@ namespace DradaRex.Terminal.Model
             // Floating profit is equity less the deposited balance and the credit. For example,
             // equity 1100, balance 1000 and credit 50 give 50.
             get { return _equity - _balance - _credit; }
+        }
+        /// <summary>
+        /// Wallets of this account. No server response carries them, so this stays null.
+        /// </summary>
+        public IEnumerable<WalletInfo> Wallets
+        {
+            get;
         }
 
 

@@ -17,7 +17,7 @@ namespace DradaRex.Terminal.Model
 
             // An active position shows the live symbol price; a closed one freezes at its close
             // price. The cast throws if the symbol is not a BinarySymbol.
-            if (_positionInfo.Status == BinaryPositionStatus.Active)
+            if (_positionInfo.Status == BinaryPositionStatus.LIVE)
                 CurrentPrice = ((BinarySymbol)symbol).Price;
             else
                 CurrentPrice = positionInfo.ClosePrice;
@@ -129,11 +129,11 @@ namespace DradaRex.Terminal.Model
 
         public override void UpdatePrice(decimal bid, decimal ask)
         {
-            if (Status == BinaryPositionStatus.Active)
+            if (Status == BinaryPositionStatus.LIVE)
             {
                 // Calls are marked at the bid and puts at the ask; price ticks are ignored once
                 // the position is no longer active.
-                CurrentPrice = _positionInfo.Command == TradeCommand.BinaryCallPosition ? bid : ask;
+                CurrentPrice = _positionInfo.Command == TradeCommand.BinaryBuy ? bid : ask;
                 OnPropertyChanged("CurrentPrice");
             }
         }
@@ -142,7 +142,7 @@ namespace DradaRex.Terminal.Model
         {
             _positionInfo = positionInfo;
 
-            if (_positionInfo.Status != BinaryPositionStatus.Active)
+            if (_positionInfo.Status != BinaryPositionStatus.LIVE)
             {
                 // A position that is no longer active takes its close price as its final current
                 // price.

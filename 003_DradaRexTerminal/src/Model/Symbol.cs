@@ -1,6 +1,5 @@
 using System;
 using DradaRex.Core;
-using WPFLocalizeExtension.Engine;
 
 namespace DradaRex.Terminal.Model
 {

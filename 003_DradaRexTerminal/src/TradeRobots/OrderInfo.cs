@@ -65,7 +65,7 @@ namespace DradaRex.Terminal.TradeRobots
                 {
                     BinaryPosition d = _tradeItem as BinaryPosition;
 
-                    if (d.Status != Core.BinaryPositionStatus.Opened)
+                    if (d.Status != Core.BinaryPositionStatus.LIVE)
                         return (double)(d.Payout - d.Volume);
                 }
                 
