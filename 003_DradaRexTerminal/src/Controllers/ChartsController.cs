@@ -46,7 +46,7 @@ namespace DradaRex.Terminal.Controllers
                 ContentId = "chart:953D2628-D2E8-485E-9C89-6F96A7953B27",
                 Symbol = "EURUSD",
                 ChartType = ChartType.FilledCandlestick,
-                Period = HistoryPeriod.m5
+                Period = HistoryPeriod.M5
             });
 
             _chartViewModels.Add(new ChartViewModel()
@@ -54,7 +54,7 @@ namespace DradaRex.Terminal.Controllers
                 ContentId = "chart:FBC80548-97C2-4C08-9EB9-94DD59E44496",
                 Symbol = "USDCAD",
                 ChartType = ChartType.FilledCandlestick,
-                Period = HistoryPeriod.m5
+                Period = HistoryPeriod.M5
             });                        
         }
 

@@ -297,7 +297,7 @@ namespace DradaRex.Terminal.TradeRobots
                         return 1440;
                     case HistoryPeriod.W1:
                         return 10080;
-                    case HistoryPeriod.MN1:
+                    case HistoryPeriod.MN:
                         return 43200;
                 }
 

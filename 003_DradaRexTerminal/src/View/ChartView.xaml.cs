@@ -288,8 +288,8 @@ namespace DradaRex.Terminal.View
 		{
 			if (_chartViewModel == null)
 				return;
-			// Linear maps to OHLC bars; every other type gets candlesticks.
-			stockChart.Charts[0].Graphs[0].GraphType = _chartViewModel.ChartType == ChartType.Linear ? GraphType.Ohlc : GraphType.Candlestick;
+			// Ohlc is drawn as OHLC bars; every other type gets candlesticks.
+			stockChart.Charts[0].Graphs[0].GraphType = _chartViewModel.ChartType == ChartType.Ohlc ? GraphType.Ohlc : GraphType.Candlestick;
 			stockChart.Charts[0].Refresh();
 			if (_chartViewModel.ChartType == ChartType.Candlestick)
 			{
@@ -537,7 +537,7 @@ namespace DradaRex.Terminal.View
 				{
 					graph.GraphType = GraphType.Histogram;
 				}
-				if (viewBuffer.BufferStyle == DradaRex.TradeRobots.Api.BufferStyle.Dash)
+				if (viewBuffer.BufferStyle == DradaRex.TradeRobots.Api.BufferStyle.DashLine)
 				{
 					graph.DashArray = new DoubleCollection(new double[] { 5, 5 });
 				}

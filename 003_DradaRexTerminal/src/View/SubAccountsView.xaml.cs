@@ -1,7 +1,6 @@
 using Xceed.Wpf.Toolkit;
 using DradaRex.Core;
 using DradaRex.Terminal.Model;
-using DradaRex.Terminal.Views;
 using DradaRex.Terminal.Windows;
 using System;
 using System.Windows;

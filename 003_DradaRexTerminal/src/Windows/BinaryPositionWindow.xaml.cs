@@ -167,15 +167,15 @@ namespace DradaRex.Terminal.Windows
 
                 if (error == null)
                 {
-                    if (instrument.EnabledCommands.Contains(TradeCommand.CALL))
+                    if (instrument.EnabledCommands.Contains(TradeCommand.BinaryBuy))
                     {
                         comboboxBinaryGameType.Items.Add(BinaryGameType.UpDown);
                     }
-                    if (instrument.EnabledCommands.Contains(TradeCommand.CMD_HIGH2008))
+                    if (instrument.EnabledCommands.Contains(TradeCommand.BinaryBigOpen))
                     {
                         comboboxBinaryGameType.Items.Add(BinaryGameType.BigSmall);
                     }
-                    if (instrument.EnabledCommands.Contains(TradeCommand.CMD_EVEN))
+                    if (instrument.EnabledCommands.Contains(TradeCommand.BinaryEvenOpen))
                     {
                         comboboxBinaryGameType.Items.Add(BinaryGameType.EvenOdd);
                     }
@@ -253,7 +253,7 @@ namespace DradaRex.Terminal.Windows
         {
             if (_position != null)
             {
-                if (_position.Status == BinaryPositionStatus.OPEN)
+                if (_position.Status == BinaryPositionStatus.LIVE)
                 {
 					// ServerTimeDiff moves local time onto the server's clock, so the countdown
 					// and the freeze window are measured against ExpiryTime and OpenTime as the
@@ -276,7 +276,7 @@ namespace DradaRex.Terminal.Windows
                     _refreshTimerUI.Stop();
 
                     Brush color = (_position.Status == BinaryPositionStatus.WIN ? Brushes.Green
-                        : _position.Status == BinaryPositionStatus.LOSE ? Brushes.Red
+                        : _position.Status == BinaryPositionStatus.LOSS ? Brushes.Red
                         : Brushes.Black);
 
                     textblockPayout.Foreground = color;
@@ -349,9 +349,9 @@ namespace DradaRex.Terminal.Windows
         {
             switch (GetCurrentBinaryGameType())
             {
-                case BinaryGameType.UpDown: OpenPosition(TradeCommand.CALL); break;
-                case BinaryGameType.EvenOdd: OpenPosition(TradeCommand.CMD_EVEN); break;
-                case BinaryGameType.BigSmall: OpenPosition(TradeCommand.CMD_HIGH2008); break;
+                case BinaryGameType.UpDown: OpenPosition(TradeCommand.BinaryBuy); break;
+                case BinaryGameType.EvenOdd: OpenPosition(TradeCommand.BinaryEvenOpen); break;
+                case BinaryGameType.BigSmall: OpenPosition(TradeCommand.BinaryBigOpen); break;
             }
         }
 
@@ -359,9 +359,9 @@ namespace DradaRex.Terminal.Windows
         {
             switch (GetCurrentBinaryGameType())
             {
-                case BinaryGameType.UpDown: OpenPosition(TradeCommand.PUT); break;
-                case BinaryGameType.EvenOdd: OpenPosition(TradeCommand.CMD_ODD); break;
-                case BinaryGameType.BigSmall: OpenPosition(TradeCommand.CMD_LOW2008); break;
+                case BinaryGameType.UpDown: OpenPosition(TradeCommand.BinarySell); break;
+                case BinaryGameType.EvenOdd: OpenPosition(TradeCommand.BinaryOddOpen); break;
+                case BinaryGameType.BigSmall: OpenPosition(TradeCommand.BinarySmallOpen); break;
             }
         }
 
@@ -508,7 +508,7 @@ namespace DradaRex.Terminal.Windows
                 buttonClosePosition.Visibility = Visibility.Collapsed;
                 textblockWinLoss.Visibility = Visibility.Collapsed;
             }
-            else if (_position.ManualCloseMode == BinaryPositionManualCloseMode.FixedLoss)
+            else if (_position.ManualCloseMode == BinaryPositionManualCloseMode.Static)
             {
                 buttonClosePosition.Visibility = Visibility.Visible;
                 textblockWinLoss.Visibility = Visibility.Visible;
@@ -521,7 +521,7 @@ namespace DradaRex.Terminal.Windows
                 textblockWinLoss.Text = string.Format("{0}: {1:N2}", Strings.POS_StatusLoss, lossAmount);
                 textblockWinLoss.Foreground = Brushes.Red;
             }
-            else if (_position.ManualCloseMode == BinaryPositionManualCloseMode.TimeDependent)
+            else if (_position.ManualCloseMode == BinaryPositionManualCloseMode.Dynamic)
             {
                 // Lt - elapsed part of the position time
 
@@ -535,7 +535,7 @@ namespace DradaRex.Terminal.Windows
                 bool isWin = false;
                 // Any command other than CALL is judged as a Down position here, including the
                 // Big/Small and Even/Odd commands.
-                if (_position.Command == TradeCommand.CALL)
+                if (_position.Command == TradeCommand.BinaryBuy)
                 {
                     isWin = _currentPrice > _position.OpenPrice;
                 }
@@ -617,15 +617,15 @@ namespace DradaRex.Terminal.Windows
         {
             switch (_position.Command)
             {
-                case TradeCommand.CALL:  // Up
+                case TradeCommand.BinaryBuy:  // Up
                     if (_currentPrice > _position.OpenPrice) return true;  // current price is higher
                     else if (_currentPrice < _position.OpenPrice) return false; // current price is lower
                     else return null;
-                case TradeCommand.PUT:  // Down
+                case TradeCommand.BinarySell:  // Down
                     if (_currentPrice < _position.OpenPrice) return true;  // current price is lower
                     else if (_currentPrice > _position.OpenPrice) return false; // current price is higher
                     else return null;
-                case TradeCommand.CMD_HIGH2008: // Big
+                case TradeCommand.BinaryBigOpen: // Big
                     // For Big/Small and Even/Odd, the result depends only on the current price,
                     // never on OpenPrice. These cases never return null, so some colour is always
                     // shown.
@@ -637,19 +637,19 @@ namespace DradaRex.Terminal.Windows
                     // The (int) cast limits this to prices whose scaled value fits in an int.
                     var lastDigitBig = (valueAndDigitBig - (int)valueAndDigitBig) * 10;
                     return (lastDigitBig >= 5);
-                case TradeCommand.CMD_LOW2008:  // Small
+                case TradeCommand.BinarySmallOpen:  // Small
                     var digiteSmallOpen = (decimal)Math.Pow(10, _symbol.Precision - 1);
                     var valueAntDigitSmall = _currentPrice * digiteSmallOpen;
                     var lastDigitSmall = (valueAntDigitSmall - (int)valueAntDigitSmall) * 10;
                     return (lastDigitSmall < 5);
-                case TradeCommand.CMD_EVEN:  // Even
+                case TradeCommand.BinaryEvenOpen:  // Even
                     var digitEvenOpen = (decimal)Math.Pow(10, _symbol.Precision);
                     // Worked example: with Precision 5, a price of 1.23457 becomes 123457, which
                     // is odd. Parity always comes from the last quoted digit, whatever the open
                     // price was.
                     var even = ((int)(_currentPrice * digitEvenOpen) % 2);
                     return even == 0;
-                case TradeCommand.CMD_ODD:  // Odd
+                case TradeCommand.BinaryOddOpen:  // Odd
                     var digitOddOpen = (decimal)Math.Pow(10, _symbol.Precision);
                     var odd = ((int)(_currentPrice * digitOddOpen) % 2);
                     return odd != 0;

@@ -282,7 +282,7 @@ namespace DradaRex.Terminal.Windows
         {
             tickChart3.ValuesPrecision = (int)_symbol.Precision;
 
-            if (_position.Status == BinaryPositionStatus.Opened)
+            if (_position.Status == BinaryPositionStatus.LIVE)
             {
                 var ticks = TradeManager.Instance.TicksCache.GetTicks(_symbol.Symbol);
                 if (ticks != null)
@@ -396,7 +396,7 @@ namespace DradaRex.Terminal.Windows
                         _currentPrice = e.Bid;
                     }
 
-                    if (_position.Status == BinaryPositionStatus.Opened)
+                    if (_position.Status == BinaryPositionStatus.LIVE)
                     {
                         tickChart3.AddValue((double)e.Bid, (double)e.Ask);
                     }
@@ -408,7 +408,7 @@ namespace DradaRex.Terminal.Windows
         {
             if (_position != null)
             {
-                if (_position.Status == BinaryPositionStatus.Opened)
+                if (_position.Status == BinaryPositionStatus.LIVE)
                 {
                     // ServerTimeDiff shifts local time to server time, so the countdown matches
                     // the server's expiry. A negative remaining time leaves the display unchanged
@@ -428,7 +428,7 @@ namespace DradaRex.Terminal.Windows
                     // timer stops, so this branch runs only once.
                     _refreshTimerUI.Stop();
 
-                    textblockPayout.Foreground = _position.Status == BinaryPositionStatus.Win ? Brushes.Green : (_position.Status == BinaryPositionStatus.Lose ? Brushes.Red : Brushes.Black);
+                    textblockPayout.Foreground = _position.Status == BinaryPositionStatus.WIN ? Brushes.Green : (_position.Status == BinaryPositionStatus.LOSS ? Brushes.Red : Brushes.Black);
                     // The net result is the payout minus the stake, so a loss shows a negative
                     // value.
                     textblockPayout.Text = (_position.Payout - _position.Volume).ToString(_currencyFormat);
@@ -970,7 +970,7 @@ namespace DradaRex.Terminal.Windows
         private void UpdateCloseNowButtonContent()
         {
             DateTime serverNow = DateTime.Now + _position.ServerTimeDiff;
-            if (_position.ManualCloseMode != BinaryPositionManualCloseMode.Unable && _position.FreezeTimeSeconds > 0)
+            if (_position.ManualCloseMode != BinaryPositionManualCloseMode.Disabled && _position.FreezeTimeSeconds > 0)
             {
                 // Inside the freeze window after opening or before expiry, early close is hidden
                 // entirely. This applies only when the mode allows closing and FreezeTimeSeconds
@@ -983,7 +983,7 @@ namespace DradaRex.Terminal.Windows
                 }
             }
 
-            if (_position.ManualCloseMode == BinaryPositionManualCloseMode.Loss)
+            if (_position.ManualCloseMode == BinaryPositionManualCloseMode.Static)
             {
                 buttonClosePosition.Visibility = Visibility.Visible;
                 textblockWinLoss.Visibility = Visibility.Visible;
@@ -995,7 +995,7 @@ namespace DradaRex.Terminal.Windows
                 textblockWinLoss.Text = string.Format("{0}: {1:N2}", Strings.POS_StatusLoss, loss);
                 textblockWinLoss.Foreground = Brushes.Red;
             }
-            else if (_position.ManualCloseMode == BinaryPositionManualCloseMode.Proportional)
+            else if (_position.ManualCloseMode == BinaryPositionManualCloseMode.Dynamic)
             {
                 buttonClosePosition.Visibility = Visibility.Visible;
                 textblockWinLoss.Visibility = Visibility.Visible;

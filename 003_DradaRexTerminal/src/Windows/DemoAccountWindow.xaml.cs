@@ -71,7 +71,7 @@ namespace DradaRex.Terminal.Windows
 		{
 			Cursor = Cursors.Arrow;
 
-			if (e.State == ConnectionState.Error)
+			if (e.State == ConnectionState.Failed)
 			{
 				TradeManager.Instance.Disconnect();
 				textblockState.Visibility = Visibility.Visible;

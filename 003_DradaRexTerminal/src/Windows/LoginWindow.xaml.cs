@@ -144,13 +144,13 @@ namespace DradaRex.Terminal.Windows
         {
             this.Cursor = Cursors.Arrow;
 
-            if (e.State == ConnectionState.Failure)
+            if (e.State == ConnectionState.Failed)
             {
                 TradeManager.Instance.Disconnect();
                 App.ShowMessageBoxError(this, e.Error.Message);
                 this.EnableControls(true);
             }
-            if (e.State == ConnectionState.LoggedIn)
+            if (e.State == ConnectionState.Connected)
             {
                 this.SaveLogins();
                 this.DialogResult = true;
