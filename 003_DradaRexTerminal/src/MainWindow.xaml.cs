@@ -131,8 +131,8 @@ namespace DradaRex.Terminal
                 layoutSerializer.Serialize(w);
             ConfigurationController.Instance.SetValue("layout", sb.ToString());
             ConfigurationController.Instance.SetValue("charts", ChartsController.Instance.Serialize());
-            // Written with Rect.ToString so that RestoreWindow can read it back with Rect.Parse.
-            ConfigurationController.Instance.SetValue("mainwindowpos", new Rect(new Point(Left, Top), new Size(Width, Height)).ToString());
+            // Written in the invariant culture, which Rect.Parse in RestoreWindow reads.
+            ConfigurationController.Instance.SetValue("mainwindowpos", new Rect(new Point(Left, Top), new Size(Width, Height)).ToString(System.Globalization.CultureInfo.InvariantCulture));
             ConfigurationController.Instance.SetValue("mainwindowstate", WindowState.ToString());
             FavoritesController.Instance.Save();
             TradeRobotsController.Instance.Stop();

@@ -75,9 +75,8 @@ namespace DradaRex.Terminal.Model
 
             if (lastTick != null)
             {
-                // A tick is dropped if either bid or ask equals the last stored tick, not only
-                // when both do.
-                if (lastTick.Bid == e.Bid || lastTick.Ask == e.Ask)
+                // A tick is dropped only when both bid and ask equal the last stored tick.
+                if (lastTick.Bid == e.Bid && lastTick.Ask == e.Ask)
                     return;
             }
 

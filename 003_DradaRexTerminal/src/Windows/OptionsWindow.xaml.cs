@@ -45,9 +45,10 @@ namespace DradaRex.Terminal.Windows
       pickerPriceDown.SelectedColor = SettingsController.Instance.GlobalSettings.PriceDownBrush.Color;
       checkboxShowTradeItemsOnChart.IsChecked = SettingsController.Instance.GlobalSettings.ShowTradeItemsOnChart;
 
-      // The dialog works on copies of the controllers' lists so that Cancel leaves them untouched.
+      // The dialog works on copies of the controllers' lists, and of the feeds themselves, so that
+      // Cancel leaves them untouched.
       _newsFeeds = new ObservableCollection<NewsFeed>();
-      _newsFeeds.AddRange(NewsController.Instance.NewsFeeds);
+      _newsFeeds.AddRange(NewsController.Instance.NewsFeeds.Select(f => new NewsFeed { Name = f.Name, Url = f.Url }));
       listboxNewsFeeds.ItemsSource = _newsFeeds;
 
       _tradeRobotsPaths = new ObservableCollection<string>();
