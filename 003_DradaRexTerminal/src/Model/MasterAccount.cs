@@ -1,3 +1,4 @@
+using System.Collections;
 using DradaRex.Core;
 
 namespace DradaRex.Terminal.Model
@@ -55,7 +56,12 @@ namespace DradaRex.Terminal.Model
             MatMasterAccountInfo masterInfo = accountInfo as MatMasterAccountInfo;
             if (masterInfo != null && masterInfo.Id == Id)
             {
-                SetValue(ref _availableAllocations, masterInfo.AvailableAllocations, "AvailableAllocations");
+                // The server sends a new array each time, so the lists are compared item by item.
+                if (!StructuralComparisons.StructuralEqualityComparer.Equals(_availableAllocations, masterInfo.AvailableAllocations))
+                {
+                    _availableAllocations = masterInfo.AvailableAllocations;
+                    OnPropertyChanged("AvailableAllocations");
+                }
                 SetValue(ref _currentAllocation, masterInfo.CurrentAllocation, "CurrentAllocation");
                 SetValue(ref _preciseMode, masterInfo.PreciseMode, "PreciseMode");
                 SetValue(ref _enforceFullAllocation, masterInfo.EnforceFullAllocation, "EnforceFullAllocation");
