@@ -32,6 +32,7 @@ namespace DradaRex.Tests
             public override long RequestInstrumentsInfo() => 0;
             public override long RequestPositionsInfo() => 0;
             public override long RequestQuotationHistory(string symbol, HistoryPeriod period, long count) => 0;
+            public override long RequestOrderBook(string symbol) => 0;
             public override long RequestOpenOrder(TradeCommand command, string symbol, decimal volume, decimal price, decimal stopLoss, decimal takeProfit, decimal trailingStop, string comment) => 0;
             public override long RequestCloseOrder(long orderId, decimal volume, decimal price) => 0;
             public override long RequestCloseSubOrder(long subAccountId, long orderId, decimal volume, decimal price) => 0;

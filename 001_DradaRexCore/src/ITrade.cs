@@ -27,6 +27,7 @@ namespace DradaRex.Core
         long RequestInstrumentsInfo();
         long RequestPositionsInfo();
         long RequestQuotationHistory(string symbol, HistoryPeriod period, long count);
+        long RequestOrderBook(string symbol);
         long RequestOpenOrder(TradeCommand command, string symbol, decimal volume, decimal price, decimal stopLoss, decimal takeProfit, decimal trailingStop, string comment);
         long RequestCloseOrder(long orderId, decimal volume, decimal price);
         long RequestCloseSubOrder(long subAccountId, long orderId, decimal volume, decimal price);

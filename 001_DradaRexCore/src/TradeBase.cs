@@ -174,6 +174,8 @@ namespace DradaRex.Core
 
         public abstract long RequestQuotationHistory(string symbol, HistoryPeriod period, long count);
 
+        public abstract long RequestOrderBook(string symbol);
+
         #endregion
 
         #region Orders
