@@ -598,7 +598,8 @@ namespace com.solralio.tradeplatform.commons.protobufs
         }
 
         /// <summary>
-        /// Tag 3701 is the highest tag in the envelope. A new operation needs a tag not used above.
+        /// Tag 3701 is the highest tag of the server's envelope; request_order_book below takes 3801,
+        /// chosen by this project. A new operation needs a tag not used above.
         /// </summary>
         private RequestBalanceOperation _request_balance_operation;
         [global::ProtoBuf.ProtoMember(3701, IsRequired = false, Name=@"request_balance_operation", DataFormat = global::ProtoBuf.DataFormat.Default)]
@@ -607,6 +608,15 @@ namespace com.solralio.tradeplatform.commons.protobufs
         {
             get { return _request_balance_operation; }
             set { _request_balance_operation = value; }
+        }
+
+        private RequestOrderBook _request_order_book;
+        [global::ProtoBuf.ProtoMember(3801, IsRequired = false, Name=@"request_order_book", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(null)]
+        public RequestOrderBook request_order_book
+        {
+            get { return _request_order_book; }
+            set { _request_order_book = value; }
         }
         /// <summary>
         /// Unknown sub-messages from a newer peer are kept here and written back out when the

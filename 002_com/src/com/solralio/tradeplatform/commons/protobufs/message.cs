@@ -515,6 +515,14 @@ namespace com.solralio.tradeplatform.commons.protobufs
       get { return _response_balance_operation; }
       set { _response_balance_operation = value; }
     }
+    private global::com.solralio.tradeplatform.commons.protobufs.ResponseOrderBook _response_order_book;
+    [global::ProtoBuf.ProtoMember(5400, IsRequired = false, Name=@"response_order_book", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public global::com.solralio.tradeplatform.commons.protobufs.ResponseOrderBook response_order_book
+    {
+      get { return _response_order_book; }
+      set { _response_order_book = value; }
+    }
     /// <summary>
     /// Holds fields whose numbers this class does not know, so a reply from a server with newer
     /// members keeps them and can write them back out instead of dropping them. Created lazily, on
