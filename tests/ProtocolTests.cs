@@ -1,6 +1,10 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using com.solralio.tradeplatform.commons.protobufs;
+using DradaRex.Core;
 using DradaRex.Net.Tcp;
 using Xunit;
 
@@ -70,6 +74,30 @@ namespace DradaRex.Tests
             Assert.Equal(new byte[] { 4, 5 }, buffer.ExtractChunk());
             Assert.Null(buffer.ExtractChunk());
             Assert.Equal(0, buffer.FillOffset);
+        }
+
+        [Fact]
+        public void ConnectorReportsFailedConnects()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var connector = new TcpConnector();
+            var results = new System.Collections.Concurrent.BlockingCollection<ResultEventArgs>();
+            connector.Connected += (sender, e) => results.Add(e);
+            ResultEventArgs result;
+
+            // Refused asynchronously: the socket error stands in for the missing ConnectByNameError.
+            connector.Connect("127.0.0.1", closedPort, null);
+            Assert.True(results.TryTake(out result, 10000));
+            Assert.IsType<SocketException>(result.Error);
+
+            // An unknown host completes ConnectAsync synchronously.
+            connector.Connect("no.such.host.invalid", closedPort, null);
+            Assert.True(results.TryTake(out result, 10000));
+            Assert.NotNull(result.Error);
         }
     }
 }

@@ -108,7 +108,8 @@ namespace DradaRex.Net.Tcp
 
             try
             {
-                _socket.ConnectAsync(_socketConnectEventArgs);
+                if (!_socket.ConnectAsync(_socketConnectEventArgs))
+                    SocketConnect_Completed(_socket, _socketConnectEventArgs);
             }
             catch (Exception ex)
             {
@@ -237,7 +238,7 @@ namespace DradaRex.Net.Tcp
                 if (e.SocketError == SocketError.AccessDenied)
                     OnConnected(new ResultEventArgs(new Exception(Strings.MSG_ServiceUnreachable)));
                 else
-                    OnConnected(new ResultEventArgs(e.ConnectByNameError));
+                    OnConnected(new ResultEventArgs(e.ConnectByNameError ?? new SocketException((int)e.SocketError)));
             }
             else
             {
