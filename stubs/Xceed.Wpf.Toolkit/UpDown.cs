@@ -21,7 +21,7 @@ namespace Xceed.Wpf.Toolkit
     public abstract class UpDownBase<T> : UserControl where T : struct, IComparable<T>, IFormattable
     {
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(nameof(Value), typeof(T?), typeof(UpDownBase<T>),
-            new PropertyMetadata(null, OnValueChanged, CoerceValue));
+            new PropertyMetadata(null, OnValueChanged, Coerce));
         public static readonly DependencyProperty MinimumProperty = RegisterLimit(nameof(Minimum));
         public static readonly DependencyProperty MaximumProperty = RegisterLimit(nameof(Maximum));
         public static readonly DependencyProperty IncrementProperty = DependencyProperty.Register(nameof(Increment), typeof(T?), typeof(UpDownBase<T>),
@@ -102,7 +102,7 @@ namespace Xceed.Wpf.Toolkit
                 new PropertyMetadata(null, (d, e) => d.CoerceValue(ValueProperty)));
         }
 
-        static object CoerceValue(DependencyObject d, object baseValue)
+        static object Coerce(DependencyObject d, object baseValue)
         {
             var upDown = (UpDownBase<T>)d;
             var value = (T?)baseValue;
