@@ -919,6 +919,9 @@ namespace AlvaTro.Windows.Stock
 					case GraphType.Ohlc:
 						RenderOhlcGraph(drawingContext, GraphType);
 						break;
+					case GraphType.Histogram:
+						RenderHistogramGraph(drawingContext);
+						break;
 				}
 			}
 			// Marks the visible items stale after each render, so the next read re-slices against
@@ -1393,7 +1396,7 @@ namespace AlvaTro.Windows.Stock
 					// its sign, and zero counts as positive.
 					double value = dataItem.GetValue(DataField);
 
-					Point point = Chart.GetValueCoordinates(this, dataItem.Date, DataSet != Chart.StockChart.MainDataSet ? null : (int?)(i + index), value);
+					Point point = Chart.GetValueCoordinates(this, dataItem.Date, DataSet != Chart.StockChart.MainDataSet ? null : (int?)(i + index), AdjustValue(value));
 
 					if (UsePositiveNegativeBrushForColumns)
 					{
@@ -1535,6 +1538,34 @@ namespace AlvaTro.Windows.Stock
 			}
 		}
 		//--------------------------------------------------------------------
+		//-------------------------------------------------------- RenderHistogramGraph
+		/// <summary>
+		/// A vertical line from the baseline to each value, in the graph brush.
+		/// </summary>
+		private void RenderHistogramGraph(object drawingContext)
+		{
+			DataSet dataSet = ActiveDataSet;
+			Brush graphBrush = GetGraphBrush();
+			double baseline = Chart.GetGraphStartPoint(this).Y;
+			DrawingHelper.PushClip(drawingContext, new RectangleGeometry() { Rect = new Rect(Chart.PlotAreaInnerSize) });
+
+			int index = -1;
+			if (VisibleDataItems.Count > 0)
+			{
+				index = dataSet.Items.IndexOf(VisibleDataItems[0]);
+			}
+			for (int i = 0; i < VisibleDataItems.Count; i++)
+			{
+				DataItem dataItem = VisibleDataItems[i];
+				Point point = Chart.GetValueCoordinates(this, dataItem.Date, DataSet != Chart.StockChart.MainDataSet ? null : (int?)(i + index), AdjustValue(dataItem.GetValue(DataField)));
+				if (!double.IsNaN(point.X) && !double.IsNaN(point.Y))
+				{
+					DrawingHelper.DrawLine(drawingContext, graphBrush, LineThickness, DashArray, new Point(point.X, baseline), point);
+				}
+			}
+			DrawingHelper.Pop(drawingContext);
+		}
+		//--------------------------------------------------------------------
 		//------------------------------------------------------- InvalidateVisibleDataItems
 		internal void InvalidateVisibleDataItems()
 		{
@@ -1542,11 +1573,12 @@ namespace AlvaTro.Windows.Stock
 		}
 
 		/// <summary>
-		/// Marks the cache stale and requests a redraw.
+		/// Marks the caches stale and requests a redraw.
 		/// </summary>
 		internal void InvalidateEverything()
 		{
 			_visibleDataItemsInvalid = true;
+			_dataSetEventBulletsInvalid = true;
 			InvalidateVisual();
 		}
 		public bool IsCompareGraph { get; internal set; }

@@ -1,6 +1,7 @@
 namespace AlvaTro.Windows.Stock {
   /// <summary>
-  /// Only Candlestick and Ohlc make the legend show raw prices.
+  /// Only Candlestick and Ohlc make the legend show raw prices. Histogram draws a vertical line
+  /// from the baseline to each value.
   /// </summary>
   public enum GraphType {
     Line,
@@ -8,6 +9,7 @@ namespace AlvaTro.Windows.Stock {
     Candlestick,
     Ohlc,
     Step,
-    StepNoRisers
+    StepNoRisers,
+    Histogram
   }
 }

@@ -257,7 +257,7 @@ namespace AlvaTro.Windows.Stock.Primitives
             {
                 return closestGroupedValue;
             }
-            return closestGroupedValue;
+            return valueByCoordinate;
         }
 
         #endregion GetCoordinateByValue

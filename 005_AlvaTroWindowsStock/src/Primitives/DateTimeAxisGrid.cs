@@ -16,7 +16,7 @@ namespace AlvaTro.Windows.Stock.Primitives
         protected override Size MeasureOverride(Size availableSize)
         {
             Axis.InvalidateEverything();
-            DrawLines();
+            DrawLines(availableSize.Height);
             return base.MeasureOverride(availableSize);
         }
 
@@ -30,7 +30,7 @@ namespace AlvaTro.Windows.Stock.Primitives
             return base.ArrangeOverride(finalSize);
         }
 
-        private void DrawLines()
+        private void DrawLines(double height)
         {
             // Clearing first keeps lines from earlier passes from piling up.
             Children.Clear();
@@ -41,7 +41,7 @@ namespace AlvaTro.Windows.Stock.Primitives
                 line.X1 = Axis.GetCoordinateByValue(Axis.GridLinePlaces[i]);
                 line.Y1 = 0;
                 line.X2 = line.X1;
-                line.Y2 = Height;
+                line.Y2 = height;
                 line.Stroke = Stroke;
                 line.StrokeThickness = StrokeThickness;
 

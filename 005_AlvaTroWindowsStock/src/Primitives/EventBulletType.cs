@@ -88,6 +88,16 @@ namespace AlvaTro.Windows.Stock.Primitives {
 		/// <summary>
 		/// a polygon will be drawn within the graph's area indicating the graph's shape at the time of the event
 		/// </summary>
-		GraphHighlight
+		GraphHighlight,
+
+		/// <summary>
+		/// a horizontal line at the event's value with a solid arrow at its right end, pointing at the symbol
+		/// </summary>
+		ArrowRight,
+
+		/// <summary>
+		/// a horizontal line at the event's value with a solid arrow at its left end and the symbol above it
+		/// </summary>
+		ArrowSolidTopLeft
 	}
 }

@@ -145,6 +145,7 @@ namespace AlvaTro.Windows.Stock.Primitives {
 
 					switch (legendItemType) {
 						case LegendItemType.Value:
+						case LegendItemType.Message:
 							SetValue(ValueForegroundProperty, defaultForgroundBrush);
 							break;
 						case LegendItemType.ValueChange:
@@ -244,10 +245,11 @@ namespace AlvaTro.Windows.Stock.Primitives {
 		/// </summary>
 		private void SetTemplateVisibilities() {
 			// Everything is collapsed first so at most one template is visible; None leaves all
-			// three collapsed.
+			// four collapsed.
 			SetValue(ValueTemplateVisibilityProperty, Visibility.Collapsed);
 			SetValue(OpenCloseTemplateVisibilityProperty, Visibility.Collapsed);
 			SetValue(OhlcTemplateVisibilityProperty, Visibility.Collapsed);
+			SetValue(MessageTemplateVisibilityProperty, Visibility.Collapsed);
 			var itemType = (CurrentDataItem != null ? ItemType : PeriodItemType);
 			switch (itemType) {
 				case LegendItemType.Value:
@@ -260,6 +262,9 @@ namespace AlvaTro.Windows.Stock.Primitives {
 					break;
 				case LegendItemType.Ohlc:
 					SetValue(OhlcTemplateVisibilityProperty, Visibility.Visible);
+					break;
+				case LegendItemType.Message:
+					SetValue(MessageTemplateVisibilityProperty, Visibility.Visible);
 					break;
 			}
 		}
@@ -276,6 +281,10 @@ namespace AlvaTro.Windows.Stock.Primitives {
 			get { return (Visibility)GetValue(OhlcTemplateVisibilityProperty); }
 		}
 
+		public Visibility MessageTemplateVisibility {
+			get { return (Visibility)GetValue(MessageTemplateVisibilityProperty); }
+		}
+
 		public static readonly DependencyProperty ValueTemplateVisibilityProperty =
 			DependencyProperty.Register("ValueTemplateVisibility", typeof(Visibility), typeof(LegendItem),
 			new PropertyMetadata(Visibility.Collapsed));
@@ -286,6 +295,10 @@ namespace AlvaTro.Windows.Stock.Primitives {
 
 		public static readonly DependencyProperty OhlcTemplateVisibilityProperty =
 			DependencyProperty.Register("OhlcTemplateVisibility", typeof(Visibility), typeof(LegendItem),
+			new PropertyMetadata(Visibility.Collapsed));
+
+		public static readonly DependencyProperty MessageTemplateVisibilityProperty =
+			DependencyProperty.Register("MessageTemplateVisibility", typeof(Visibility), typeof(LegendItem),
 			new PropertyMetadata(Visibility.Collapsed));
 
 		public string ValueFormatString {

@@ -1,7 +1,7 @@
 namespace AlvaTro.Windows.Stock.Primitives {
 	/// <summary>
 	/// None shows no template; Value, ValueChange and PercentChange share the single-value
-	/// template.
+	/// template. Message shows only the graph's value label text.
 	/// </summary>
 	public enum LegendItemType {
 		None,
@@ -9,6 +9,7 @@ namespace AlvaTro.Windows.Stock.Primitives {
 		ValueChange,
 		PercentChange,
 		OpenClose,
-		Ohlc
+		Ohlc,
+		Message
 	}
 }

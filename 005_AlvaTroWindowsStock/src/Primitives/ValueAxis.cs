@@ -492,7 +492,9 @@ namespace AlvaTro.Windows.Stock.Primitives
 
             foreach (Graph graph in Graphs)
             {
-                if (graph.Visibility == Visibility.Visible && graph.IsIncludedInMinMaxCalculations)
+                // A graph with no visible items has a NaN minimum and maximum, which would make
+                // the whole range NaN, so it is left out.
+                if (graph.Visibility == Visibility.Visible && graph.IsIncludedInMinMaxCalculations && graph.VisibleDataItems.Count > 0)
                 {
                     min = Math.Min(graph.GetMinimumValue(fromDate, toDate), min);
                     max = Math.Max(graph.GetMaximumValue(fromDate, toDate), max);
