@@ -460,6 +460,13 @@ namespace AlvaTro.Windows.Stock.Primitives {
 								_stockChart.EndDate = _stockChart.StartDate.AddMinutes(quantity * 5);
 							}
 							break;
+						case DataGroupingInterval.TenMinutes:
+							if (ZoomToEnd) {
+								_stockChart.StartDate = _stockChart.EndDate.AddMinutes(-quantity * 10);
+							} else {
+								_stockChart.EndDate = _stockChart.StartDate.AddMinutes(quantity * 10);
+							}
+							break;
 						case DataGroupingInterval.FifteenMinutes:
 							if (ZoomToEnd) {
 								_stockChart.StartDate = _stockChart.EndDate.AddMinutes(-quantity * 15);
