@@ -77,14 +77,18 @@ namespace DradaRex.Tests
             bars.RemoveAt(0);
             Assert.Equal(start.AddHours(1), dataSet.StartDate);
 
-            // Indicator points: public properties of an internal class, no prices.
+            // Indicator points: public properties of an internal class, no prices. A day apart, but
+            // at 09:00, which starts no day and no 4 or 2 hour bucket.
             var points = new Collection<Point> { new Point { Time = start, Value = 1.5 }, new Point { Time = start.AddDays(1), Value = 2.5 } };
             var indicator = new DataSet { DateMemberPath = "Time", ValueMemberPath = "Value" };
             indicator.ItemsSource = points;
             Assert.Equal(2.5, indicator.Items[1].Value);
             Assert.True(double.IsNaN(indicator.Items[1].Close));
-            Assert.Equal(DataGroupingInterval.Day, indicator.DataPrecision);
-            Assert.Equal(new DateTime(2024, 3, 2), indicator.GetNextPeriodDate(start));
+            Assert.Equal(DataGroupingInterval.Hour, indicator.DataPrecision);
+            Assert.Equal(start.AddHours(1), indicator.GetNextPeriodDate(start));
+            points.Add(new Point { Time = start.AddDays(1).AddMinutes(30) });
+            indicator.InvalidateData();
+            Assert.Equal(DataGroupingInterval.ThirtyMinutes, indicator.DataPrecision);
         }
     }
 }

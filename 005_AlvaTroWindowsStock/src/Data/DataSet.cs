@@ -23,8 +23,10 @@ namespace AlvaTro.Windows.Stock.Data
 			DependencyProperty.Register("ShortTitle", typeof(string), typeof(DataSet), new PropertyMetadata(string.Empty));
 
 		/// <summary>
-		/// Written only when the items are read: the interval that the smallest gap between two
-		/// items fills, Raw for sub-minute gaps or fewer than two items.
+		/// Written only when the items are read: the coarsest interval that the smallest gap between
+		/// two items fills and on whose bucket starts all items sit, so that snapping an item's date
+		/// to it keeps the date. Raw for sub-minute gaps or fewer than two items. Example: hourly
+		/// items at half past give ThirtyMinutes.
 		/// </summary>
 		public static readonly DependencyProperty DataPrecisionProperty =
 			DependencyProperty.Register("DataPrecision", typeof(DataGroupingInterval), typeof(DataSet), new PropertyMetadata(DataGroupingInterval.Raw));
@@ -148,8 +150,16 @@ namespace AlvaTro.Windows.Stock.Data
 				if (difference > TimeSpan.Zero && difference < gap)
 					gap = difference;
 			}
-			int index = Array.FindIndex(PrecisionGaps, f => gap != TimeSpan.MaxValue && gap >= f);
-			SetValue(DataPrecisionProperty, index < 0 ? DataGroupingInterval.Raw : PrecisionIntervals[index]);
+			DataGroupingInterval precision = DataGroupingInterval.Raw;
+			for (int i = 0; i < PrecisionGaps.Length && gap != TimeSpan.MaxValue; i++)
+			{
+				if (gap >= PrecisionGaps[i] && _items.All(f => f.Date.GetGroupingDateTime(PrecisionIntervals[i]) == f.Date))
+				{
+					precision = PrecisionIntervals[i];
+					break;
+				}
+			}
+			SetValue(DataPrecisionProperty, precision);
 			OnDataChanged();
 		}
 
