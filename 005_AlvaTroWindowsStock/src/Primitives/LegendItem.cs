@@ -145,7 +145,6 @@ namespace AlvaTro.Windows.Stock.Primitives {
 
 					switch (legendItemType) {
 						case LegendItemType.Value:
-						case LegendItemType.Message:
 							SetValue(ValueForegroundProperty, defaultForgroundBrush);
 							break;
 						case LegendItemType.ValueChange:
