@@ -31,10 +31,16 @@ namespace DradaRex.Terminal.Controllers
             _timer.Start();
         }
 
+        /// <summary>
+        /// Every request still waiting is answered with an error, so that no caller waits for ever.
+        /// </summary>
         public void Stop()
         {
             _timer.Stop();
-            _waitResponses.Clear();
+            foreach (var requestId in new List<long>(_waitResponses.Keys))
+            {
+                ProcessResponse(new ErrorEventArgs(requestId, Strings.MSG_TradeServerDisconnected));
+            }
         }
 
         public void WaitResponse(long requestId, long waitInterval, ResponseHandler responseHandler)
