@@ -294,6 +294,7 @@ namespace DradaRex.Net.Tcp
             {
                 lock (_chunkRecieveBuffer)
                 {
+                    Socket socket = _socket;
                     _chunkRecieveBuffer.FillOffset += e.BytesTransferred;
                     byte[] bytes = _chunkRecieveBuffer.ExtractChunk();
 
@@ -302,6 +303,8 @@ namespace DradaRex.Net.Tcp
                         bytes = Decrypt(bytes);
                         if (DataReceived != null)
                             DataReceived(this, new DataReceivedEventArgs(bytes));
+                        if (_socket != socket)
+                            return; // a handler closed this connection, and maybe opened the next one
                         bytes = _chunkRecieveBuffer.ExtractChunk();
                     }
 
