@@ -32,6 +32,11 @@ namespace DradaRex.Terminal
     internal delegate void QuotationHistoryHandler(DradaRex.Core.QuotationInfo[] quotations);
 
     /// <summary>
+    /// Answers a dealer's proposal of new prices for an order request: true accepts them.
+    /// </summary>
+    internal delegate bool DealerProposalHandler(DradaRex.Core.DealerProposalEventArgs proposal);
+
+    /// <summary>
     /// Callback for a trigger, with the state object given when it was set.
     /// </summary>
     internal delegate void TriggerCallback(object state);

@@ -1,0 +1,258 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Threading;
+using DradaRex.Core;
+using DradaRex.Terminal;
+using DradaRex.Terminal.Model;
+using Xunit;
+
+namespace DradaRex.Tests
+{
+    /// <summary>
+    /// Drives TradeManager through its handlers of the client's events, as the client raises them
+    /// on the interface thread.
+    /// </summary>
+    public class TradeManagerTests
+    {
+        /// <summary>
+        /// Numbers the requests from 1, as the client does, and keeps the last id of each.
+        /// </summary>
+        class FakeClient : TradeBase
+        {
+            long _lastId;
+            public readonly Dictionary<string, long> Sent = new Dictionary<string, long>();
+            public Thread SentOn;
+            public bool Confirmed, EnabledSubAccountClosePositions;
+
+            long Send([CallerMemberName] string request = null)
+            {
+                SentOn = Thread.CurrentThread;
+                return Sent[request] = ++_lastId;
+            }
+
+            public override string ServerName => null;
+            public override ServerInfo ServerInfo => null;
+            public override long TotalBytesSent => 0;
+            public override long TotalBytesRecieved => 0;
+            public override void CreateDemoUser(string server, string login, string password, string email, string groupMain, string groupSubs, bool isMat) { }
+            public override void Connect(string server, string login, string password) { }
+            public override void Disconnect() { }
+            public override long RequestServerInfo() => Send();
+            public override long RequestAccountInfo() => Send();
+            public override long RequestInstrumentsInfo() => Send();
+            public override long RequestPositionsInfo() => Send();
+            public override long RequestQuotationHistory(string symbol, HistoryPeriod period, long count) => Send();
+            public override long RequestOrderBook(string symbol) => Send();
+            public override long RequestOpenOrder(TradeCommand command, string symbol, decimal volume, decimal price, decimal stopLoss, decimal takeProfit, decimal trailingStop, string comment) => Send();
+            public override long RequestCloseOrder(long orderId, decimal volume, decimal price) => Send();
+            public override long RequestCloseSubOrder(long subAccountId, long orderId, decimal volume, decimal price) => Send();
+            public override long RequestUpdatePositionOrder(long positionId, decimal stopLoss, decimal takeProfit, decimal trailingStop) => Send();
+            public override long RequestPendingOrder(TradeCommand command, string symbol, decimal volume, decimal price, decimal stopLoss, decimal takeProfit, decimal trailingStop, string comment, DateTime? expiration) => Send();
+            public override long RequestUpdatePendingOrder(long orderId, TradeCommand command, string symbol, decimal volume, decimal price, decimal stopLoss, decimal takeProfit, decimal trailingStop, DateTime? expiration) => Send();
+            public override long RequestRemovePendingOrder(long orderId) => Send();
+            public override long RequestListPendingOrders() => Send();
+            public override long RequestListClobs() => Send();
+            public override long RequestLoadClob(string key) => Send();
+            public override long RequestSaveClob(string key, string data) => Send();
+            public override long RequestDeleteClob(string key) => Send();
+            public override long RequestOperationsLog(long count) => Send();
+            public override long RequestChangePassword(string oldPassword, string newPassword) => Send();
+            public override long RequestClientDealerConfirmation(long dealerRequestId, bool confirm)
+            {
+                Confirmed = confirm;
+                return Send();
+            }
+            public override long RequestBinaryInstrumentsInfo() => Send();
+            public override long RequestBinaryExpirationsInfo(string symbol) => Send();
+            public override long RequestBinaryPositionsInfo() => Send();
+            public override long RequestBinaryOpenPosition(TradeCommand command, string symbol, decimal volume, long seconds, decimal priceMin, decimal priceMax) => Send();
+            public override long RequestBinaryClosePosition(long positionId) => Send();
+            public override long RequestBinaryClosedPosition(DateTime from, DateTime to) => Send();
+            public override long RequestMatSubAccounts() => Send();
+            public override long RequestUpdateMatSubAccounts(MatSubAccountUpdateInfo[] subAccountsUpdates, MatAllocationType allocationType, bool preciseMode, bool enforceFullAllocation, bool enableSubAccountClosePositions)
+            {
+                EnabledSubAccountClosePositions = enableSubAccountClosePositions;
+                return Send();
+            }
+            public override long RequestMatSubPositions(long masterPositionId) => Send();
+            public override long RequestMatActivityLog(DateTime from, DateTime to, long count) => Send();
+            public override long RequestBalanceOperation(decimal amount, string addressTo) => Send();
+        }
+
+        static readonly DateTime Now = new DateTime(2024, 1, 2, 10, 0, 0, DateTimeKind.Utc);
+
+        static PositionInfo Buy(long id, long accountId) =>
+            new PositionInfo(id, accountId, TradeCommand.Buy, "EURUSD", Now, 1.1m, 0, 0, 0, 1m, 0, 0, 0, null);
+
+        static AccountInfo Plain(long id) =>
+            new AccountInfo(id, true, true, false, true, true, 2, "USD", "demo", null, 100m, 1000m, 0m, 1000m, 0m, 1000m, 0m, 0m);
+
+        static MatMasterAccountInfo Master(long id) =>
+            new MatMasterAccountInfo(id, false, true, false, true, true, 2, "USD", "master", null, 100m, 1000m, 0m, 1000m, 0m, 1000m, 0m,
+                new[] { MatAllocationType.EqualLots }, MatAllocationType.EqualLots, false, true, false);
+
+        static TradeManager Create(FakeClient client)
+        {
+            TradeManager.Create(client);
+            return TradeManager.Instance;
+        }
+
+        /// <summary>
+        /// Logs in and answers every request that the login sends, in the order it sends them.
+        /// </summary>
+        static void LogIn(TradeManager manager, FakeClient client, AccountInfo account)
+        {
+            manager.Client_Connected(client, new LoginEventArgs("7", "7"));
+            Action<ResponseEventArgs> answer = e => manager.Client_GotResponse(client, e);
+            var sent = client.Sent;
+
+            answer(new ServerInfoEventArgs(sent["RequestServerInfo"], new ServerInfo("stand-in", "1", Now, 0)));
+            answer(new AccountInfoEventArgs(sent["RequestAccountInfo"], new[] { account }));
+            if (account is MatMasterAccountInfo)
+                answer(new AccountInfoEventArgs(sent["RequestMatSubAccounts"], new[] { Plain(8) }));
+            answer(new InstrumentInfoEventArgs(sent["RequestInstrumentsInfo"], new[] {
+                new InstrumentInfo("EURUSD", "Euro", false, 5, 0.00001m, 1m, 0, 0, 0, 0, 0, ExecutionType.Market, InstrumentTradeMode.FullAccess) }));
+            answer(new PositionInfoEventArgs(sent["RequestPositionsInfo"], new[] { Buy(1, account.Id) }));
+            answer(new PendingOrdersListEventArgs(sent["RequestListPendingOrders"], new[] {
+                new PendingOrderInfo(2, TradeCommand.BuyLimit, "EURUSD", 1m, 1.3m, 0, 0, 0, null) }));
+            answer(new BinaryInstrumentInfoEventArgs(sent["RequestBinaryInstrumentsInfo"], new[] {
+                new BinaryInstrumentInfo("EURUSD", 5, 1m, 100m, 1m, new[] { TradeCommand.BinaryBuy }) }));
+            answer(new BinaryPositionInfoEventArgs(sent["RequestBinaryPositionsInfo"], new[] {
+                new BinaryPositionInfo(3, TradeCommand.BinaryBuy, "EURUSD", Now, 1.1m, DateTime.MinValue, 0, 10m, 0, Now.AddMinutes(1), 0.8m, 1m,
+                    BinaryPositionStatus.LIVE, BinaryPositionManualCloseMode.Disabled, 0, 0, 0, 0, TimeSpan.Zero) }));
+            answer(new OperationHistoryEventArgs(sent["RequestOperationsLog"], new OperationInfo[] {
+                new OperationDepositInfo(5, Now, 1000m, null), new OperationDepositInfo(4, Now.AddDays(-1), 10m, null) }));
+        }
+
+        [Fact]
+        public void LoginFillsTheAccountTheSymbolsAndTheTradeItems()
+        {
+            var client = new FakeClient();
+            TradeManager manager = Create(client);
+            var events = new List<string>();
+            manager.ConnectionStateChanged += (sender, e) => events.Add(e.State.ToString());
+            manager.AccountChanged += (sender, e) => events.Add("Account");
+            manager.SymbolsLoaded += (sender, e) => events.Add("Symbols");
+
+            LogIn(manager, client, Master(7));
+
+            Assert.Equal(new[] { "Connected", "Account", "Symbols", "Symbols" }, events);
+            Assert.Equal(ConnectionState.Connected, manager.ConnectionState);
+            Assert.Equal(7, Assert.IsType<MasterAccount>(manager.Account).Id);
+            Assert.Equal(8, manager.SubAccounts.Single().Id);
+            Assert.Equal("EURUSD", manager.Symbols.Single().Symbol);
+            Assert.IsType<BinarySymbol>(manager.BinarySymbols.Single());
+            Assert.Same(manager.Symbols[0], manager.FindSymbol("EURUSD"));
+            Assert.Equal(new[] { typeof(Position), typeof(PendingOrder), typeof(BinaryPosition) }, manager.TradeItems.Select(i => i.GetType()));
+            Assert.Equal(new long[] { 4, 5 }, manager.HistoryOperations.Select(o => o.Id));
+
+            // The window's "prohibit" is the client's "enable" negated.
+            ErrorEventArgs result = new ErrorEventArgs(0, "not answered");
+            manager.RequestUpdateMatMasterAccount(new MatSubAccountUpdateInfo[0], MatAllocationType.EqualLots, false, false, true, e => result = e);
+            Assert.False(client.EnabledSubAccountClosePositions);
+            manager.Client_GotResponse(client, new SuccessEventArgs(client.Sent["RequestUpdateMatSubAccounts"]));
+            Assert.Null(result);
+        }
+
+        [Fact]
+        public void TickUpdatesSymbolsTradeItemsAndTheTicksCache()
+        {
+            var client = new FakeClient();
+            TradeManager manager = Create(client);
+            LogIn(manager, client, Plain(7));
+            var ticks = new List<TickEventArgs>();
+            manager.Tick += (sender, e) => ticks.Add(e);
+
+            manager.Client_Tick(client, new TickEventArgs("EURUSD", 1.2m, 1.3m, Now));
+            manager.Client_Tick(client, new TickEventArgs("EURUSD", 1.2m, 1.31m, Now.AddSeconds(1)));
+            manager.Client_Tick(client, new TickEventArgs("EURUSD", 1.2m, 1.31m, Now.AddSeconds(2)));
+
+            Assert.Equal(3, ticks.Count);
+            Assert.Equal(1.31m, manager.Symbols[0].Ask);
+            Assert.Equal(1.2m, manager.BinarySymbols[0].Bid);
+            Assert.Equal(1.2m, manager.TradeItems.OfType<Position>().Single().CurrentPrice);
+            Assert.Equal(1.31m, manager.TradeItems.OfType<PendingOrder>().Single().CurrentPrice);
+            // A tick that moves only one side is kept; a repeated one is not.
+            Assert.Equal(new[] { 1.3m, 1.31m }, manager.TicksCache.GetTicks("EURUSD").Select(t => t.Ask));
+            Assert.Equal(Now.AddSeconds(2), manager.TicksCache.MarketTime);
+        }
+
+        [Fact]
+        public void OrderFromARobotThreadIsSentAndAnsweredOnTheInterfaceThread()
+        {
+            var client = new FakeClient();
+            TradeManager manager = Create(client);
+            LogIn(manager, client, Plain(7));
+            var added = new List<TradeItem>();
+            manager.TradeItemAdded += (sender, e) => added.Add(e.TradeItem);
+            Thread ui = Thread.CurrentThread, answeredOn = null;
+            PositionInfo opened = null;
+
+            var frame = new DispatcherFrame();
+            Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
+            var robot = new Thread(() =>
+            {
+                manager.RequestOpenOrder(TradeCommand.Buy, "EURUSD", 1m, 1.3m, 0, 0, 0, "robot", null, (position, dealerRequestId, failReason) =>
+                {
+                    opened = position;
+                    answeredOn = Thread.CurrentThread;
+                });
+                dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => frame.Continue = false));
+            });
+            robot.Start();
+            Dispatcher.PushFrame(frame);
+            robot.Join();
+
+            Assert.Same(ui, client.SentOn);
+            manager.Client_GotResponse(client, new OpenOrderEventArgs(client.Sent["RequestOpenOrder"], Buy(10, 7)));
+            Assert.Equal(10, opened.Id);
+            Assert.Same(ui, answeredOn);
+            Assert.Equal(10, added.Single().Id);
+
+            // A close that the server hands to a dealer ends with the answer to the confirmation.
+            var removed = new List<TradeItem>();
+            manager.TradeItemRemoved += (sender, e) => removed.Add(e.TradeItem);
+            var closed = new List<long>();
+            manager.RequestCloseOrder(10, 1m, 1.2m, proposal => proposal.Bid == 1.19m, (position, dealerRequestId, failReason) => closed.Add(dealerRequestId));
+            manager.Client_GotResponse(client, new CloseOrderEventArgs(client.Sent["RequestCloseOrder"], 55));
+            manager.Client_GotResponse(client, new DealerProposalEventArgs(0, 55, 1.19m, 1.21m));
+            Assert.True(client.Confirmed);
+            Assert.Empty(closed);
+            manager.Client_GotResponse(client, new CloseOrderEventArgs(client.Sent["RequestClientDealerConfirmation"], Buy(10, 7), CloseOrderResult.PositionClosed));
+            Assert.Equal(new long[] { 55 }, closed);
+            Assert.Equal(10, removed.Single().Id);
+        }
+
+        [Fact]
+        public void DisconnectFailsWaitingRequestsAndLetsTheAccountGo()
+        {
+            var client = new FakeClient();
+            TradeManager manager = Create(client);
+            LogIn(manager, client, Plain(7));
+            int removed = 0;
+            var events = new List<string>();
+            manager.TradeItemRemoved += (sender, e) => removed++;
+            manager.AccountChanged += (sender, e) => events.Add("Account");
+            manager.ConnectionStateChanged += (sender, e) => events.Add(e.State.ToString());
+            var failures = new List<string>();
+            manager.RequestPendingOrder(TradeCommand.BuyLimit, "EURUSD", 1m, 1.0m, 0, 0, 0, null, null, null, (order, dealerRequestId, failReason) => failures.Add(failReason));
+
+            manager.Client_Disconnected(client, EventArgs.Empty);
+
+            Assert.NotNull(failures.Single());
+            Assert.Equal(new[] { "Account", "Disconnected" }, events);
+            Assert.Null(manager.Account);
+            Assert.Equal(3, removed);
+            Assert.Empty(manager.TradeItems);
+            Assert.Empty(manager.HistoryOperations);
+
+            // While disconnected a request fails at once, without reaching the client.
+            manager.RequestRemovePendingOrder(2, null, (order, dealerRequestId, failReason) => failures.Add(failReason));
+            Assert.Equal(2, failures.Count(f => f != null));
+            Assert.False(client.Sent.ContainsKey("RequestRemovePendingOrder"));
+        }
+    }
+}
