@@ -777,7 +777,7 @@ namespace DradaRex.Terminal
                     int index = settings.SymbolsOrder.IndexOf(symbol.Symbol);
                     // Example: with order [A, B, C], moving B (index 1) down first removes it,
                     // giving [A, C]. Inserting at 2 then gives [A, C, B].
-                    if (index < settings.SymbolsOrder.Count - 1)
+                    if (index >= 0 && index < settings.SymbolsOrder.Count - 1)
                     {
                         settings.SymbolsOrder.RemoveAt(index);
                         settings.SymbolsOrder.Insert(index + 1, symbol.Symbol);
@@ -796,7 +796,7 @@ namespace DradaRex.Terminal
 
                     BinarySymbol symbol = ((BinarySymbolsView)dockManager.ActiveContent).SelectedSymbol;
                     int index = settings.SymbolsOrder.IndexOf(symbol.Symbol);
-                    if (index < settings.SymbolsOrder.Count - 1)
+                    if (index >= 0 && index < settings.SymbolsOrder.Count - 1)
                     {
                         settings.SymbolsOrder.RemoveAt(index);
                         settings.SymbolsOrder.Insert(index + 1, symbol.Symbol);

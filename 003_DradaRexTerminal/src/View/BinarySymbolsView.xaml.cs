@@ -125,7 +125,8 @@ namespace DradaRex.Terminal.View
                     return _symbolsOrder.IndexOf(sx).CompareTo(_symbolsOrder.IndexOf(sy));
                 }
 
-                return -1;
+                // With no saved order the server's order is kept, which the move commands assume.
+                return TradeManager.Instance.BinarySymbols.IndexOf((BinarySymbol)x).CompareTo(TradeManager.Instance.BinarySymbols.IndexOf((BinarySymbol)y));
             }
         }
     }

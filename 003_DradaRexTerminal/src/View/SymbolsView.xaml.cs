@@ -133,9 +133,9 @@ namespace DradaRex.Terminal.View
                 }
                 else
                 {
-                    // With no saved order every pair reports "less", which gives no consistent
-                    // order; the filter lets all symbols through in that case.
-                    return -1;
+                    // With no saved order the server's order is kept, which the move commands
+                    // assume; the filter lets all symbols through in that case.
+                    return TradeManager.Instance.Symbols.IndexOf((Symbol)x).CompareTo(TradeManager.Instance.Symbols.IndexOf((Symbol)y));
                 }
             }
         }

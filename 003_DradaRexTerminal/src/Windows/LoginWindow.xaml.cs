@@ -54,7 +54,8 @@ namespace DradaRex.Terminal.Windows
                     _logins.AddRange(serializer.Deserialize(reader));
                 }
             }
-            else
+            // A saved list may be empty; the brand's servers are offered then as well.
+            if (_logins.Count == 0)
             {
                 string[] defaultServers = BrandingController.CurrentBrand.ServersList.Split('|');
                 foreach (string defaultServer in defaultServers)
