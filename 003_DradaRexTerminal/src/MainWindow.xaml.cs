@@ -48,13 +48,14 @@ namespace DradaRex.Terminal
             Controllers.NewsController.Instance.Start();
             Controllers.TradeRobotsController.Instance.Start();
             // Queued on the dispatcher so that login or demo account creation starts only after
-            // this handler has finished.
+            // this handler has finished. The window is the target, so the commands reach their
+            // bindings on it even before it has keyboard focus.
             Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (ConfigurationController.Instance.LoginSaved)
-                    TradeCommands.Login.Execute(null, null);
+                    TradeCommands.Login.Execute(null, this);
                 else
-                    TradeCommands.CreateDemoAccount.Execute(null, null);
+                    TradeCommands.CreateDemoAccount.Execute(null, this);
             }));
         }
 
