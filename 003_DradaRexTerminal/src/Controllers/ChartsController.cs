@@ -120,7 +120,7 @@ namespace DradaRex.Terminal.Controllers
         }
 
         /// <summary>
-        /// Replaces the list without disposing the old view models.
+        /// Replaces the list and disposes the view models it held.
         /// </summary>
         public void Deserialize(string xmlString)
         {
@@ -132,6 +132,7 @@ namespace DradaRex.Terminal.Controllers
                 List<ChartViewModel> viewModels = new List<ChartViewModel>(serializer.Deserialize(sr));
                 if (viewModels != null)
                 {
+                   _chartViewModels.ForEach(v => v.Dispose());
                    _chartViewModels = viewModels;
                 }
             }

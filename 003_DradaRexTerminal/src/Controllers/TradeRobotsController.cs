@@ -334,6 +334,7 @@ namespace DradaRex.Terminal.Controllers
 				if (!_tradeRobotBarsByChart.ContainsKey(chartViewModel))
 				{
 					_tradeRobotBarsByChart.Add(chartViewModel, new ChartBars(chartViewModel));
+					chartViewModel.Disposed += ChartViewModel_Disposed;
 				}
 
 				AppDomain appDomain = AppDomain.CreateDomain(Guid.NewGuid().ToString());
@@ -442,6 +443,7 @@ namespace DradaRex.Terminal.Controllers
 			if (!_tradeRobotBarsByChart.ContainsKey(chartViewModel))
 			{
 				_tradeRobotBarsByChart.Add(chartViewModel, new ChartBars(chartViewModel));
+				chartViewModel.Disposed += ChartViewModel_Disposed;
 			}
 
 			AppDomain appDomain = AppDomain.CreateDomain(Guid.NewGuid().ToString());
@@ -471,6 +473,17 @@ namespace DradaRex.Terminal.Controllers
 				AppDomain.Unload(appDomain);
 				throw e;
 			}
+		}
+
+		/// <summary>
+		/// A closed chart takes its robots with it.
+		/// </summary>
+		private void ChartViewModel_Disposed(object sender, EventArgs e)
+		{
+			ChartViewModel chartViewModel = (ChartViewModel)sender;
+			chartViewModel.Disposed -= ChartViewModel_Disposed;
+			StopTradeRobots(chartViewModel);
+			_tradeRobotBarsByChart.Remove(chartViewModel);
 		}
 
 		public void StopTradeRobots(ChartViewModel chartViewModel)

@@ -29,6 +29,7 @@ namespace DradaRex.Terminal.TradeRobots
             _chartViewModel.QuotationsChanged += ChartViewModel_QuotationsChanged;
             _chartViewModel.Disposed          += ChartViewModel_Disposed;
             _chartSymbol                       = chartViewModel.Symbol;
+            _barsPeriod                        = chartViewModel.Period;
 
             _bars = new List<BarInfo>();
             // Inserting at 0 reverses the chart order, so the oldest quotation ends up last.

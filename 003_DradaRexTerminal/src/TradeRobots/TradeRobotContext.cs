@@ -74,7 +74,7 @@ namespace DradaRex.Terminal.TradeRobots
             // worker thread.
             Application.Current.Dispatcher.BeginInvoke(new Action(delegate()
             {
-                Logger.Write(LogItemType.Information, _robotDescription.Name, sb.ToString());
+                Logger.Write(LogItemType.TradeRobot, _robotDescription.Name, sb.ToString());
             }));
         }
 
@@ -343,13 +343,13 @@ namespace DradaRex.Terminal.TradeRobots
         public int BarsCounted { get; set; }
 
         /// <summary>
-        /// Line-style buffers get no view buffer, so view buffer i matches the i-th non-line
+        /// Buffers with no style get no view buffer, so view buffer i matches the i-th styled
         /// indicator buffer. Existing view buffers are reused only when the count is unchanged, and
         /// their points are always cleared.
         /// </summary>
         public void InitViewBuffers()
         {
-            var actualBuffers = _buffers.Where(b => b.Style != BufferStyle.Line).ToList();
+            var actualBuffers = _buffers.Where(b => b.Style != BufferStyle.None).ToList();
             
             if (_viewBuffers.Length != actualBuffers.Count)
             {
@@ -388,10 +388,10 @@ namespace DradaRex.Terminal.TradeRobots
                         IndicatorBuffer buffer = null;
 
                         // Walks the indicator buffers in the same order as InitViewBuffers,
-                        // skipping line buffers, so each view buffer gets its matching source.
+                        // skipping unstyled buffers, so each view buffer gets its matching source.
                         for (int i = offset; i < _buffers.Length; i++)
                         {
-                            if (_buffers[i].Style != BufferStyle.Line)
+                            if (_buffers[i].Style != BufferStyle.None)
                             {
                                 offset = i + 1;
                        

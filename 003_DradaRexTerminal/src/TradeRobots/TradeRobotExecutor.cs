@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Windows.Threading;
 using DradaRex.TradeRobots.Api;
 using DradaRex.Terminal.Model;
 using DradaRex.Core;
@@ -120,8 +121,10 @@ namespace DradaRex.Terminal.TradeRobots
                     catch(Exception ex)
                     {
                         _context.Print(ex.ToString());
-                        // Any robot exception ends the loop, so the robot stops and is
-                        // deinitialised.
+                        // Any robot exception ends the loop, so the robot stops, is
+                        // deinitialised and no longer counts as running.
+                        _isRunning = false;
+                        TradeManager.Instance.Tick -= TradeManager_Tick;
                         break;
                     }
                 }
@@ -181,8 +184,12 @@ namespace DradaRex.Terminal.TradeRobots
                 TradeManager.Instance.Tick -= TradeManager_Tick;
                 _isRunning = false;
                 // Waits for the worker to finish its current run and deinit, so the host is idle
-                // before properties are read back.
-                _execThread.Join();
+                // before properties are read back. The worker may be waiting for an order answer
+                // that comes on this thread, so the dispatcher keeps running meanwhile.
+                Thread execThread = _execThread;
+                DispatcherFrame frame = new DispatcherFrame();
+                ThreadPool.QueueUserWorkItem(state => { execThread.Join(); frame.Continue = false; });
+                Dispatcher.PushFrame(frame);
                 _execThread = null;
 
                 _robotProperties.Clear();

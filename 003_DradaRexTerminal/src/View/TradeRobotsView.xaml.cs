@@ -41,7 +41,8 @@ namespace DradaRex.Terminal.View
 
 
 		/// <summary>
-		/// Holds a single group, the indicators, at index 0. The handlers below rely on that index.
+		/// Holds two groups, the indicators at index 0 and the trade robots at index 1. The
+		/// handlers below rely on these indexes.
 		/// </summary>
 		List<TradeRobotGroupTreeItem> _tradeRobotsGroups;
 		Point _startPoint;
@@ -53,6 +54,7 @@ namespace DradaRex.Terminal.View
 			
 			_tradeRobotsGroups = new List<TradeRobotGroupTreeItem>();
 			_tradeRobotsGroups.Add(new TradeRobotGroupTreeItem() { Name = Strings.GEN_Indicators });
+			_tradeRobotsGroups.Add(new TradeRobotGroupTreeItem() { Name = Strings.GEN_TradeRobots });
 			
 			// A plain List is enough because groups are never added after binding. Only each
 			// group's Children change.
@@ -65,8 +67,9 @@ namespace DradaRex.Terminal.View
 
 		private void TradeManager_UICultureChanged(object sender, EventArgs e)
 		{
-			// Re-reads the localized name so the group label follows a culture switch.
+			// Re-reads the localized names so the group labels follow a culture switch.
 			_tradeRobotsGroups[0].Name = Strings.GEN_Indicators;
+			_tradeRobotsGroups[1].Name = Strings.GEN_TradeRobots;
 		}
 
 		private void TradeRobotsDescriptions_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
@@ -75,16 +78,12 @@ namespace DradaRex.Terminal.View
 			{
 				foreach (TradeRobotDescription desc in e.NewItems)
 				{
-					// Only indicator descriptions are listed; others are ignored.
-					if (desc.IsIndicator)
-					{
-						_tradeRobotsGroups[0].Children.Add(desc);
-					}
+					_tradeRobotsGroups[desc.IsIndicator ? 0 : 1].Children.Add(desc);
 				}
 			}
 			else if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset)
 			{
-				_tradeRobotsGroups[0].Children.Clear();
+				_tradeRobotsGroups.ForEach(group => group.Children.Clear());
 			}
 		}
         

@@ -1,15 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using DradaRex.Core;
+using DradaRex.Terminal.Controllers;
+using DradaRex.Terminal.TradeRobots;
 
 namespace DradaRex.Terminal.Model.Serialization
 {
     /// <summary>
-    /// Stores the open charts: the document they belong to, what they show and their settings.
+    /// Stores the open charts: the document they belong to, what they show, their settings and
+    /// the robots on them with their properties.
     /// </summary>
     public class XmlChartModelSerializer
     {
@@ -26,7 +30,15 @@ namespace DradaRex.Terminal.Model.Serialization
                     new XElement("Symbol", chart.Symbol),
                     new XElement("ChartType", chart.ChartType),
                     new XElement("Period", chart.Period),
-                    settings);
+                    settings,
+                    new XElement("TradeRobots", chart.TradeRobotsExecutors.Select(executor => new XElement("TradeRobot",
+                        new XAttribute("Name", executor.TradeRobotDescription.Name),
+                        new XAttribute("IsRunning", executor.IsRunning),
+                        executor.TradeRobotProperies.Select(property => new XElement("Property",
+                            new XAttribute("Name", property.Name),
+                            new XAttribute("DisplayName", property.DisplayName),
+                            new XAttribute("Type", property.PropertyType.AssemblyQualifiedName),
+                            TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(property.Value)))))));
             })).Save(writer);
         }
 
@@ -47,6 +59,26 @@ namespace DradaRex.Terminal.Model.Serialization
                     XmlReader settingsReader = settings.CreateReader();
                     settingsReader.MoveToContent();
                     chart.Settings.ReadXml(settingsReader);
+                }
+                // The robots come back once their descriptions are loaded, running or not as
+                // they were.
+                foreach (XElement robot in element.Elements("TradeRobots").Elements("TradeRobot"))
+                {
+                    TradeRobotProperty[] properties = robot.Elements("Property").Select(property =>
+                    {
+                        Type type = Type.GetType((string)property.Attribute("Type"));
+                        return new TradeRobotProperty
+                        {
+                            Name = (string)property.Attribute("Name"),
+                            DisplayName = (string)property.Attribute("DisplayName"),
+                            PropertyType = type,
+                            Value = TypeDescriptor.GetConverter(type).ConvertFromInvariantString(property.Value)
+                        };
+                    }).ToArray();
+                    if ((bool)robot.Attribute("IsRunning"))
+                        TradeRobotsController.Instance.StartTradeRobot((string)robot.Attribute("Name"), properties, chart);
+                    else
+                        TradeRobotsController.Instance.AddTradeRobot((string)robot.Attribute("Name"), properties, chart);
                 }
                 return chart;
             }).ToList();
