@@ -15,6 +15,7 @@ namespace DradaRex.Tests
     /// Drives TradeManager through its handlers of the client's events, as the client raises them
     /// on the interface thread.
     /// </summary>
+    [Collection("TradeManager")]
     public class TradeManagerTests
     {
         /// <summary>

@@ -37,6 +37,10 @@ namespace DradaRex.Terminal.TradeRobots
             {                                                
                 _bars.Insert(0, new BarInfo(model.Open, model.High, model.Low, model.Close, model.Volume, model.Time));
             }
+            // The bar still forming is followed from the start, as after each change below.
+            _lastQuotation = chartViewModel.Quotations.LastOrDefault();
+            if (_lastQuotation != null)
+                _lastQuotation.PropertyChanged += LastQuotation_PropertyChanged;
         }
 
         private void ChartViewModel_QuotationsChanged(object sender, EventArgs e)
