@@ -109,15 +109,16 @@ namespace Robots
             Assert.Equal(new[] { 1.1, 1.2, 1.05, 1.1 }, new[] { mirrored[1].Open, mirrored[1].High, mirrored[1].Low, mirrored[1].Close });
             Assert.Equal(new[] { 1.0, 1.3, 1.0, 1.3 }, new[] { mirrored[0].Open, mirrored[0].High, mirrored[0].Low, mirrored[0].Close });
 
-            // Another period takes the bars away; the ticks then build them anew.
-            chart.Period = HistoryPeriod.M1;
+            // Another period takes the bars away; the ticks then build them anew. An H4 bar ends
+            // on a multiple of four hours.
+            chart.Period = HistoryPeriod.H4;
             Assert.Equal(1, cleared);
             Assert.Empty(bars.Bars);
             tick(420, 1.4m);
-            Assert.Equal(start.AddMinutes(7), bars.Bars.Single().Time);
+            Assert.Equal(start.AddHours(2), bars.Bars.Single().Time);
 
             chart.Dispose();
-            tick(500, 1.5m);
+            tick(8000, 1.5m);
             Assert.Single(bars.Bars);
             Assert.Single(chart.Quotations);
         }

@@ -83,15 +83,15 @@ namespace DradaRex.Core
                     _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
                     break;
                 }
-                // H2 and H4 round only to the next whole hour, not to a 2 or 4 hour boundary.
                 case HistoryPeriod.H1:
                 case HistoryPeriod.H2:
                 case HistoryPeriod.H4:
                 {
                     // Hour 23 with nonzero minutes gives 24, and AddHours rolls the time into the
-                    // next day.
+                    // next day. H2 and H4 go on to the next multiple of 2 or 4 hours.
+                    var hours = period == HistoryPeriod.H1 ? 1 : period == HistoryPeriod.H2 ? 2 : 4;
                     var tick = _time.Minute == 0 ? _time.Hour : _time.Hour + 1;
-                    _time = _time.Date.AddHours(tick);
+                    _time = _time.Date.AddHours(tick + (hours - tick % hours) % hours);
                     break;
                 }
                 // Daily, weekly and monthly bars are truncated to midnight rather than rounded up.
