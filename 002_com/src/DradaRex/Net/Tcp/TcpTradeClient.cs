@@ -643,7 +643,7 @@ namespace DradaRex.Net.Tcp
             if (r.response_quotation_history != null)
                 return new QuotationHistoryEventArgs(id, r.response_quotation_history.quotation_ohlc.Select(q => new QuotationInfo(
                     ProtocolLongToDecimal(q.open), ProtocolLongToDecimal(q.high), ProtocolLongToDecimal(q.low),
-                    ProtocolLongToDecimal(q.close), q.volume, DateTimeFromUnixTime(q.time))).ToArray());
+                    ProtocolLongToDecimal(q.close), (long)ProtocolLongToDecimal(q.volume), DateTimeFromUnixTime(q.time))).ToArray());
             if (r.response_order_book != null)
                 return new OrderBookEventArgs(id, r.response_order_book.items.Select(i => new OrderBookItem(
                     (BookItemType)i.type, ProtocolLongToDecimal(i.price), i.volume)).ToArray());
