@@ -39,7 +39,7 @@ namespace TradeServer
         TcpListener _listener;
         Timer _timer;
 
-        public Server() : this(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "TradeServerData.txt"))
+        public Server() : this(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TradeServerData.txt"))
         {
         }
 
