@@ -10,6 +10,20 @@ namespace DradaRex.Terminal
     /// </summary>
     public partial class App : Application
     {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            // TradeManager keeps the dispatcher of the thread that first uses it, so it is made
+            // here on the interface thread, before any window or robot thread reaches it.
+            _ = TradeManager.Instance;
+            // The views exist before the layout is applied and the favourites are loaded.
+            _ = MainViewModel.Instance;
+            MainWindow = new MainWindow();
+            MainWindow.Title = BrandingController.CurrentBrand.TerminalName;
+            MainWindow.Icon = BrandingController.CurrentBrand.AppIcon;
+            MainWindow.Show();
+        }
+
         protected override void OnExit(ExitEventArgs e)
         {
             TradeManager.Instance.Disconnect();

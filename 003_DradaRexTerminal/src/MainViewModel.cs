@@ -24,6 +24,7 @@ namespace DradaRex.Terminal
         public SymbolsView SymbolsView { get; } = new SymbolsView();
         public BinarySymbolsView BinarySymbolsView { get; } = new BinarySymbolsView();
         public FavoritesView FavoritesView { get; } = new FavoritesView();
+        public TickChartView TickChartView { get; } = new TickChartView();
         public TradeView TradeView { get; } = new TradeView();
         public BinaryPositionsView BinaryPositionsView { get; } = new BinaryPositionsView();
         public SubAccountsView SubAccountsView { get; } = new SubAccountsView();

@@ -29,6 +29,7 @@ namespace DradaRex.Terminal.TradeRobots
             _chartViewModel.QuotationsChanged += ChartViewModel_QuotationsChanged;
             _chartViewModel.Disposed          += ChartViewModel_Disposed;
             _chartSymbol                       = chartViewModel.Symbol;
+            _barsPeriod                        = chartViewModel.Period;
 
             _bars = new List<BarInfo>();
             // Inserting at 0 reverses the chart order, so the oldest quotation ends up last.
@@ -36,6 +37,10 @@ namespace DradaRex.Terminal.TradeRobots
             {                                                
                 _bars.Insert(0, new BarInfo(model.Open, model.High, model.Low, model.Close, model.Volume, model.Time));
             }
+            // The bar still forming is followed from the start, as after each change below.
+            _lastQuotation = chartViewModel.Quotations.LastOrDefault();
+            if (_lastQuotation != null)
+                _lastQuotation.PropertyChanged += LastQuotation_PropertyChanged;
         }
 
         private void ChartViewModel_QuotationsChanged(object sender, EventArgs e)
