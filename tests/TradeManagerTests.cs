@@ -228,6 +228,20 @@ namespace DradaRex.Tests
         }
 
         [Fact]
+        public void PushedListsBringServerSideClosesAndFills()
+        {
+            var client = new FakeClient();
+            TradeManager manager = Create(client);
+            LogIn(manager, client, Plain(7));
+
+            // The pending order 2 filled as position 11, and position 1 reached its stop loss.
+            manager.Client_GotResponse(client, new PendingOrdersListEventArgs(0, new PendingOrderInfo[0]));
+            manager.Client_GotResponse(client, new PositionInfoEventArgs(0, new[] { Buy(11, 7) }));
+
+            Assert.Equal(new long[] { 3, 11 }, manager.TradeItems.Select(i => i.Id).OrderBy(id => id));
+        }
+
+        [Fact]
         public void DisconnectFailsWaitingRequestsAndLetsTheAccountGo()
         {
             var client = new FakeClient();

@@ -195,12 +195,7 @@ namespace DradaRex.Terminal
 
                 // Trade items take their symbol when they are made, so they are loaded after it.
                 Load<PositionInfoEventArgs>(_client.RequestPositionsInfo, positions => SyncPositions(positions.Positions));
-                Load<PendingOrdersListEventArgs>(_client.RequestListPendingOrders, orders =>
-                {
-                    RemoveTradeItems<PendingOrder>(orders.PendingOrders.Select(o => o.Id));
-                    foreach (var order in orders.PendingOrders)
-                        UpdatePendingOrder(order);
-                });
+                Load<PendingOrdersListEventArgs>(_client.RequestListPendingOrders, orders => SyncPendingOrders(orders.PendingOrders));
             });
             Load<BinaryInstrumentInfoEventArgs>(_client.RequestBinaryInstrumentsInfo, instruments =>
             {
@@ -286,6 +281,13 @@ namespace DradaRex.Terminal
             {
                 case CloseOrderEventArgs close:
                     ClosePosition(close);
+                    break;
+                // Trade items take their symbol when they are made, so pushes wait for the symbols.
+                case PositionInfoEventArgs positions when Symbols.Count > 0:
+                    SyncPositions(positions.Positions);
+                    break;
+                case PendingOrdersListEventArgs orders when Symbols.Count > 0:
+                    SyncPendingOrders(orders.PendingOrders);
                     break;
                 case BinaryPositionInfoEventArgs positions:
                     foreach (var position in positions.Positions)
@@ -627,6 +629,13 @@ namespace DradaRex.Terminal
             RemoveTradeItems<Position>(positions.Select(p => p.Id));
             foreach (var position in positions)
                 UpdatePosition(position);
+        }
+
+        private void SyncPendingOrders(PendingOrderInfo[] orders)
+        {
+            RemoveTradeItems<PendingOrder>(orders.Select(o => o.Id));
+            foreach (var order in orders)
+                UpdatePendingOrder(order);
         }
 
         /// <summary>

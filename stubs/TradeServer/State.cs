@@ -358,6 +358,18 @@ namespace TradeServer
                 }
                 foreach (var binary in a.Binaries.Where(b => b.expiry_time <= Now).ToList())
                     Settle(a, binary, _instruments[binary.symbol].Bid, null);
+
+                // The account, its positions with their profit and its pending orders as they stand
+                // after this tick, so that closes and fills made here reach the client.
+                var account = new ResponseAccountInfo();
+                account.accounts_info.Add(Info(a));
+                _push(a, new Response { response_type = ACCOUNT_INFO, response_account_info = account });
+                var positions = new ResponsePositionInfo();
+                positions.position_infos.AddRange(a.Positions.Select(Refresh));
+                _push(a, new Response { response_type = POSITION_INFO, response_position_info = positions });
+                var orders = new ResponseListPendingOrders();
+                orders.pending_orders.AddRange(a.Orders);
+                _push(a, new Response { response_type = LIST_PENDING_ORDERS, response_list_pending_orders = orders });
             }
         }
 
