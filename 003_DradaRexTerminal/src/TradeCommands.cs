@@ -1332,7 +1332,7 @@ namespace DradaRex.Terminal
             var serverItem = TradeManager.Instance.CurrentServer;
             // UrlStatements is a template. It is used only when both an account and a URL are
             // present.
-            var url = serverItem.UrlStatements;
+            var url = serverItem?.UrlStatements;
 
             if (account != null && url != null)
             {

@@ -69,7 +69,7 @@ namespace DradaRex.Terminal.Windows
         private void buttoDeposit_Click(object sender, RoutedEventArgs e)
         {
             Account account = TradeManager.Instance.Account;
-            String url = TradeManager.Instance.CurrentServer.UrlDeposit;
+            String url = TradeManager.Instance.CurrentServer?.UrlDeposit;
             if (account != null && url != null)
             {
                 url = url.Replace("@accountId", account.Id.ToString())
