@@ -10,7 +10,7 @@ namespace DradaRex.Tests
         /// <summary>
         /// Opens TradeBase's protected conversions; the requests are not used here.
         /// </summary>
-        class ConversionTrade : TradeBase
+        class ConversionTrade : TradeManagerTests.FakeClient
         {
             public decimal Multiplier { set { SetCurrencyMultiplier(value); } }
             public decimal MoneyToClient(long value) => ServerMoneyToClient(value);
@@ -19,46 +19,6 @@ namespace DradaRex.Tests
             public long DecimalToLong(decimal value) => DecimalToProtocolLong(value);
             public DateTime FromUnix(long value) => DateTimeFromUnixTime(value);
             public long ToUnix(DateTime? value) => UnixTimeFromDateTime(value);
-
-            public override string ServerName => null;
-            public override ServerInfo ServerInfo => null;
-            public override long TotalBytesSent => 0;
-            public override long TotalBytesRecieved => 0;
-            public override void CreateDemoUser(string server, string login, string password, string email, string groupMain, string groupSubs, bool isMat) { }
-            public override void Connect(string server, string login, string password) { }
-            public override void Disconnect() { }
-            public override long RequestServerInfo() => 0;
-            public override long RequestAccountInfo() => 0;
-            public override long RequestInstrumentsInfo() => 0;
-            public override long RequestPositionsInfo() => 0;
-            public override long RequestQuotationHistory(string symbol, HistoryPeriod period, long count) => 0;
-            public override long RequestOrderBook(string symbol) => 0;
-            public override long RequestOpenOrder(TradeCommand command, string symbol, decimal volume, decimal price, decimal stopLoss, decimal takeProfit, decimal trailingStop, string comment) => 0;
-            public override long RequestCloseOrder(long orderId, decimal volume, decimal price) => 0;
-            public override long RequestCloseSubOrder(long subAccountId, long orderId, decimal volume, decimal price) => 0;
-            public override long RequestUpdatePositionOrder(long positionId, decimal stopLoss, decimal takeProfit, decimal trailingStop) => 0;
-            public override long RequestPendingOrder(TradeCommand command, string symbol, decimal volume, decimal price, decimal stopLoss, decimal takeProfit, decimal trailingStop, string comment, DateTime? expiration) => 0;
-            public override long RequestUpdatePendingOrder(long orderId, TradeCommand command, string symbol, decimal volume, decimal price, decimal stopLoss, decimal takeProfit, decimal trailingStop, DateTime? expiration) => 0;
-            public override long RequestRemovePendingOrder(long orderId) => 0;
-            public override long RequestListPendingOrders() => 0;
-            public override long RequestListClobs() => 0;
-            public override long RequestLoadClob(string key) => 0;
-            public override long RequestSaveClob(string key, string data) => 0;
-            public override long RequestDeleteClob(string key) => 0;
-            public override long RequestOperationsLog(long count) => 0;
-            public override long RequestChangePassword(string oldPassword, string newPassword) => 0;
-            public override long RequestClientDealerConfirmation(long dealerRequestId, bool confirm) => 0;
-            public override long RequestBinaryInstrumentsInfo() => 0;
-            public override long RequestBinaryExpirationsInfo(string symbol) => 0;
-            public override long RequestBinaryPositionsInfo() => 0;
-            public override long RequestBinaryOpenPosition(TradeCommand command, string symbol, decimal volume, long seconds, decimal priceMin, decimal priceMax) => 0;
-            public override long RequestBinaryClosePosition(long positionId) => 0;
-            public override long RequestBinaryClosedPosition(DateTime from, DateTime to) => 0;
-            public override long RequestMatSubAccounts() => 0;
-            public override long RequestUpdateMatSubAccounts(MatSubAccountUpdateInfo[] subAccountsUpdates, MatAllocationType allocationType, bool preciseMode, bool enforceFullAllocation, bool enableSubAccountClosePositions) => 0;
-            public override long RequestMatSubPositions(long masterPositionId) => 0;
-            public override long RequestMatActivityLog(DateTime from, DateTime to, long count) => 0;
-            public override long RequestBalanceOperation(decimal amount, string addressTo) => 0;
         }
 
         [Fact]

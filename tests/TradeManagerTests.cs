@@ -21,7 +21,7 @@ namespace DradaRex.Tests
         /// <summary>
         /// Numbers the requests from 1, as the client does, and keeps the last id of each.
         /// </summary>
-        class FakeClient : TradeBase
+        internal class FakeClient : TradeBase
         {
             long _lastId;
             public readonly Dictionary<string, long> Sent = new Dictionary<string, long>();
