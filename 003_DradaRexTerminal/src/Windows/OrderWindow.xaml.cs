@@ -587,6 +587,12 @@ namespace DradaRex.Terminal.Windows
             if (this.IsPendingOrder)
             {
                 price = numericOpenPrice.Value ?? 0M;
+                // The open price picks the pending type that the buttons show: above the market a
+                // Buy Stop or a Sell Limit, below it a Buy Limit or a Sell Stop.
+                if (command == TradeCommand.Buy)
+                    command = price >= _symbol.Ask ? TradeCommand.BuyStop : TradeCommand.BuyLimit;
+                else
+                    command = price >= _symbol.Ask ? TradeCommand.SellLimit : TradeCommand.SellStop;
                 DateTime? expiration = null;
                 if (dateTimePickerExpiry.Value.HasValue)
                 {
