@@ -263,6 +263,7 @@ namespace DradaRex.Tests
             Assert.Equal(3, removed);
             Assert.Empty(manager.TradeItems);
             Assert.Empty(manager.HistoryOperations);
+            Assert.Null(manager.FindSymbol("EURUSD"));
 
             // While disconnected a request fails at once, without reaching the client.
             manager.RequestRemovePendingOrder(2, null, (order, dealerRequestId, failReason) => failures.Add(failReason));

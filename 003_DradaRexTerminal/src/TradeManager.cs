@@ -219,8 +219,9 @@ namespace DradaRex.Terminal
         }
 
         /// <summary>
-        /// Waiting requests fail, and the account with its items is let go. A second call, as when
-        /// the client reports the disconnect that Disconnect asked for, does nothing.
+        /// Waiting requests fail, and the account with its items and the instruments are let go, so
+        /// that no window opens for a symbol without an account. A second call, as when the client
+        /// reports the disconnect that Disconnect asked for, does nothing.
         /// </summary>
         internal void Client_Disconnected(object sender, EventArgs e)
         {
@@ -235,6 +236,8 @@ namespace DradaRex.Terminal
             _subPositions.Clear();
             SubAccounts.Clear();
             HistoryOperations.Clear();
+            Symbols.Clear();
+            BinarySymbols.Clear();
             Account = null;
             AccountChanged?.Invoke(this, EventArgs.Empty);
 
