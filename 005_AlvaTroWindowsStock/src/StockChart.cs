@@ -199,8 +199,17 @@ namespace AlvaTro.Windows.Stock
 			RefreshCharts();
 		}
 
+		/// <summary>
+		/// An emptied main data set shows nothing, so its dates become unset again: the items read
+		/// next, such as another period's bars, open on a range of their own instead of the old one.
+		/// </summary>
 		private void DataSet_DataChanged(object sender, EventArgs e)
 		{
+			if (sender == MainDataSet && MainDataSet.Items.Count == 0)
+			{
+				ClearValue(StartDateProperty);
+				ClearValue(EndDateProperty);
+			}
 			RefreshCharts();
 		}
 
