@@ -128,7 +128,7 @@ namespace DradaRex.Terminal.TradeRobots
             }
 
             // No timeout: if the callback never fires, this thread waits forever.
-            wait.WaitOne();
+            WaitAnswer(wait);
 
             return orderId;
         }
@@ -154,7 +154,7 @@ namespace DradaRex.Terminal.TradeRobots
                 wait.Set();
             });
             
-            wait.WaitOne();
+            WaitAnswer(wait);
             return result;
         }
 
@@ -196,7 +196,7 @@ namespace DradaRex.Terminal.TradeRobots
                         wait.Set();
                     });
 
-                    wait.WaitOne();
+                    WaitAnswer(wait);
                 }
                 else
                 {
@@ -216,7 +216,7 @@ namespace DradaRex.Terminal.TradeRobots
                         wait.Set();
                     });
 
-                    wait.WaitOne();
+                    WaitAnswer(wait);
                 }
             }
             else
@@ -248,8 +248,23 @@ namespace DradaRex.Terminal.TradeRobots
                 wait.Set();
             });
 
-            wait.WaitOne();
+            WaitAnswer(wait);
             return result;
+        }
+
+        /// <summary>
+        /// The answer comes on the interface thread, whose bar and view-buffer updates wait for this
+        /// context's lock, which the robot's run holds (TradeRobotExecutor): the lock is let go
+        /// while waiting.
+        /// </summary>
+        private void WaitAnswer(WaitHandle wait)
+        {
+            bool locked = Monitor.IsEntered(this);
+            if (locked)
+                Monitor.Exit(this);
+            wait.WaitOne();
+            if (locked)
+                Monitor.Enter(this);
         }
 
         /// <summary>
