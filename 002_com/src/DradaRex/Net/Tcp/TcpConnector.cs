@@ -340,7 +340,8 @@ namespace DradaRex.Net.Tcp
                 return;
             }
 
-            if (e.SocketError != SocketError.Success)
+            // A send whose socket was closed meanwhile (by Disconnect) is no failure of the current connection.
+            if (e.SocketError != SocketError.Success && e.SocketError != SocketError.OperationAborted)
             {
                 // Problem should be reported using OnFailed handler
                 OnFailed(new ResultEventArgs(new Exception("Data send failed: " + e.SocketError.ToString())));
