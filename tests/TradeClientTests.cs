@@ -123,7 +123,7 @@ namespace DradaRex.Tests
         }
 
         [Fact]
-        public void ReceivesAccountInstrumentsAndTicks()
+        public void ReceivesAccountInstrumentsOrderBookAndTicks()
         {
             using (var server = new Server())
             {
@@ -135,6 +135,10 @@ namespace DradaRex.Tests
                 InstrumentInfo eurusd = client.Answer<InstrumentInfoEventArgs>(client.RequestInstrumentsInfo()).Instruments.Single(i => i.Symbol == "EURUSD");
                 Assert.Equal(new object[] { 5L, 0.00001m, 0.01m, 100m, ExecutionType.Market },
                     new object[] { eurusd.Precision, eurusd.TickSize, eurusd.MinVolume, eurusd.MaxVolume, eurusd.ExecutionType });
+
+                OrderBookItem[] book = client.Answer<OrderBookEventArgs>(client.RequestOrderBook("EURUSD")).Items;
+                Assert.Equal(10, book.Count(b => b.ItemType == BookItemType.Buy));
+                Assert.All(book, b => Assert.InRange(b.Volume, 1, 499));
 
                 TickEventArgs tick = client.Next<TickEventArgs>(t => t.Symbol == "EURUSD");
                 Assert.Equal(0.00002m, tick.Ask - tick.Bid);

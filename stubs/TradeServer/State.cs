@@ -453,7 +453,7 @@ namespace TradeServer
         }
 
         /// <summary>
-        /// Ten levels each side, one point apart from the current ask and bid.
+        /// Ten levels each side, one point apart from the current ask and bid, with whole volumes.
         /// </summary>
         static ResponseOrderBook OrderBook(Instrument i)
         {
@@ -461,8 +461,8 @@ namespace TradeServer
             var book = new ResponseOrderBook();
             for (var k = 0; k < 10; k++)
             {
-                book.items.Add(new OrderBookItem { type = OrderBookItem.OrderBookItemType.SELL, price = L(i.Ask + k * i.Point), volume = i.Info.lotMin * random.Next(1, 500) });
-                book.items.Add(new OrderBookItem { type = OrderBookItem.OrderBookItemType.BUY, price = L(i.Bid - k * i.Point), volume = i.Info.lotMin * random.Next(1, 500) });
+                book.items.Add(new OrderBookItem { type = OrderBookItem.OrderBookItemType.SELL, price = L(i.Ask + k * i.Point), volume = L(random.Next(1, 500)) });
+                book.items.Add(new OrderBookItem { type = OrderBookItem.OrderBookItemType.BUY, price = L(i.Bid - k * i.Point), volume = L(random.Next(1, 500)) });
             }
             return book;
         }

@@ -646,7 +646,7 @@ namespace DradaRex.Net.Tcp
                     ProtocolLongToDecimal(q.close), (long)ProtocolLongToDecimal(q.volume), DateTimeFromUnixTime(q.time))).ToArray());
             if (r.response_order_book != null)
                 return new OrderBookEventArgs(id, r.response_order_book.items.Select(i => new OrderBookItem(
-                    (BookItemType)i.type, ProtocolLongToDecimal(i.price), i.volume)).ToArray());
+                    (BookItemType)i.type, ProtocolLongToDecimal(i.price), (long)ProtocolLongToDecimal(i.volume))).ToArray());
             if (r.response_open_order != null)
             {
                 P.ResponseOpenOrder open = r.response_open_order;
