@@ -400,6 +400,7 @@ namespace TradeServer
                 margin_state = margin == 0 || equity >= margin ? AccountInfo.MarginState.OK : equity * 2 >= margin ? AccountInfo.MarginState.MARGIN_CALL : AccountInfo.MarginState.STOP_OUT,
                 master_account = a.Master, sub_account_allocation_type = a.Master ? a.Allocation : SubAccountAllocationType.UNKNOWN, precise_mode = a.PreciseMode,
                 enforce_full_allocation = a.EnforceFullAllocation, prohibit_sub_account_close_positions = a.ProhibitSubClose, enabled = a.Enabled, subaccount_percent_or_lot = a.PercentOrLot,
+                enable_trailing_stops = true, enable_expiration_pending_orders = true,
             };
             if (a.Master)
                 info.available_sub_account_allocation_types.AddRange(Enum.GetValues(typeof(SubAccountAllocationType)).Cast<SubAccountAllocationType>().Skip(1));
