@@ -431,9 +431,9 @@ namespace TradeServer
         {
             var i = Find(r.symbol);
             var minutes = PeriodMinutes[(int)r.time_range - 100];
-            // Bars under a day are stamped with their end, longer ones with their start, as
-            // QuotationInfo.RoundTime stamps the bars that the terminal builds from ticks.
-            long period = minutes * 60000, time = minutes < 1440 ? (Now + period - 1) / period * period : Now / period * period;
+            // Bars under a day are stamped with their end, longer ones with their start, the last
+            // one today, as QuotationInfo.RoundTime stamps the bars that the terminal builds from ticks.
+            long period = minutes * 60000, time = minutes < 1440 ? (Now + period - 1) / period * period : Now / 86400000 * 86400000;
             var random = new Random((r.symbol + r.time_range + time).GetHashCode());
             var history = new ResponseQuotationHistory();
             var close = i.Bid;
