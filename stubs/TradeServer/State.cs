@@ -400,6 +400,7 @@ namespace TradeServer
                 margin_state = margin == 0 || equity >= margin ? AccountInfo.MarginState.OK : equity * 2 >= margin ? AccountInfo.MarginState.MARGIN_CALL : AccountInfo.MarginState.STOP_OUT,
                 master_account = a.Master, sub_account_allocation_type = a.Master ? a.Allocation : SubAccountAllocationType.UNKNOWN, precise_mode = a.PreciseMode,
                 enforce_full_allocation = a.EnforceFullAllocation, prohibit_sub_account_close_positions = a.ProhibitSubClose, enabled = a.Enabled, subaccount_percent_or_lot = a.PercentOrLot,
+                enable_trailing_stops = true, enable_expiration_pending_orders = true,
             };
             if (a.Master)
                 info.available_sub_account_allocation_types.AddRange(Enum.GetValues(typeof(SubAccountAllocationType)).Cast<SubAccountAllocationType>().Skip(1));
@@ -430,9 +431,9 @@ namespace TradeServer
         {
             var i = Find(r.symbol);
             var minutes = PeriodMinutes[(int)r.time_range - 100];
-            // Bars under a day are stamped with their end, longer ones with their start, as
-            // QuotationInfo.RoundTime stamps the bars that the terminal builds from ticks.
-            long period = minutes * 60000, time = minutes < 1440 ? (Now + period - 1) / period * period : Now / period * period;
+            // Bars under a day are stamped with their end, longer ones with their start, the last
+            // one today, as QuotationInfo.RoundTime stamps the bars that the terminal builds from ticks.
+            long period = minutes * 60000, time = minutes < 1440 ? (Now + period - 1) / period * period : Now / 86400000 * 86400000;
             var random = new Random((r.symbol + r.time_range + time).GetHashCode());
             var history = new ResponseQuotationHistory();
             var close = i.Bid;
@@ -453,7 +454,7 @@ namespace TradeServer
         }
 
         /// <summary>
-        /// Ten levels each side, one point apart from the current ask and bid.
+        /// Ten levels each side, one point apart from the current ask and bid, with whole volumes.
         /// </summary>
         static ResponseOrderBook OrderBook(Instrument i)
         {
@@ -461,8 +462,8 @@ namespace TradeServer
             var book = new ResponseOrderBook();
             for (var k = 0; k < 10; k++)
             {
-                book.items.Add(new OrderBookItem { type = OrderBookItem.OrderBookItemType.SELL, price = L(i.Ask + k * i.Point), volume = i.Info.lotMin * random.Next(1, 500) });
-                book.items.Add(new OrderBookItem { type = OrderBookItem.OrderBookItemType.BUY, price = L(i.Bid - k * i.Point), volume = i.Info.lotMin * random.Next(1, 500) });
+                book.items.Add(new OrderBookItem { type = OrderBookItem.OrderBookItemType.SELL, price = L(i.Ask + k * i.Point), volume = L(random.Next(1, 500)) });
+                book.items.Add(new OrderBookItem { type = OrderBookItem.OrderBookItemType.BUY, price = L(i.Bid - k * i.Point), volume = L(random.Next(1, 500)) });
             }
             return book;
         }
