@@ -56,6 +56,21 @@ namespace DradaRex.Tests
         [Fact]
         public void LoggerFillsLogItems()
         {
+            // In a domain of its own, this thread is the first to use the logger, as the
+            // interface thread is in the terminal; other tests may have used it from other threads.
+            AppDomain domain = AppDomain.CreateDomain("Logger", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(WriteAndReadBack);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        static void WriteAndReadBack()
+        {
             Logger.Write(LogItemType.TradeRobot, "Robot1", "hello");
             LogItem item = Logger.LogItems.Last();
             Assert.Equal(LogItemType.TradeRobot, item.Type);

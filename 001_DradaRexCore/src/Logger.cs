@@ -37,7 +37,7 @@ namespace DradaRex.Core
             if (dispatcher.CheckAccess())
                 logItems.Add(item);
             else
-                dispatcher.BeginInvoke(new Action(() => logItems.Add(item)));
+                dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => logItems.Add(item)));
         }
 
         /// <summary>
