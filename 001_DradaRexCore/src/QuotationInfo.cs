@@ -38,18 +38,19 @@ namespace DradaRex.Core
         public DateTime Time { get { return _time; } }
 
         /// <summary>
-        /// Moves the bar time up to the end of its period, for example 10:07:30 on M5 becomes 10:10
-        /// and 10:05:00 stays. Seconds are dropped in every case.
+        /// Moves the bar time up to the end of its period, for example 10:07:30 and 10:05:30 on M5
+        /// become 10:10 and 10:05:00 stays. Seconds are dropped in every case.
         /// </summary>
         public void RoundTime(HistoryPeriod period)
         {
+            bool past = _time.Ticks % TimeSpan.TicksPerMinute != 0;
             switch (period)
             {
                 case HistoryPeriod.M1:
                 {
-                    // Any nonzero second rounds up to the next minute; minute 59 becomes 60, which
-                    // AddMinutes carries into the next hour.
-                    var tick = _time.Second == 0 ? _time.Minute : _time.Minute + 1;
+                    // Any time past the minute rounds up to the next minute; minute 59 becomes 60,
+                    // which AddMinutes carries into the next hour.
+                    var tick = !past ? _time.Minute : _time.Minute + 1;
                     _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
                     break;
                 }
@@ -58,28 +59,28 @@ namespace DradaRex.Core
                     var ost = _time.Minute % 5;
                     // Adds the distance to the next multiple, so minute 57 gives 60 and the time
                     // rolls into the next hour.
-                    var tick = _time.Minute + (ost == 0 ? 0 : (5 - ost));
+                    var tick = _time.Minute + (ost == 0 && !past ? 0 : (5 - ost));
                     _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
                     break;
                 }
                 case HistoryPeriod.M10:
                 {
                     var ost = _time.Minute % 10;
-                    var tick = _time.Minute + (ost == 0 ? 0 : (10 - ost));
+                    var tick = _time.Minute + (ost == 0 && !past ? 0 : (10 - ost));
                     _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
                     break;
                 }
                 case HistoryPeriod.M15:
                 {
                     var ost = _time.Minute % 15;
-                    var tick = _time.Minute + (ost == 0 ? 0 : (15 - ost));
+                    var tick = _time.Minute + (ost == 0 && !past ? 0 : (15 - ost));
                     _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
                     break;
                 }
                 case HistoryPeriod.M30:
                 {
                     var ost = _time.Minute % 30;
-                    var tick = _time.Minute + (ost == 0 ? 0 : (30 - ost));
+                    var tick = _time.Minute + (ost == 0 && !past ? 0 : (30 - ost));
                     _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
                     break;
                 }
@@ -90,7 +91,7 @@ namespace DradaRex.Core
                     // Hour 23 with nonzero minutes gives 24, and AddHours rolls the time into the
                     // next day. H2 and H4 go on to the next multiple of 2 or 4 hours.
                     var hours = period == HistoryPeriod.H1 ? 1 : period == HistoryPeriod.H2 ? 2 : 4;
-                    var tick = _time.Minute == 0 ? _time.Hour : _time.Hour + 1;
+                    var tick = _time.Minute == 0 && !past ? _time.Hour : _time.Hour + 1;
                     _time = _time.Date.AddHours(tick + (hours - tick % hours) % hours);
                     break;
                 }
