@@ -95,10 +95,11 @@ namespace Robots
             bars.BarsCleared += (s, e) => cleared++;
             bars.BarsAdded += (s, e) => added.Add(e.Bars.Length);
 
-            // The bar that was forming when the bars were taken goes on following its ticks.
+            // The bar that was forming when the bars were taken goes on following its ticks; a
+            // tick on its end still belongs to it, a tick seconds past the end opens the next bar.
             tick(120, 1.2m);
-            tick(180, 1.1m);
-            tick(360, 1.0m);
+            tick(300, 1.1m);
+            tick(330, 1.0m);
             tick(400, 1.3m);
             manager.Client_Tick(null, new TickEventArgs("GBPUSD", 2m, 2m, start.AddSeconds(900)));
 
@@ -117,10 +118,18 @@ namespace Robots
             tick(420, 1.4m);
             Assert.Equal(start.AddHours(2), bars.Bars.Single().Time);
 
+            // A weekly bar, stamped with its first day, takes the ticks of the days after it.
+            chart.Period = HistoryPeriod.W1;
+            tick(420, 1.4m);
+            tick(86400 * 3, 1.6m);
+            tick(86400 * 7, 1.5m);
+            Assert.Equal(new[] { start.Date.AddDays(7), start.Date }, bars.Bars.Select(b => b.Time));
+            Assert.Equal(1.6, bars.Bars[1].High);
+
             chart.Dispose();
-            tick(8000, 1.5m);
-            Assert.Single(bars.Bars);
-            Assert.Single(chart.Quotations);
+            tick(86400 * 14, 1.5m);
+            Assert.Equal(2, bars.Bars.Length);
+            Assert.Equal(2, chart.Quotations.Count);
         }
     }
 }

@@ -206,7 +206,9 @@ namespace DradaRex.Terminal.Model
             var bar = new QuotationInfo(e.Bid, e.Bid, e.Bid, e.Bid, 0, e.Time);
             bar.RoundTime(Period);
             QuotationModel last = Quotations.LastOrDefault();
-            if (last != null && last.Time == bar.Time)
+            // A weekly or monthly bar is stamped with its first day and takes the ticks of its week or month.
+            DateTime? end = Period == HistoryPeriod.W1 ? last?.Time.AddDays(7) : Period == HistoryPeriod.MN ? last?.Time.AddMonths(1) : null;
+            if (last != null && (last.Time == bar.Time || bar.Time > last.Time && bar.Time < end))
             {
                 last.Update(bar.Close);
             }
