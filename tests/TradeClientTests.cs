@@ -19,7 +19,7 @@ namespace DradaRex.Tests
         /// <summary>
         /// Collects what the client raises; the base On... methods post to a Dispatcher, which Mono can't.
         /// </summary>
-        class Client : TcpTradeClient
+        internal class Client : TcpTradeClient
         {
             readonly List<EventArgs> _events = new List<EventArgs>();
 

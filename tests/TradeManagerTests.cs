@@ -7,6 +7,7 @@ using System.Windows.Threading;
 using DradaRex.Core;
 using DradaRex.Terminal;
 using DradaRex.Terminal.Model;
+using TradeServer;
 using Xunit;
 
 namespace DradaRex.Tests
@@ -85,8 +86,12 @@ namespace DradaRex.Tests
 
         static readonly DateTime Now = new DateTime(2024, 1, 2, 10, 0, 0, DateTimeKind.Utc);
 
-        static PositionInfo Buy(long id, long accountId) =>
-            new PositionInfo(id, accountId, TradeCommand.Buy, "EURUSD", Now, 1.1m, 0, 0, 0, 1m, 0, 0, 0, null);
+        static PositionInfo Buy(long id, long accountId, decimal volume = 1m) =>
+            new PositionInfo(id, accountId, TradeCommand.Buy, "EURUSD", Now, 1.1m, 0, 0, 0, volume, 0, 0, 0, null);
+
+        static BinaryPositionInfo Binary(BinaryPositionStatus status) =>
+            new BinaryPositionInfo(3, TradeCommand.BinaryBuy, "EURUSD", Now, 1.1m, DateTime.MinValue, 0, 10m, 0, Now.AddMinutes(1), 0.8m, 1m,
+                status, BinaryPositionManualCloseMode.Disabled, 0, 0, 0, 0, TimeSpan.Zero);
 
         static AccountInfo Plain(long id) =>
             new AccountInfo(id, true, true, false, true, true, 2, "USD", "demo", null, 100m, 1000m, 0m, 1000m, 0m, 1000m, 0m, 0m);
@@ -95,7 +100,7 @@ namespace DradaRex.Tests
             new MatMasterAccountInfo(id, false, true, false, true, true, 2, "USD", "master", null, 100m, 1000m, 0m, 1000m, 0m, 1000m, 0m,
                 new[] { MatAllocationType.EqualLots }, MatAllocationType.EqualLots, false, true, false);
 
-        static TradeManager Create(FakeClient client)
+        static TradeManager Create(TradeBase client)
         {
             TradeManager.Create(client);
             return TradeManager.Instance;
@@ -121,9 +126,7 @@ namespace DradaRex.Tests
                 new PendingOrderInfo(2, TradeCommand.BuyLimit, "EURUSD", 1m, 1.3m, 0, 0, 0, null) }));
             answer(new BinaryInstrumentInfoEventArgs(sent["RequestBinaryInstrumentsInfo"], new[] {
                 new BinaryInstrumentInfo("EURUSD", 5, 1m, 100m, 1m, new[] { TradeCommand.BinaryBuy }) }));
-            answer(new BinaryPositionInfoEventArgs(sent["RequestBinaryPositionsInfo"], new[] {
-                new BinaryPositionInfo(3, TradeCommand.BinaryBuy, "EURUSD", Now, 1.1m, DateTime.MinValue, 0, 10m, 0, Now.AddMinutes(1), 0.8m, 1m,
-                    BinaryPositionStatus.LIVE, BinaryPositionManualCloseMode.Disabled, 0, 0, 0, 0, TimeSpan.Zero) }));
+            answer(new BinaryPositionInfoEventArgs(sent["RequestBinaryPositionsInfo"], new[] { Binary(BinaryPositionStatus.LIVE) }));
             answer(new OperationHistoryEventArgs(sent["RequestOperationsLog"], new OperationInfo[] {
                 new OperationDepositInfo(5, Now, 1000m, null), new OperationDepositInfo(4, Now.AddDays(-1), 10m, null) }));
         }
@@ -239,6 +242,69 @@ namespace DradaRex.Tests
             manager.Client_GotResponse(client, new PositionInfoEventArgs(0, new[] { Buy(11, 7) }));
 
             Assert.Equal(new long[] { 3, 11 }, manager.TradeItems.Select(i => i.Id).OrderBy(id => id));
+        }
+
+        [Fact]
+        public void SubPositionRowsFollowPartialClosesAndTheirMaster()
+        {
+            var client = new FakeClient();
+            TradeManager manager = Create(client);
+            LogIn(manager, client, Master(7));
+            manager.TradeItems.OfType<Position>().Single().IsExpanded = true;
+            manager.Client_GotResponse(client, new PositionInfoEventArgs(client.Sent["RequestMatSubPositions"], new[] { Buy(20, 8) }));
+
+            // A sub-position's partial close loads its master's sub-positions again.
+            manager.RequestCloseSubOrder(8, 20, 0.5m, 1.2m, null, (position, dealerRequestId, failReason) => { });
+            manager.Client_GotResponse(client, new CloseOrderEventArgs(client.Sent["RequestCloseSubOrder"], Buy(20, 8, 0.5m), CloseOrderResult.PartialClose));
+            manager.Client_GotResponse(client, new PositionInfoEventArgs(client.Sent["RequestMatSubPositions"], new[] { Buy(20, 8, 0.5m) }));
+            Assert.Equal(0.5m, manager.TradeItems.OfType<SubPosition>().Single().Volume);
+
+            // The server closes the sub-positions with their master.
+            manager.Client_GotResponse(client, new CloseOrderEventArgs(0, Buy(1, 7), CloseOrderResult.PositionClosed));
+            Assert.Empty(manager.TradeItems.OfType<Position>());
+        }
+
+        [Fact]
+        public void HistoryIsLoadedAgainAfterClosesBalanceOperationsAndSettlements()
+        {
+            var client = new FakeClient();
+            TradeManager manager = Create(client);
+            LogIn(manager, client, Plain(7));
+            Func<long, IEnumerable<long>> answerHistory = id =>
+            {
+                manager.Client_GotResponse(client, new OperationHistoryEventArgs(client.Sent["RequestOperationsLog"], new OperationInfo[] { new OperationDepositInfo(id, Now, 1m, null) }));
+                return manager.HistoryOperations.Select(o => o.Id);
+            };
+
+            manager.Client_GotResponse(client, new CloseOrderEventArgs(0, Buy(1, 7), CloseOrderResult.PositionClosed));
+            Assert.Equal(new long[] { 6 }, answerHistory(6));
+            manager.RequestBalanceOperation(-5m, "wallet", error => { });
+            manager.Client_GotResponse(client, new SuccessEventArgs(client.Sent["RequestBalanceOperation"]));
+            Assert.Equal(new long[] { 7 }, answerHistory(7));
+            manager.Client_GotResponse(client, new BinaryPositionInfoEventArgs(0, new[] { Binary(BinaryPositionStatus.WIN) }));
+            Assert.Equal(new long[] { 8 }, answerHistory(8));
+        }
+
+        /// <summary>
+        /// Against the trade server stand-in, over the client that the terminal uses.
+        /// </summary>
+        [Fact]
+        public void DemoAccountWhileLoggedInEndsTheSessionFirst()
+        {
+            using (var server = new Server())
+            {
+                var client = new TradeClientTests.Client();
+                TradeManager manager = Create(client);
+                string address = "localhost:" + server.Start(0);
+                manager.Connect(address, "demo", "demo");
+                manager.Client_Connected(client, client.Next<LoginEventArgs>());
+
+                manager.CreateDemoAccount(address, "neo", "matrix", "neo@example.com", "demo", "", false);
+                Assert.Null(client.Next<ResultEventArgs>().Error);
+                Assert.Equal(ConnectionState.Disconnected, manager.ConnectionState);
+                manager.Connect(address, "neo", "matrix");
+                Assert.True(client.Next<LoginEventArgs>().Authenticated);
+            }
         }
 
         [Fact]

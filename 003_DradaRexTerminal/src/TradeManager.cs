@@ -29,7 +29,7 @@ namespace DradaRex.Terminal
         private const long RequestTimeout = 30000;
 
         /// <summary>
-        /// How many entries of the operations log are loaded after login.
+        /// How many entries of the operations log are loaded.
         /// </summary>
         private const long OperationsLogCount = 100;
 
@@ -155,6 +155,8 @@ namespace DradaRex.Terminal
         /// </summary>
         public void CreateDemoAccount(string server, string login, string password, string email, string groupMain, string groupSubs, bool isMat)
         {
+            // The client has one connection: a session that is still open ends first, as in Connect.
+            Disconnect();
             _client.CreateDemoUser(GetServerAddress(server), login, password, email, groupMain, groupSubs, isMat);
         }
 
@@ -168,9 +170,12 @@ namespace DradaRex.Terminal
             UICultureChanged?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// An address (host:port) is taken as it is; a name is looked up among the brand's servers.
+        /// </summary>
         private static string GetServerAddress(string server)
         {
-            return BrandingController.GetServerAddress(server) ?? server;
+            return server.Contains(":") ? server : BrandingController.GetServerAddress(server) ?? server;
         }
 
         internal void Client_Connected(object sender, LoginEventArgs e)
@@ -209,11 +214,7 @@ namespace DradaRex.Terminal
                         UpdateBinaryPosition(position);
                 });
             });
-            Load<OperationHistoryEventArgs>(() => _client.RequestOperationsLog(OperationsLogCount), operations =>
-            {
-                HistoryOperations.Clear();
-                HistoryOperations.AddRange(operations.Operations.OrderBy(o => o.Time));
-            });
+            LoadHistory();
 
             ConnectionStateChanged?.Invoke(this, new ConnectionStateEventArgs(ConnectionState.Connected));
         }
@@ -450,7 +451,12 @@ namespace DradaRex.Terminal
 
         public void RequestBalanceOperation(decimal amount, string addressTo, SuccessOrFailHandler callback)
         {
-            Send<SuccessEventArgs>(() => _client.RequestBalanceOperation(amount, addressTo), (e, error) => callback(error));
+            Send<SuccessEventArgs>(() => _client.RequestBalanceOperation(amount, addressTo), (e, error) =>
+            {
+                if (error == null)
+                    LoadHistory();
+                callback(error);
+            });
         }
 
         #endregion
@@ -590,6 +596,19 @@ namespace DradaRex.Terminal
         }
 
         /// <summary>
+        /// The last entries of the operations log, after login and after each close, balance
+        /// operation and binary settlement.
+        /// </summary>
+        private void LoadHistory()
+        {
+            Load<OperationHistoryEventArgs>(() => _client.RequestOperationsLog(OperationsLogCount), operations =>
+            {
+                HistoryOperations.Clear();
+                HistoryOperations.AddRange(operations.Operations.OrderBy(o => o.Time));
+            });
+        }
+
+        /// <summary>
         /// A new account, or a change between a master and a plain one, replaces Account.
         /// </summary>
         private void SetAccount(AccountInfo info)
@@ -672,19 +691,24 @@ namespace DradaRex.Terminal
         }
 
         /// <summary>
-        /// A partial close leaves the position open with less volume, so the positions are loaded
-        /// again; otherwise the position goes.
+        /// A partial close leaves the position open with less volume, so the positions, or for a
+        /// sub-position its master's sub-positions, are loaded again; otherwise the position goes.
         /// </summary>
         private PositionInfo ClosePosition(CloseOrderEventArgs e)
         {
             if (e.CloseOrderResult == CloseOrderResult.PartialClose)
             {
-                Load<PositionInfoEventArgs>(_client.RequestPositionsInfo, positions => SyncPositions(positions.Positions));
+                Position master = IsSubPosition(e.Position) ? _subPositions.FirstOrDefault(p => p.Value.Any(i => i.Id == e.Position.Id)).Key : null;
+                if (master != null)
+                    LoadSubPositions(master);
+                else
+                    Load<PositionInfoEventArgs>(_client.RequestPositionsInfo, positions => SyncPositions(positions.Positions));
             }
             else
             {
                 RemoveTradeItem(FindPosition(e.Position));
             }
+            LoadHistory();
             return e.Position;
         }
 
@@ -698,17 +722,25 @@ namespace DradaRex.Terminal
             if (e.PropertyName != "IsExpanded" || !(Account is MasterAccount))
                 return;
 
+            RemoveSubPositions(position);
+            if (position.IsExpanded)
+                LoadSubPositions(position);
+        }
+
+        private void LoadSubPositions(Position position)
+        {
+            Load<PositionInfoEventArgs>(() => _client.RequestMatSubPositions(position.Id), positions =>
+                _subPositions[position] = positions.Positions.Select(UpdatePosition).ToArray());
+        }
+
+        private void RemoveSubPositions(Position position)
+        {
             PositionInfo[] subPositions;
             if (_subPositions.TryGetValue(position, out subPositions))
             {
                 _subPositions.Remove(position);
                 foreach (var info in subPositions)
                     RemoveTradeItem(FindPosition(info));
-            }
-            if (position.IsExpanded)
-            {
-                Load<PositionInfoEventArgs>(() => _client.RequestMatSubPositions(position.Id), positions =>
-                    _subPositions[position] = positions.Positions.Select(UpdatePosition).ToArray());
             }
         }
 
@@ -743,9 +775,14 @@ namespace DradaRex.Terminal
             {
                 position.UpdatePositionInfo(info);
                 if (info.Status == BinaryPositionStatus.LIVE)
+                {
                     TradeItemUpdated?.Invoke(this, new TradeItemEventArgs(position));
+                }
                 else
+                {
                     RemoveTradeItem(position);
+                    LoadHistory();
+                }
             }
             return position;
         }
@@ -765,10 +802,15 @@ namespace DradaRex.Terminal
             TradeItemAdded?.Invoke(this, new TradeItemEventArgs(item));
         }
 
+        /// <summary>
+        /// A master position's sub-positions go with it.
+        /// </summary>
         private void RemoveTradeItem(TradeItem item)
         {
             if (item != null && TradeItems.Remove(item))
                 TradeItemRemoved?.Invoke(this, new TradeItemEventArgs(item));
+            if (item is Position position)
+                RemoveSubPositions(position);
         }
 
         #endregion
