@@ -42,7 +42,9 @@ namespace DradaRex.Terminal.TradeRobots
         /// </summary>
         private static void UpdateOrders()
         {
+            // OrderInfo knows no binary commands; the binary positions are no orders of a robot.
             var orders = (from ti in TradeManager.Instance.TradeItems
+                          where !(ti is BinaryPosition)
                           select (new OrderInfo(ti))).ToArray();
 
             _orders = orders;
