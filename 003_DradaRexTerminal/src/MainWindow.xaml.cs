@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
+using DradaRex.Core;
 using DradaRex.Terminal.Controllers;
 using DradaRex.Terminal.Model;
 using DradaRex.Terminal.View;
@@ -35,6 +36,7 @@ namespace DradaRex.Terminal
             RestoreWindow();
 			this.Loaded += MainWindow_Loaded;
             TradeManager.Instance.UICultureChanged += TradeManager_UICultureChanged;
+            TradeManager.Instance.ConnectionStateChanged += TradeManager_ConnectionStateChanged;
 		}
 
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)
@@ -107,6 +109,18 @@ namespace DradaRex.Terminal
                         break;
                 }
             }
+        }
+
+        /// <summary>
+        /// The status bar names the server while connected; a failed or dropped connection shows
+        /// as disconnected.
+        /// </summary>
+        private void TradeManager_ConnectionStateChanged(object sender, ConnectionStateEventArgs e)
+        {
+            statusBar.Items.Clear();
+            statusBar.Items.Add(e.State == ConnectionState.Connected
+                ? Localization.Strings.GEN_Connected + ": " + TradeManager.Instance.CurrentServer.Name
+                : Localization.Strings.GEN_Disconnected);
         }
 
         private void ToolBar_Loaded(object sender, RoutedEventArgs e)
