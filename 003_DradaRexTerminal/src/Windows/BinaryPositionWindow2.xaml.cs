@@ -60,8 +60,7 @@ namespace DradaRex.Terminal.Windows
             _symbol = symbol;
             textblockAsset.Text = symbol.Symbol;
 
-            InitializeExpirations();
-            InitializeInstrument();
+            Loaded += (sender, e) => { InitializeExpirations(); InitializeInstrument(); };
             InitializeTickChart();
 
             updownPriceMin.FormatString = _symbol.PriceFormat;
@@ -96,8 +95,7 @@ namespace DradaRex.Terminal.Windows
             _symbol = symbol;
             textblockAsset.Text = symbol.Symbol;
 
-            InitializeExpirations();
-            InitializeInstrument();
+            Loaded += (sender, e) => { InitializeExpirations(); InitializeInstrument(); };
             InitializeTickChart();
 
             updownPriceMin.FormatString = _symbol.PriceFormat;
