@@ -498,13 +498,13 @@ namespace DradaRex.Terminal.Windows
 
             if (_tradeItem.Command == TradeCommand.BuyStop || _tradeItem.Command == TradeCommand.BuyLimit)
             {
-                stopLossOk &= stopLoss == 0 || stopLoss >= price + limitStopLevel;
-                takeProfitOk &= takeProfit == 0 || takeProfit <= price - limitStopLevel;
+                stopLossOk &= stopLoss == 0 || stopLoss <= price - limitStopLevel;
+                takeProfitOk &= takeProfit == 0 || takeProfit >= price + limitStopLevel;
             }
             else
             {
-                stopLossOk &= stopLoss == 0 || stopLoss <= price - limitStopLevel;
-                takeProfitOk &= takeProfit == 0 || takeProfit >= price + limitStopLevel;
+                stopLossOk &= stopLoss == 0 || stopLoss >= price + limitStopLevel;
+                takeProfitOk &= takeProfit == 0 || takeProfit <= price - limitStopLevel;
             }
 
             // Modify stays disabled while the open price is within limitStopLevel of the market.
