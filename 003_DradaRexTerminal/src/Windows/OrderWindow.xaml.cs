@@ -179,6 +179,7 @@ namespace DradaRex.Terminal.Windows
                 return;
             
             _symbol = (Symbol)this.comboBoxInstrument.SelectedItem;
+            this.LayoutRoot.DataContext = _symbol;
             _symbol.PropertyChanged += _symbol_PropertyChanged;
             
             if (IsPendingOrder)
