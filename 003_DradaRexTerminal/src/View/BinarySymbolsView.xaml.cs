@@ -81,6 +81,16 @@ namespace DradaRex.Terminal.View
 			TradeCommands.NewOrder.Execute(null, null);
 		}
 
+		// Colours the Bid and Ask cells by the symbol's Direction with the price brushes of the
+		// Options window.
+		private void datagridSymbols_AutoGeneratingColumn(object sender, DataGridAutoGeneratingColumnEventArgs e)
+		{
+			if (e.PropertyName == "Bid" || e.PropertyName == "Ask")
+			{
+				e.Column.CellStyle = (Style)Resources["datagridSymbolsPriceCellStyle"];
+			}
+		}
+
 		private void datagridSymbols_GotFocus(object sender, RoutedEventArgs e)
 		{
 			if (SelectedSymbolChanged != null)

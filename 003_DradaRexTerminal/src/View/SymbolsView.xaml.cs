@@ -76,6 +76,16 @@ namespace DradaRex.Terminal.View
             TradeCommands.NewOrder.Execute(null, null);
         }        
 
+        /// <summary>
+        /// Colours the Bid and Ask cells by the symbol's Direction with the price brushes of the
+        /// Options window.
+        /// </summary>
+        private void datagridSymbols_AutoGeneratingColumn(object sender, DataGridAutoGeneratingColumnEventArgs e)
+        {
+            if (e.PropertyName == "Bid" || e.PropertyName == "Ask")
+                e.Column.CellStyle = (Style)Resources["datagridSymbolsPriceCellStyle"];
+        }
+
         private void datagridSymbols_GotFocus(object sender, RoutedEventArgs e)
         {
             if (SelectedSymbolChanged != null)
