@@ -176,7 +176,7 @@ namespace DradaRex.Terminal.Windows
           // check path is already exists
           if (_tradeRobotsPaths.FirstOrDefault((string path) => { return string.Compare(path, dlgFolder.SelectedPath, true) == 0; }) != null)
           {
-            System.Windows.MessageBox.Show(Strings.MSG_DirectoryAlreadyInTheList, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+            System.Windows.MessageBox.Show(string.Format(Strings.MSG_DirectoryAlreadyInTheList, dlgFolder.SelectedPath), Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             return;
           }
           // Add this path to list of directories
@@ -191,7 +191,7 @@ namespace DradaRex.Terminal.Windows
       // nothing is selected and the handler does nothing.
       if (listboxTradeRobotsPaths.SelectedIndex == 0)
       {
-        System.Windows.MessageBox.Show(Strings.MSG_PredefinedDirectoryCanNotBeChanged, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+        System.Windows.MessageBox.Show(string.Format(Strings.MSG_PredefinedDirectoryCanNotBeChanged, listboxTradeRobotsPaths.SelectedItem), Title, MessageBoxButton.OK, MessageBoxImage.Warning);
         return;
       }
       if (listboxTradeRobotsPaths.SelectedIndex > 0)
@@ -206,7 +206,7 @@ namespace DradaRex.Terminal.Windows
             // check path is already exists
             if (_tradeRobotsPaths.FirstOrDefault((string path) => { return string.Compare(path, dlgFolder.SelectedPath, true) == 0; }) != null)
             {
-              System.Windows.MessageBox.Show(Strings.MSG_DirectoryAlreadyInTheList, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+              System.Windows.MessageBox.Show(string.Format(Strings.MSG_DirectoryAlreadyInTheList, dlgFolder.SelectedPath), Title, MessageBoxButton.OK, MessageBoxImage.Warning);
               return;
             }
             // Update path
@@ -225,7 +225,7 @@ namespace DradaRex.Terminal.Windows
       // As in edit, the first entry is protected from removal.
       if (listboxTradeRobotsPaths.SelectedIndex == 0)
       {
-        System.Windows.MessageBox.Show(Strings.MSG_PredefinedDirectoryCanNotBeChanged, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+        System.Windows.MessageBox.Show(string.Format(Strings.MSG_PredefinedDirectoryCanNotBeChanged, listboxTradeRobotsPaths.SelectedItem), Title, MessageBoxButton.OK, MessageBoxImage.Warning);
         return;
       }
       if (listboxTradeRobotsPaths.SelectedIndex > 0)
