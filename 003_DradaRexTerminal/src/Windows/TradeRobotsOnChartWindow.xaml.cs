@@ -70,7 +70,7 @@ namespace DradaRex.Terminal.Windows
                 if (robotExecutor.IsRunning)
                 {
                     TradeRobotsController.Instance.StopTradeRobot(robotExecutor, _chartViewModel);
-                    datagridRunningTradeRobots.ItemsSource = _chartViewModel.TradeRobotsExecutors;
+                    datagridRunningTradeRobots.Items.Refresh();
                 }
                 else
                 {
@@ -79,7 +79,7 @@ namespace DradaRex.Terminal.Windows
                     try
                     {
                         TradeRobotsController.Instance.StartTradeRobot(robotExecutor, _chartViewModel);
-                        datagridRunningTradeRobots.ItemsSource = _chartViewModel.TradeRobotsExecutors;
+                        datagridRunningTradeRobots.Items.Refresh();
                     }
                     catch (TradeRobotLoadException ex)
                     {
