@@ -51,6 +51,11 @@ namespace DradaRex.Tests
             Assert.Equal("Proportional to Equity", new CustomEnumTypeConverter<MatAllocationType>().ConvertToString(MatAllocationType.Equity));
             // A member with no Display attribute keeps its name.
             Assert.Equal("EqualLots", CustomEnumTypeConverter<MatAllocationType>.GetDescription(MatAllocationType.EqualLots));
+
+            // Text converts back, from a description or from a member name.
+            var converter = new CustomEnumTypeConverter<MatAllocationType>();
+            Assert.Equal(MatAllocationType.Equity, converter.ConvertFromString("Proportional to Equity"));
+            Assert.Equal(MatAllocationType.EqualLots, converter.ConvertFromString("EqualLots"));
         }
 
         [Fact]

@@ -112,8 +112,21 @@ namespace DradaRex.Core
             return base.CanConvertFrom(context, sourceType);
         }
 
+        /// <summary>
+        /// Turns a description back into its value; any other text is read as a member name.
+        /// </summary>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
+            string text = value as string;
+            if (text != null)
+            {
+                foreach (KeyValuePair<T, DisplayAttribute> pair in _toStringLocalized)
+                {
+                    if (pair.Value != null && pair.Value.GetDescription() == text)
+                        return pair.Key;
+                }
+                return Enum.Parse(typeof(T), text);
+            }
             return base.ConvertFrom(context, culture, value);
         }
 
