@@ -45,6 +45,14 @@ namespace DradaRex.Tests
         }
 
         [Fact]
+        public void FindLastIndexGivesTheLastMatch()
+        {
+            var values = new Collection<int> { 1, 2, 1 };
+            Assert.Equal(2, values.FindLastIndex(f => f == 1));
+            Assert.Equal(1, values.FindLastIndex(f => f == 2));
+        }
+
+        [Fact]
         public void DataSetReadsBarsAndFollowsTheirSource()
         {
             var start = new DateTime(2024, 3, 1, 9, 0, 0);
