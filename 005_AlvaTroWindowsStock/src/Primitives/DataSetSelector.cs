@@ -104,7 +104,8 @@ namespace AlvaTro.Windows.Stock.Primitives
 			DataSetSelector uc = (DataSetSelector)d;
 
 			DataSet ds = e.NewValue as DataSet;
-			if( ds != null )
+			// Before the template is applied there is no combo box yet to sync.
+			if( ds != null && uc._mainDataSetSelector != null )
 			{
 				// Syncs the combo box to a data set set from code. A data set that is not in the
 				// list, or null, leaves the selection as it is.
