@@ -133,8 +133,8 @@ namespace AlvaTro.Windows.Stock.Primitives
 				b.Source = _stockChart._mainSelectorDataSets;
 				_mainDataSetSelector.SetBinding( ComboBox.ItemsSourceProperty, b );
 
-				// Each call adds another handler, so the template being applied again subscribes
-				// again.
+				// Removed first, so the template being applied again does not subscribe twice.
+				_stockChart._mainSelectorDataSets.CollectionChanged -= new NotifyCollectionChangedEventHandler( _mainSelectorDataSets_CollectionChanged );
 				_stockChart._mainSelectorDataSets.CollectionChanged += new NotifyCollectionChangedEventHandler( _mainSelectorDataSets_CollectionChanged );
 
 				Binding b2 = new Binding();
@@ -154,6 +154,7 @@ namespace AlvaTro.Windows.Stock.Primitives
 				b.Source = _stockChart._comparisonSelectorDataSets;
 				_comparisonDataSetSelector.SetBinding( ListBox.ItemsSourceProperty, b );
 
+				_stockChart._comparisonSelectorDataSets.CollectionChanged -= new NotifyCollectionChangedEventHandler( _comparisonSelectorDataSets_CollectionChanged );
 				_stockChart._comparisonSelectorDataSets.CollectionChanged += new NotifyCollectionChangedEventHandler( _comparisonSelectorDataSets_CollectionChanged );
 			}
 		}
