@@ -919,10 +919,7 @@ namespace AlvaTro.Windows.Stock.Primitives
                     if (element is TextBlock)
                     {
                         TextBlock tb = element as TextBlock;
-                        if (textToBottom)
-                        {
-                            tb.SetValue(Canvas.TopProperty, ((double)tb.GetValue(Canvas.TopProperty)) - (tb.DesiredSize.Height));
-                        }
+                        // Labels above the axis were already raised by their height in AddValues.
                         if (ValuesRotationAngle != 0)
                         {
                             double angle = ValuesRotationAngle;
