@@ -513,11 +513,11 @@ namespace AlvaTro.Windows.Stock.Primitives
             }
 
             // When the axis has a rendered height, the grid_count argument is replaced by one grid
-            // line per 25 pixels; for example, 300 pixels gives 12.
+            // line per 25 pixels, at least one; for example, 300 pixels gives 12.
             if (ActualHeight > 0)
             {
                 double height_per_label = 25;
-                grid_count = (int)(ActualHeight / height_per_label);
+                grid_count = Math.Max(1, (int)(ActualHeight / height_per_label));
             }
             // The linear path uses AdjustMinMax2, which splits the range evenly instead of
             // rounding to 1, 2, 5 or 10 steps.
