@@ -834,8 +834,9 @@ namespace AlvaTro.Windows.Stock.Primitives
             }
 
             Step = gridInterval;
-            // Truncated, not rounded; if floating-point error gives 9.9999, one grid line is lost.
-            GridCount = (int)((max - min) / gridInterval);
+            // Truncated, so a part interval left by the clamping at zero gets no line; the small
+            // addition keeps floating-point error (9.9999999 for 10) from losing one.
+            GridCount = (int)((max - min) / gridInterval + 1e-9);
             MinReal = real_min;
             CalculatedMinimum = min;
             CalculatedMaximum = max;
