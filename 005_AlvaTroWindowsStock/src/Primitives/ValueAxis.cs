@@ -985,9 +985,9 @@ namespace AlvaTro.Windows.Stock.Primitives
                     }
                 }
             }
-            // The loop walks from the top down, starting at the largest multiple of
-            // valuesFrequency so labels line up with the ticks.
-            for (int i = gridCount - (gridCount % valuesFrequency); i >= log_start; i -= valuesFrequency)
+            // The loop walks from the top down, starting at gridCount so that gridCount - i is a
+            // multiple of valuesFrequency and labels line up with the ticks of DrawTicks.
+            for (int i = gridCount; i >= log_start; i -= valuesFrequency)
             {
                 if (SkipFirstValue && i == gridCount)
                     continue;
