@@ -198,9 +198,9 @@ namespace AlvaTro.Windows.Stock.Primitives {
 			set { SetValue(DateFormatStringProperty, value); }
 		}
 		private static void DateFormatStringProperty_Changed(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-			// A null DateFormatString leaves the calculated value alone, so the precision-based
-			// format stays in effect. A non-null value replaces it directly.
-			if (e.NewValue != null) { ((PeriodSelector)d).SetValue(CalculatedDateFormatStringProperty, (string)e.NewValue); }
+			// A null or empty DateFormatString brings back the precision-based format. Any other
+			// value replaces it directly.
+			((PeriodSelector)d).SetCalculatedDateFormatString();
 			ElementInvalidator.PropertyChanged_InvalidateMeasureArrangeVisual(d, e);
 		}
 
