@@ -513,11 +513,11 @@ namespace AlvaTro.Windows.Stock.Primitives
             }
 
             // When the axis has a rendered height, the grid_count argument is replaced by one grid
-            // line per 25 pixels; for example, 300 pixels gives 12.
+            // line per 25 pixels, at least one; for example, 300 pixels gives 12.
             if (ActualHeight > 0)
             {
                 double height_per_label = 25;
-                grid_count = (int)(ActualHeight / height_per_label);
+                grid_count = Math.Max(1, (int)(ActualHeight / height_per_label));
             }
             // The linear path uses AdjustMinMax2, which splits the range evenly instead of
             // rounding to 1, 2, 5 or 10 steps.
@@ -834,8 +834,9 @@ namespace AlvaTro.Windows.Stock.Primitives
             }
 
             Step = gridInterval;
-            // Truncated, not rounded; if floating-point error gives 9.9999, one grid line is lost.
-            GridCount = (int)((max - min) / gridInterval);
+            // Truncated, so a part interval left by the clamping at zero gets no line; the small
+            // addition keeps floating-point error (9.9999999 for 10) from losing one.
+            GridCount = (int)((max - min) / gridInterval + 1e-9);
             MinReal = real_min;
             CalculatedMinimum = min;
             CalculatedMaximum = max;
@@ -919,10 +920,7 @@ namespace AlvaTro.Windows.Stock.Primitives
                     if (element is TextBlock)
                     {
                         TextBlock tb = element as TextBlock;
-                        if (textToBottom)
-                        {
-                            tb.SetValue(Canvas.TopProperty, ((double)tb.GetValue(Canvas.TopProperty)) - (tb.DesiredSize.Height));
-                        }
+                        // Labels above the axis were already raised by their height in AddValues.
                         if (ValuesRotationAngle != 0)
                         {
                             double angle = ValuesRotationAngle;
@@ -987,9 +985,9 @@ namespace AlvaTro.Windows.Stock.Primitives
                     }
                 }
             }
-            // The loop walks from the top down, starting at the largest multiple of
-            // valuesFrequency so labels line up with the ticks.
-            for (int i = gridCount - (gridCount % valuesFrequency); i >= log_start; i -= valuesFrequency)
+            // The loop walks from the top down, starting at gridCount so that gridCount - i is a
+            // multiple of valuesFrequency and labels line up with the ticks of DrawTicks.
+            for (int i = gridCount; i >= log_start; i -= valuesFrequency)
             {
                 if (SkipFirstValue && i == gridCount)
                     continue;
