@@ -109,6 +109,9 @@ namespace DradaRex.Terminal.Controllers
 						r.MoveToContent();
 						if (r.Name == "Directories")
 						{
+							// With no folder left the block is saved as <Directories />, which has no
+							// end tag to read.
+							bool isEmpty = r.IsEmptyElement;
 							r.ReadStartElement();
 							r.MoveToContent();
 							while (r.Name == "Directory")
@@ -118,7 +121,8 @@ namespace DradaRex.Terminal.Controllers
 								r.ReadEndElement();
 								r.MoveToContent();
 							}
-							r.ReadEndElement();
+							if (!isEmpty)
+								r.ReadEndElement();
 							r.MoveToContent();
 						}
 						if (r.Name == "TradeRobots")
