@@ -270,11 +270,12 @@ namespace DradaRex.Terminal.Controllers
 			XmlWriterSettings xmlWriterSettings = new XmlWriterSettings()
 			{
 				Indent = true,
-				Encoding = Encoding.UTF8
+				Encoding = new UTF8Encoding(false)
 			};
 
 			// Written to bytes with a UTF-8 writer and decoded back, so the stored string matches
-			// what LoadTradeRobots parses.
+			// what LoadTradeRobots parses; the writer emits no byte-order mark, which would stay in
+			// the string as its first character.
 			using (MemoryStream ms = new MemoryStream())
 			{
 				using (XmlWriter w = XmlWriter.Create(ms, xmlWriterSettings))
