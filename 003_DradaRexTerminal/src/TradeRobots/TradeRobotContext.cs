@@ -85,9 +85,16 @@ namespace DradaRex.Terminal.TradeRobots
         public int SendOrder(string symbol, OrderType cmd, double volume, double price, int slippage, double stoploss, double takeprofit, string comment, int magic, DateTime? expiration)
         {
             int orderId = 0;
-            ManualResetEvent wait = new ManualResetEvent(false);
 
-            // Throws for stop-limit types, which ConvertOrderType does not map.
+            // Stop-limit and binary (UP, DOWN) types are refused up front, as in OrderModify,
+            // because ConvertOrderType would throw for them.
+            if (cmd == OrderType.BuyStopLimit || cmd == OrderType.SellStopLimit || cmd == OrderType.UP || cmd == OrderType.DOWN)
+            {
+                _lastErrorDescription = "Invalid data";
+                return 0;
+            }
+
+            ManualResetEvent wait = new ManualResetEvent(false);
             TradeCommand type = ConvertOrderType(cmd);
 
             // Market types open a position at once; every other type becomes a pending order.
