@@ -29,6 +29,7 @@ namespace Robots
         [Description(""Starts so far"")]
         public int Starts { get; set; }
         public double LastBid { get; set; }
+        public int TwiceStarts { get { return Starts * 2; } }
         public override void Start(double Bid, double Ask) { Starts++; LastBid = Bid; }
     }
 }";
@@ -61,6 +62,7 @@ namespace Robots
                 host.TradeRobotStart(1.25, 1.2502);
                 host.TradeRobotStart(1.3, 1.3002);
 
+                // The get-only TwiceStarts is no setting.
                 TradeRobotProperty[] properties = host.GetTradeRobotProperties();
                 Assert.Equal(new[] { "Starts so far", "LastBid" }, properties.Select(p => p.DisplayName));
                 Assert.Equal(new object[] { 12, 1.3 }, properties.Select(p => p.Value));

@@ -157,6 +157,11 @@ namespace DradaRex.Terminal.TradeRobots
             PropertyInfo[] properties = _tradeRobot.GetType().GetProperties(BindingFlags.Instance | BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.SetProperty);
             foreach (PropertyInfo prop in properties)
             {
+                // SetProperty does not filter GetProperties; a setting needs a public setter, so
+                // get-only properties, which could not be written back, are skipped.
+                if (prop.GetSetMethod() == null)
+                    continue;
+
                 // Check property type.
                 if (prop.PropertyType != typeof(int) && prop.PropertyType != typeof(bool) && prop.PropertyType != typeof(double)
                     && prop.PropertyType != typeof(string) && prop.PropertyType != typeof(DradaRex.TradeRobots.Api.Color))
