@@ -170,10 +170,12 @@ namespace DradaRex.Terminal.TradeRobots
 
                 _isRunning = true;
 
+                // Subscribed before the worker starts, so a robot that throws on its first run
+                // unsubscribes after this, not before it.
+                TradeManager.Instance.Tick += TradeManager_Tick;
                 _execThread = new Thread((ThreadStart)WorkThread);
                 _execThread.IsBackground = true;
                 _execThread.Start();
-                TradeManager.Instance.Tick += TradeManager_Tick;
             }
         }
 
