@@ -134,9 +134,17 @@ namespace DradaRex.Terminal.TradeRobots
                 }
             }
 
-            // robot deinit
+            // robot deinit; an exception from it is printed as one from Start is, since
+            // unhandled on this thread it would end the terminal.
 
-            _robotHost.TradeRobotDeinit();
+            try
+            {
+                _robotHost.TradeRobotDeinit();
+            }
+            catch (Exception ex)
+            {
+                _context.Print(ex.ToString());
+            }
         }
 
         /// <summary>
