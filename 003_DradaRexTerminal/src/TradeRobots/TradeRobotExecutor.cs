@@ -94,12 +94,13 @@ namespace DradaRex.Terminal.TradeRobots
         {
             while (_isRunning)
             {
-                if (_lastTick != null)
+                // The tick is taken and cleared in one step, so bid and ask come from the same
+                // tick and a newer one arriving meanwhile is kept for the next run.
+                TickEventArgs tick = Interlocked.Exchange(ref _lastTick, null);
+                if (tick != null)
                 {
-                    double bid = (double)_lastTick.Bid;
-                    double ask = (double)_lastTick.Ask;
-
-                    _lastTick = null;
+                    double bid = (double)tick.Bid;
+                    double ask = (double)tick.Ask;
 
                     try
                     {
