@@ -100,6 +100,8 @@ namespace DradaRex.Terminal.TradeRobots
         {
             _chartViewModel.Disposed          -= ChartViewModel_Disposed;
             _chartViewModel.QuotationsChanged -= ChartViewModel_QuotationsChanged;
+            if (_lastQuotation != null)
+                _lastQuotation.PropertyChanged -= LastQuotation_PropertyChanged;
 
             BarsAdded   = null;
             BarsCleared = null;
