@@ -171,17 +171,15 @@ namespace DradaRex.Terminal.Controllers
 					if (tradeRobotsPath != null)
 					{
 						string deployDirectory = Path.GetDirectoryName(tradeRobotsPath);
-						// Case-insensitive compare with trailing backslashes trimmed, so
-						// "C:\Bots\" and "c:\bots" count as the same folder.
-						if (!_tradeRobotsPaths.Any(p => String.Compare(p.TrimEnd('\\'), deployDirectory, true) == 0))
+						// The collection is bound to the UI, so both the check and the add go
+						// through the dispatcher; that add also triggers a refresh.
+						Application.Current.Dispatcher.BeginInvoke(new Action(() =>
 						{
-							// The collection is bound to the UI, so the add goes through the
-							// dispatcher; that add also triggers a refresh.
-							Application.Current.Dispatcher.BeginInvoke(new Action(() =>
-							{
+							// Case-insensitive compare with trailing backslashes trimmed, so
+							// "C:\Bots\" and "c:\bots" count as the same folder.
+							if (!_tradeRobotsPaths.Any(p => String.Compare(p.TrimEnd('\\'), deployDirectory, true) == 0))
 								TradeRobotsPaths.Add(deployDirectory);
-							}));
-						}
+						}));
 					}
 				}
 			}
