@@ -182,6 +182,7 @@ namespace DradaRex.Terminal.TradeRobots
                 // them.
                 if (order.Type == OrderType.BuyStopLimit || order.Type == OrderType.SellStopLimit)
                 {
+                    wait.Close();
                     _lastErrorDescription = "Invalid data";
                     return false;
                 }
@@ -262,7 +263,7 @@ namespace DradaRex.Terminal.TradeRobots
         /// <summary>
         /// The answer comes on the interface thread, whose bar and view-buffer updates wait for this
         /// context's lock, which the robot's run holds (TradeRobotExecutor): the lock is let go
-        /// while waiting.
+        /// while waiting. The handle, set once by the answer, is closed after it.
         /// </summary>
         private void WaitAnswer(WaitHandle wait)
         {
@@ -270,6 +271,7 @@ namespace DradaRex.Terminal.TradeRobots
             if (locked)
                 Monitor.Exit(this);
             wait.WaitOne();
+            wait.Close();
             if (locked)
                 Monitor.Enter(this);
         }
