@@ -109,6 +109,9 @@ namespace DradaRex.Terminal.Controllers
 						r.MoveToContent();
 						if (r.Name == "Directories")
 						{
+							// With no folder left the block is saved as <Directories />, which has no
+							// end tag to read.
+							bool isEmpty = r.IsEmptyElement;
 							r.ReadStartElement();
 							r.MoveToContent();
 							while (r.Name == "Directory")
@@ -118,7 +121,8 @@ namespace DradaRex.Terminal.Controllers
 								r.ReadEndElement();
 								r.MoveToContent();
 							}
-							r.ReadEndElement();
+							if (!isEmpty)
+								r.ReadEndElement();
 							r.MoveToContent();
 						}
 						if (r.Name == "TradeRobots")
@@ -167,17 +171,15 @@ namespace DradaRex.Terminal.Controllers
 					if (tradeRobotsPath != null)
 					{
 						string deployDirectory = Path.GetDirectoryName(tradeRobotsPath);
-						// Case-insensitive compare with trailing backslashes trimmed, so
-						// "C:\Bots\" and "c:\bots" count as the same folder.
-						if (!_tradeRobotsPaths.Any(p => String.Compare(p.TrimEnd('\\'), deployDirectory, true) == 0))
+						// The collection is bound to the UI, so both the check and the add go
+						// through the dispatcher; that add also triggers a refresh.
+						Application.Current.Dispatcher.BeginInvoke(new Action(() =>
 						{
-							// The collection is bound to the UI, so the add goes through the
-							// dispatcher; that add also triggers a refresh.
-							Application.Current.Dispatcher.BeginInvoke(new Action(() =>
-							{
+							// Case-insensitive compare with trailing backslashes trimmed, so
+							// "C:\Bots\" and "c:\bots" count as the same folder.
+							if (!_tradeRobotsPaths.Any(p => String.Compare(p.TrimEnd('\\'), deployDirectory, true) == 0))
 								TradeRobotsPaths.Add(deployDirectory);
-							}));
-						}
+						}));
 					}
 				}
 			}
@@ -266,11 +268,12 @@ namespace DradaRex.Terminal.Controllers
 			XmlWriterSettings xmlWriterSettings = new XmlWriterSettings()
 			{
 				Indent = true,
-				Encoding = Encoding.UTF8
+				Encoding = new UTF8Encoding(false)
 			};
 
 			// Written to bytes with a UTF-8 writer and decoded back, so the stored string matches
-			// what LoadTradeRobots parses.
+			// what LoadTradeRobots parses; the writer emits no byte-order mark, which would stay in
+			// the string as its first character.
 			using (MemoryStream ms = new MemoryStream())
 			{
 				using (XmlWriter w = XmlWriter.Create(ms, xmlWriterSettings))

@@ -85,9 +85,16 @@ namespace DradaRex.Terminal.TradeRobots
         public int SendOrder(string symbol, OrderType cmd, double volume, double price, int slippage, double stoploss, double takeprofit, string comment, int magic, DateTime? expiration)
         {
             int orderId = 0;
-            ManualResetEvent wait = new ManualResetEvent(false);
 
-            // Throws for stop-limit types, which ConvertOrderType does not map.
+            // Stop-limit and binary (UP, DOWN) types are refused up front, as in OrderModify,
+            // because ConvertOrderType would throw for them.
+            if (cmd == OrderType.BuyStopLimit || cmd == OrderType.SellStopLimit || cmd == OrderType.UP || cmd == OrderType.DOWN)
+            {
+                _lastErrorDescription = "Invalid data";
+                return 0;
+            }
+
+            ManualResetEvent wait = new ManualResetEvent(false);
             TradeCommand type = ConvertOrderType(cmd);
 
             // Market types open a position at once; every other type becomes a pending order.
@@ -175,6 +182,7 @@ namespace DradaRex.Terminal.TradeRobots
                 // them.
                 if (order.Type == OrderType.BuyStopLimit || order.Type == OrderType.SellStopLimit)
                 {
+                    wait.Close();
                     _lastErrorDescription = "Invalid data";
                     return false;
                 }
@@ -255,7 +263,7 @@ namespace DradaRex.Terminal.TradeRobots
         /// <summary>
         /// The answer comes on the interface thread, whose bar and view-buffer updates wait for this
         /// context's lock, which the robot's run holds (TradeRobotExecutor): the lock is let go
-        /// while waiting.
+        /// while waiting. The handle, set once by the answer, is closed after it.
         /// </summary>
         private void WaitAnswer(WaitHandle wait)
         {
@@ -263,6 +271,7 @@ namespace DradaRex.Terminal.TradeRobots
             if (locked)
                 Monitor.Exit(this);
             wait.WaitOne();
+            wait.Close();
             if (locked)
                 Monitor.Enter(this);
         }

@@ -94,12 +94,13 @@ namespace DradaRex.Terminal.TradeRobots
         {
             while (_isRunning)
             {
-                if (_lastTick != null)
+                // The tick is taken and cleared in one step, so bid and ask come from the same
+                // tick and a newer one arriving meanwhile is kept for the next run.
+                TickEventArgs tick = Interlocked.Exchange(ref _lastTick, null);
+                if (tick != null)
                 {
-                    double bid = (double)_lastTick.Bid;
-                    double ask = (double)_lastTick.Ask;
-
-                    _lastTick = null;
+                    double bid = (double)tick.Bid;
+                    double ask = (double)tick.Ask;
 
                     try
                     {
@@ -134,9 +135,17 @@ namespace DradaRex.Terminal.TradeRobots
                 }
             }
 
-            // robot deinit
+            // robot deinit; an exception from it is printed as one from Start is, since
+            // unhandled on this thread it would end the terminal.
 
-            _robotHost.TradeRobotDeinit();
+            try
+            {
+                _robotHost.TradeRobotDeinit();
+            }
+            catch (Exception ex)
+            {
+                _context.Print(ex.ToString());
+            }
         }
 
         /// <summary>
@@ -170,10 +179,12 @@ namespace DradaRex.Terminal.TradeRobots
 
                 _isRunning = true;
 
+                // Subscribed before the worker starts, so a robot that throws on its first run
+                // unsubscribes after this, not before it.
+                TradeManager.Instance.Tick += TradeManager_Tick;
                 _execThread = new Thread((ThreadStart)WorkThread);
                 _execThread.IsBackground = true;
                 _execThread.Start();
-                TradeManager.Instance.Tick += TradeManager_Tick;
             }
         }
 
