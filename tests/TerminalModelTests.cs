@@ -85,6 +85,16 @@ namespace DradaRex.Tests
         }
 
         [Fact]
+        public void SymbolSpreadIsInPipsHoweverWide()
+        {
+            var symbol = new Symbol(new InstrumentInfo("EURUSD", "Euro", false, 5, 0.00001m, 1m, 0, 0, 0, 0, 0, ExecutionType.Market, InstrumentTradeMode.FullAccess));
+            symbol.UpdatePrices(1.1m, 1.10025m, DateTime.UtcNow);
+            Assert.Equal(2.5m, symbol.Spread);
+            symbol.UpdatePrices(1.1m, 1.1025m, DateTime.UtcNow);
+            Assert.Equal(25m, symbol.Spread);
+        }
+
+        [Fact]
         public void FormingBarWidensItsRangeAndRaisesClose()
         {
             var bar = new QuotationModel(new DateTime(2024, 1, 1, 10, 5, 0), 1.5);

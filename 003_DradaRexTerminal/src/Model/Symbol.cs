@@ -78,14 +78,9 @@ namespace DradaRex.Terminal.Model
         {
             get 
             {
-                // Spread in pips, reduced below 10 by repeated division. Bid 1.10000, Ask 1.10025,
-                // Pips 0.0001 gives 2.5; a raw 25 would also show as 2.5.
-                decimal spread = 1 / Pips * (Ask - Bid);
-                while (spread >= 10)
-                {
-                    spread = spread / 10;
-                }
-                return spread;
+                // Spread in pips. Bid 1.10000, Ask 1.10025, Pips 0.0001 gives 2.5; Ask 1.10250
+                // gives 25.
+                return 1 / Pips * (Ask - Bid);
             }
         }
 
