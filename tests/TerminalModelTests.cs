@@ -242,5 +242,28 @@ namespace DradaRex.Tests
             Assert.Equal(2, fired);
             Assert.False(trigger.IsActive);
         }
+
+        [Fact]
+        public void TriggerActionMayAddAnotherTrigger()
+        {
+            Exception error = null;
+            bool fired = false;
+            // The shared timer is bound to this thread's dispatcher, which is shut down at the end.
+            var thread = new System.Threading.Thread(() =>
+            {
+                var frame = new DispatcherFrame();
+                Triggers.Add(0, 1, () => Triggers.Add(0, 1, () => { fired = true; frame.Continue = false; }));
+                var guard = new DispatcherTimer { Interval = TimeSpan.FromSeconds(5) };
+                guard.Tick += (sender, e) => frame.Continue = false;
+                guard.Start();
+                try { Dispatcher.PushFrame(frame); }
+                catch (Exception e) { error = e; }
+                Dispatcher.CurrentDispatcher.InvokeShutdown();
+            });
+            thread.Start();
+            thread.Join();
+            Assert.Null(error);
+            Assert.True(fired);
+        }
     }
 }

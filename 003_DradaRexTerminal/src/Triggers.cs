@@ -43,14 +43,14 @@ namespace DradaRex.Terminal
 		}
 
 		/// <summary>
-		/// Removed and finished triggers are collected first and dropped after the loop, because
-		/// the list cannot change while it is being enumerated.
+		/// The loop runs over a copy of the list, so an action may add a trigger; removed and
+		/// finished triggers are collected first and dropped after the loop.
 		/// </summary>
 		private static void Timer_Tick(object sender, EventArgs e)
 		{
 			lock (_activeOperations)
 			{
-				foreach (var op in _activeOperations)
+				foreach (var op in _activeOperations.ToArray())
 				{
 					if (op.IsActive && !_inactiveOperations.Contains(op))
 						op.CheckAndFire();
