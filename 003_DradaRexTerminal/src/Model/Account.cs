@@ -242,6 +242,7 @@ namespace DradaRex.Terminal.Model
             // Resetting to -1 lets the next Update adopt a new account Id.
             _id = -1;
             _isdemo = true;
+            _enabled = false;
             _readOnly = true;
             _enableTrailingStops = false;
             _enableExpirationPendingOrders = false;
@@ -258,22 +259,23 @@ namespace DradaRex.Terminal.Model
             _marginlevel = 0M;
 
             _currencyChar = string.Empty;
-            // Plain "N" uses the culture's default number of decimals, because the precision is
-            // reset to 0 while the format does not say so.
+            // Plain "N" uses the culture's default number of decimals; the next Update sets the
+            // format from its precision, even a precision of 0.
             _currencyFormat = "N";
 
-            // Leverage and CurrencyPrecision are reset above but not announced, so bound views
-            // keep showing their old values until the next change.
             OnPropertyChanged("Id");
             OnPropertyChanged("IsDemo");
             OnPropertyChanged("Enabled");
             OnPropertyChanged("ReadOnly");
             OnPropertyChanged("EnableTrailingStops");
             OnPropertyChanged("EnableExpirationPendingOrders");
+            OnPropertyChanged("CurrencyPrecision");
             OnPropertyChanged("Currency");
+            OnPropertyChanged("CurrencyChar");
             OnPropertyChanged("CurrencyFormat");
             OnPropertyChanged("Description");
             OnPropertyChanged("PaymentAddress");
+            OnPropertyChanged("Leverage");
             OnPropertyChanged("Balance");
             OnPropertyChanged("Credit");
             OnPropertyChanged("Equity");
@@ -290,19 +292,11 @@ namespace DradaRex.Terminal.Model
         public virtual void Update(AccountInfo accountInfo)
         {
             // The first update after construction with no info or after Clear binds this object to
-            // the incoming account. The currency symbol is chosen only at this point, so a later
-            // currency change does not update it.
+            // the incoming account.
             if (_id < 0)
             {
                 _id = accountInfo.Id;
                 OnPropertyChanged("Id");
-
-                _currencyChar = string.Empty;
-                // Throws if the incoming Currency is null.
-                if (accountInfo.Currency.ToUpper() == "USD")
-                {
-                    _currencyChar = "$";
-                }
             }
 
             // Info for any other account Id is ignored.
@@ -339,8 +333,18 @@ namespace DradaRex.Terminal.Model
                 {
                     _currency = accountInfo.Currency;
                     OnPropertyChanged("Currency");
+
+                    _currencyChar = string.Empty;
+                    // Throws if the incoming Currency is null.
+                    if (accountInfo.Currency.ToUpper() == "USD")
+                    {
+                        _currencyChar = "$";
+                    }
+                    OnPropertyChanged("CurrencyChar");
                 }
-                if (accountInfo.CurrencyPrecision != _currencyPrecision)
+                // The format is compared too: after Clear or the default constructor it is "N" or
+                // null while the precision is 0.
+                if (accountInfo.CurrencyPrecision != _currencyPrecision || _currencyFormat != "N" + accountInfo.CurrencyPrecision.ToString())
                 {
                     _currencyPrecision = accountInfo.CurrencyPrecision;
                     _currencyFormat = "N" + accountInfo.CurrencyPrecision.ToString();
