@@ -15,10 +15,11 @@ namespace DradaRex.Terminal.Model
             _positionInfo = positionInfo;
             _symbol = symbol;
 
-            // An active position shows the live symbol price; a closed one freezes at its close
-            // price. The cast throws if the symbol is not a BinarySymbol.
+            // An active position shows the live symbol price, a call at the bid and a put at the
+            // ask as UpdatePrice does; a closed one freezes at its close price. The cast throws if
+            // the symbol is not a BinarySymbol.
             if (_positionInfo.Status == BinaryPositionStatus.LIVE)
-                CurrentPrice = ((BinarySymbol)symbol).Price;
+                CurrentPrice = _positionInfo.Command == TradeCommand.BinaryBuy ? ((BinarySymbol)symbol).Bid : ((BinarySymbol)symbol).Ask;
             else
                 CurrentPrice = positionInfo.ClosePrice;
         }
