@@ -102,7 +102,7 @@ namespace DradaRex.Terminal.Model
         {
             // A tick on a new calendar day resets High and Low to the bid before the range checks
             // below.
-            if (_time.Day != time.Day)
+            if (_time.Date != time.Date)
                 SetHighLowPrices(bid, bid);
 
             // Unchanged quotes refresh only Time, leaving Direction and the range as they were.
