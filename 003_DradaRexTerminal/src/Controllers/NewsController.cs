@@ -81,8 +81,8 @@ namespace DradaRex.Terminal.Controllers
 
         public void UpdateNewsFeed(NewsFeed newsFeed)
         {
-            // Errors thrown while starting the download, such as a malformed URL, are dropped
-            // silently; errors after that reach the completed handler.
+            // Errors thrown while starting the download, such as a malformed URL, are logged as
+            // the completed handler logs the errors after that.
             try
             {
                 WebClient wc = new WebClient();
@@ -91,8 +91,9 @@ namespace DradaRex.Terminal.Controllers
                 // response belongs to.
                 wc.DownloadStringAsync(new Uri(newsFeed.Url), newsFeed);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.Write(LogItemType.Error, "News feed \"" + newsFeed.Name + "\": " + ex.Message);
             }
         }
 
