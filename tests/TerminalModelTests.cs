@@ -85,6 +85,16 @@ namespace DradaRex.Tests
         }
 
         [Fact]
+        public void SymbolSpreadIsInPipsHoweverWide()
+        {
+            var symbol = new Symbol(new InstrumentInfo("EURUSD", "Euro", false, 5, 0.00001m, 1m, 0, 0, 0, 0, 0, ExecutionType.Market, InstrumentTradeMode.FullAccess));
+            symbol.UpdatePrices(1.1m, 1.10025m, DateTime.UtcNow);
+            Assert.Equal(2.5m, symbol.Spread);
+            symbol.UpdatePrices(1.1m, 1.1025m, DateTime.UtcNow);
+            Assert.Equal(25m, symbol.Spread);
+        }
+
+        [Fact]
         public void FormingBarWidensItsRangeAndRaisesClose()
         {
             var bar = new QuotationModel(new DateTime(2024, 1, 1, 10, 5, 0), 1.5);
@@ -231,6 +241,29 @@ namespace DradaRex.Tests
             trigger.CheckAndFire();
             Assert.Equal(2, fired);
             Assert.False(trigger.IsActive);
+        }
+
+        [Fact]
+        public void TriggerActionMayAddAnotherTrigger()
+        {
+            Exception error = null;
+            bool fired = false;
+            // The shared timer is bound to this thread's dispatcher, which is shut down at the end.
+            var thread = new System.Threading.Thread(() =>
+            {
+                var frame = new DispatcherFrame();
+                Triggers.Add(0, 1, () => Triggers.Add(0, 1, () => { fired = true; frame.Continue = false; }));
+                var guard = new DispatcherTimer { Interval = TimeSpan.FromSeconds(5) };
+                guard.Tick += (sender, e) => frame.Continue = false;
+                guard.Start();
+                try { Dispatcher.PushFrame(frame); }
+                catch (Exception e) { error = e; }
+                Dispatcher.CurrentDispatcher.InvokeShutdown();
+            });
+            thread.Start();
+            thread.Join();
+            Assert.Null(error);
+            Assert.True(fired);
         }
     }
 }
