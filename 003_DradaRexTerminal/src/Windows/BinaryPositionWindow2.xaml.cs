@@ -583,7 +583,7 @@ namespace DradaRex.Terminal.Windows
         {
             // The horizontal lines exist only after SwitchToRangeView has created them. Index 0 is
             // the minimum line and index 1 is the maximum line.
-            if (tickChart2.HorizontalLines.Count > 0)
+            if (tickChart2.HorizontalLines.Count > 0 && updownPriceMax.Value != null)
             {
                 tickChart2.HorizontalLines[1].Value = (double)updownPriceMax.Value.Value;
                 tickChart2.AdjustAxis();
@@ -591,7 +591,7 @@ namespace DradaRex.Terminal.Windows
             }
 
             BinaryExpirationInfo expiration = comboboxExpiration.SelectedItem as BinaryExpirationInfo;
-            if (expiration != null && expiration.IsRangeExpiration)
+            if (expiration != null && expiration.IsRangeExpiration && updownPriceMin.Value != null && updownPriceMax.Value != null)
             {
                 // This keeps the width within RangeMin..RangeMax by moving the other bound, the
                 // minimum. Setting updownPriceMin fires its own ValueChanged handler, which
@@ -611,7 +611,7 @@ namespace DradaRex.Terminal.Windows
 
         private void updownPriceMin_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            if (tickChart2.HorizontalLines.Count > 0)
+            if (tickChart2.HorizontalLines.Count > 0 && updownPriceMin.Value != null)
             {
                 tickChart2.HorizontalLines[0].Value = (double)updownPriceMin.Value.Value;
                 tickChart2.AdjustAxis();
@@ -619,7 +619,7 @@ namespace DradaRex.Terminal.Windows
             }
 
             BinaryExpirationInfo expiration = comboboxExpiration.SelectedItem as BinaryExpirationInfo;
-            if (expiration != null && expiration.IsRangeExpiration)
+            if (expiration != null && expiration.IsRangeExpiration && updownPriceMin.Value != null && updownPriceMax.Value != null)
             {
                 // This mirrors the max handler: when the width leaves the allowed span, the
                 // maximum is moved so that max - min equals the violated limit, in points times
