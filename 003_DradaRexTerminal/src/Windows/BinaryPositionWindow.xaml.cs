@@ -532,17 +532,9 @@ namespace DradaRex.Terminal.Windows
                 // expiry. Example: 30 s into a 60 s position gives Lt = 0.5.
                 decimal Lt = (decimal)((serverNow - _position.OpenTime).TotalMilliseconds / (_position.ExpiryTime - _position.OpenTime).TotalMilliseconds);
 
-                bool isWin = false;
-                // Any command other than CALL is judged as a Down position here, including the
-                // Big/Small and Even/Odd commands.
-                if (_position.Command == TradeCommand.BinaryBuy)
-                {
-                    isWin = _currentPrice > _position.OpenPrice;
-                }
-                else
-                {
-                    isWin = _currentPrice < _position.OpenPrice;
-                }
+                // The position wins as GetPositionWinState judges it for its command; a price
+                // equal to the open price of an Up/Down position counts as a loss.
+                bool isWin = GetPositionWinState() == true;
 
                 if (isWin)
                 {

@@ -1002,15 +1002,9 @@ namespace DradaRex.Terminal.Windows
                 // expiry. For a 60 s position checked after 15 s it is 0.25.
                 decimal percent = (decimal)((serverNow - _position.OpenTime).TotalMilliseconds / (_position.ExpiryTime - _position.OpenTime).TotalMilliseconds);
 
-                bool winCondition;
-                if (_position.Command == TradeCommand.BinaryBuy)
-                {
-                    winCondition = _currentPrice > _position.OpenPrice;
-                }
-                else
-                {
-                    winCondition = _currentPrice < _position.OpenPrice;
-                }
+                // The position wins as GetPositionWinState judges it for its command; a price
+                // equal to the open price of an Up/Down position counts as a loss.
+                bool winCondition = GetPositionWinState() == true;
 
                 if (winCondition)
                 {
