@@ -626,24 +626,23 @@ namespace DradaRex.Terminal.Windows
                     // Worked example: with Precision 5 the multiplier is 10^4, so a price of
                     // 1.23457 becomes 12345.7. The fraction .7 times 10 gives 7, which counts as
                     // Big because it is at least 5. Only the last quoted digit decides the result.
-                    // The (int) cast limits this to prices whose scaled value fits in an int.
-                    var lastDigitBig = (valueAndDigitBig - (int)valueAndDigitBig) * 10;
+                    var lastDigitBig = (valueAndDigitBig - decimal.Truncate(valueAndDigitBig)) * 10;
                     return (lastDigitBig >= 5);
                 case TradeCommand.BinarySmallOpen:  // Small
                     var digiteSmallOpen = (decimal)Math.Pow(10, _symbol.Precision - 1);
                     var valueAntDigitSmall = _currentPrice * digiteSmallOpen;
-                    var lastDigitSmall = (valueAntDigitSmall - (int)valueAntDigitSmall) * 10;
+                    var lastDigitSmall = (valueAntDigitSmall - decimal.Truncate(valueAntDigitSmall)) * 10;
                     return (lastDigitSmall < 5);
                 case TradeCommand.BinaryEvenOpen:  // Even
                     var digitEvenOpen = (decimal)Math.Pow(10, _symbol.Precision);
                     // Worked example: with Precision 5, a price of 1.23457 becomes 123457, which
                     // is odd. Parity always comes from the last quoted digit, whatever the open
                     // price was.
-                    var even = ((int)(_currentPrice * digitEvenOpen) % 2);
+                    var even = (decimal.Truncate(_currentPrice * digitEvenOpen) % 2);
                     return even == 0;
                 case TradeCommand.BinaryOddOpen:  // Odd
                     var digitOddOpen = (decimal)Math.Pow(10, _symbol.Precision);
-                    var odd = ((int)(_currentPrice * digitOddOpen) % 2);
+                    var odd = (decimal.Truncate(_currentPrice * digitOddOpen) % 2);
                     return odd != 0;
                 default:
                     return null;

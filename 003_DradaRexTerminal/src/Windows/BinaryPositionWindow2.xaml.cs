@@ -596,7 +596,7 @@ namespace DradaRex.Terminal.Windows
                 // This keeps the width within RangeMin..RangeMax by moving the other bound, the
                 // minimum. Setting updownPriceMin fires its own ValueChanged handler, which
                 // re-checks the width from the other side.
-                int diff = (int)Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - (int)Math.Round(updownPriceMin.Value.Value * _symbol.Multiply);
+                int diff = (int)(Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - Math.Round(updownPriceMin.Value.Value * _symbol.Multiply));
                 if (diff < expiration.RangeMin)
                 {
                     updownPriceMin.Value = updownPriceMax.Value.Value - (decimal)expiration.RangeMin * _symbol.Point;
@@ -624,7 +624,7 @@ namespace DradaRex.Terminal.Windows
                 // This mirrors the max handler: when the width leaves the allowed span, the
                 // maximum is moved so that max - min equals the violated limit, in points times
                 // Point.
-                int diff = (int)Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - (int)Math.Round(updownPriceMin.Value.Value * _symbol.Multiply);
+                int diff = (int)(Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - Math.Round(updownPriceMin.Value.Value * _symbol.Multiply));
                 if (diff < expiration.RangeMin)
                 {
                     updownPriceMax.Value = updownPriceMin.Value.Value + (decimal)expiration.RangeMin * _symbol.Point;
@@ -682,7 +682,7 @@ namespace DradaRex.Terminal.Windows
                 priceMin = updownPriceMin.Value.Value;
                 priceMax = updownPriceMax.Value.Value;
 
-                int range = (int)Math.Round(priceMax * _symbol.Multiply) - (int)Math.Round(priceMin * _symbol.Multiply);
+                int range = (int)(Math.Round(priceMax * _symbol.Multiply) - Math.Round(priceMin * _symbol.Multiply));
                 if (range < 0 || range < expiration.RangeMin)
                 {
                     MessageBox.Show(string.Format(Strings.MSG_WrongRange_MinimumRangeIs, expiration.RangeMin), Strings.GEN_Error, MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -800,8 +800,8 @@ namespace DradaRex.Terminal.Windows
                 // Prices are converted to whole points through Multiply, and each side is rounded
                 // separately before subtracting. This keeps decimal noise from shifting the width
                 // by one point.
-                int minRange = (int)Math.Round(updownPriceMin.Value.Value * _symbol.Multiply);
-                int diff = (int)Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - minRange;
+                decimal minRange = Math.Round(updownPriceMin.Value.Value * _symbol.Multiply);
+                int diff = (int)(Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - minRange);
                 // A range that is inverted or outside the allowed widths pays 0. The buy-range
                 // checks in OpenPosition reject the same cases.
                 if (diff < 0 || diff < expiration.RangeMin || diff > expiration.RangeMax)
@@ -1107,7 +1107,7 @@ namespace DradaRex.Terminal.Windows
                     // price.
                     decimal multBig = (decimal)Math.Pow(10.0, _symbol.Precision - 1);
                     decimal valueBig = _currentPrice * multBig;
-                    int numBig = (int)((valueBig - (int)valueBig) * 10);
+                    int numBig = (int)((valueBig - decimal.Truncate(valueBig)) * 10);
                     if (numBig >= 5)
                     {
                         return true;
@@ -1119,7 +1119,7 @@ namespace DradaRex.Terminal.Windows
                     // price exactly one of Big or Small holds.
                     decimal multSmall = (decimal)Math.Pow(10.0, _symbol.Precision - 1);
                     decimal valueSmall = _currentPrice * multSmall;
-                    int numSmall = (int)((valueSmall - (int)valueSmall) * 10);
+                    int numSmall = (int)((valueSmall - decimal.Truncate(valueSmall)) * 10);
                     if (numSmall < 5)
                     {
                         return true;
@@ -1128,10 +1128,10 @@ namespace DradaRex.Terminal.Windows
                     return false;
                 case TradeCommand.BinaryEvenOpen:
                     // Even/Odd tests the last quoted digit. With Precision 5 and price 1.23456 the
-                    // scaled value is 123456, which is even. The int cast truncates, so a price
-                    // carrying more decimals than Precision is cut, not rounded, before the test.
+                    // scaled value is 123456, which is even. Truncate cuts a price carrying more
+                    // decimals than Precision, not rounds it, before the test.
                     decimal multEven = (decimal)Math.Pow(10.0, _symbol.Precision);
-                    if ((int)(_currentPrice * multEven) % 2 == 0)
+                    if (decimal.Truncate(_currentPrice * multEven) % 2 == 0)
                     {
                         return true;
                     }
@@ -1139,7 +1139,7 @@ namespace DradaRex.Terminal.Windows
                     return false;
                 case TradeCommand.BinaryOddOpen:
                     decimal multOdd = (decimal)Math.Pow(10.0, _symbol.Precision);
-                    if ((int)(_currentPrice * multOdd) % 2 != 0)
+                    if (decimal.Truncate(_currentPrice * multOdd) % 2 != 0)
                     {
                         return true;
                     }
