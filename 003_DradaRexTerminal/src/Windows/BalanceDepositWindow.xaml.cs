@@ -2,6 +2,7 @@ namespace DradaRex.Terminal.Windows
 {
     using System;
     using System.Diagnostics;
+    using System.Globalization;
     using System.Net;
     using System.Windows;
     using System.Windows.Controls;
@@ -74,7 +75,7 @@ namespace DradaRex.Terminal.Windows
             {
                 url = url.Replace("@accountId", account.Id.ToString())
                          .Replace("@accountName", Uri.EscapeDataString(account.Description ?? String.Empty))
-                         .Replace("@amount", this.updownAmount.Value.GetValueOrDefault().ToString());
+                         .Replace("@amount", this.updownAmount.Value.GetValueOrDefault().ToString(CultureInfo.InvariantCulture));
                 Process.Start(new ProcessStartInfo(url));
             }
         }
