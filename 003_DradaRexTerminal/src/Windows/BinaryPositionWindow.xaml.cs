@@ -50,8 +50,7 @@ namespace DradaRex.Terminal.Windows
 
             textblockAsset.Text = symbol.Symbol;
             gridOpenBinaryPosition.DataContext = symbol;
-            InitializeExpirations();
-            InitializeInstrument();
+            Loaded += (sender, e) => { InitializeExpirations(); InitializeInstrument(); };
             InitializeTickChart();
 
             // The saved investment is applied now. The saved game type and expiration are applied
@@ -84,8 +83,7 @@ namespace DradaRex.Terminal.Windows
 
             textblockAsset.Text = symbol.Symbol;
             gridOpenBinaryPosition.DataContext = symbol;
-            InitializeExpirations();
-            InitializeInstrument();
+            Loaded += (sender, e) => { InitializeExpirations(); InitializeInstrument(); };
             InitializeTickChart();
 
             var lastSettings = SettingsController.Instance.BinaryPositionWindowSettings.GetLastPositionSettings(_symbol.Symbol);
@@ -119,9 +117,9 @@ namespace DradaRex.Terminal.Windows
         {
             TradeManager.Instance.RequestBinaryExpirationInfo(_symbol.Symbol, (expirations, error) =>
             {
-                // Callbacks can arrive after the window has closed, or before it has loaded.
-                // Either way IsLoaded is false, so the result is dropped and does not touch
-                // controls that are gone.
+                // Callbacks can arrive after the window has closed. IsLoaded is false then, so
+                // the result is dropped and does not touch controls that are gone. The requests
+                // are sent once the window has loaded, so no answer comes before that.
                 if (!IsLoaded)
                     return;
 
