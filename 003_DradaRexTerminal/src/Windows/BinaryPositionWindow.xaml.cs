@@ -132,10 +132,10 @@ namespace DradaRex.Terminal.Windows
                     comboboxExpiration.SelectedIndex = 0;
 
                     // Trading is enabled only after the expirations arrive, because OpenPosition
-                    // needs a selected expiration.
+                    // needs a selected expiration, and only for a positive amount, as when it is
+                    // typed.
                     comboboxInvestment.IsEnabled = true;
-                    EnableTradeButton(buttonUp, true);
-                    EnableTradeButton(buttonDown, true);
+                    comboboxInvestment_TextChanged(null, null);
 
 					var lastSettings = SettingsController.Instance.BinaryPositionWindowSettings.GetLastPositionSettings(_symbol.Symbol);
 					if (lastSettings != null)
@@ -399,8 +399,8 @@ namespace DradaRex.Terminal.Windows
                 return;
             }
 
-            // All inputs lock while the request is pending. On error they stay locked and only the
-            // status message appears.
+            // All inputs lock while the request is pending. On error they unlock again beside the
+            // status message.
             EnableTradeButton(buttonUp, false);
             EnableTradeButton(buttonDown, false);
             comboboxBinaryGameType.IsEnabled = false;
@@ -425,6 +425,10 @@ namespace DradaRex.Terminal.Windows
                 else
                 {
                     SetStatus(error.Message);
+                    comboboxBinaryGameType.IsEnabled = true;
+                    comboboxExpiration.IsEnabled = true;
+                    comboboxInvestment.IsEnabled = true;
+                    comboboxInvestment_TextChanged(null, null);
                 }
             });
         }

@@ -168,9 +168,9 @@ namespace DradaRex.Terminal.Windows
                     _binaryExpirationsView.Refresh();
                     comboboxExpiration.SelectedIndex = 0;
 
+                    // The trade buttons follow the amount's check, as when it is typed.
                     comboboxInvestment.IsEnabled = true;
-                    EnableTradeButton(buttonUp, true);
-                    EnableTradeButton(buttonDown, true);
+                    comboboxInvestment_TextChanged(null, null);
 
                     BinaryPositionSettings settings = SettingsController.Instance.BinaryPositionWindowSettings.GetLastPositionSettings(_symbol.Symbol);
                     if (settings != null)
@@ -716,8 +716,8 @@ namespace DradaRex.Terminal.Windows
                 }
             }
 
-            // All inputs are locked while the open request is pending. They are never re-enabled
-            // here, even if the request returns an error.
+            // All inputs are locked while the open request is pending. An error unlocks them
+            // again.
             EnableTradeButton(buttonUp, false);
             EnableTradeButton(buttonDown, false);
             EnableTradeButton(buttonBuyRange, false);
@@ -748,6 +748,12 @@ namespace DradaRex.Terminal.Windows
                 else
                 {
                     SetStatus(error.Message);
+                    comboboxBinaryGameType.IsEnabled = true;
+                    comboboxExpiration.IsEnabled = true;
+                    comboboxInvestment.IsEnabled = true;
+                    updownPriceMin.IsEnabled = true;
+                    updownPriceMax.IsEnabled = true;
+                    comboboxInvestment_TextChanged(null, null);
                 }
             });
         }
