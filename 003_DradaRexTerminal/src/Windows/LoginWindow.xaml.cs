@@ -109,6 +109,7 @@ namespace DradaRex.Terminal.Windows
             {
                 this.Cursor = Cursors.Arrow;
                 App.ShowMessageBoxError(this, ex.Message);
+                this.EnableControls(true);
             }
         }
 
