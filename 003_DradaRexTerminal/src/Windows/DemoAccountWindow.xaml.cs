@@ -126,7 +126,7 @@ namespace DradaRex.Terminal.Windows
 				textblockState.Text = Strings.LOGIN_EnterEmail;
 				return;
 			}
-			if (!Regex.IsMatch(textboxEmail.Text, @"[A-Z0-9._%+-]+@[A-Z0-9.-]+\.[A-Z]{2,4}", RegexOptions.IgnoreCase))
+			if (!Regex.IsMatch(textboxEmail.Text, @"^[A-Z0-9._%+-]+@[A-Z0-9.-]+\.[A-Z]{2,}$", RegexOptions.IgnoreCase))
 			{
 				textblockState.Visibility = Visibility.Visible;
 				textblockState.Text = Strings.LOGIN_EnterValidEmail;
