@@ -54,7 +54,7 @@ namespace DradaRex.Terminal.Windows
                     {
                         _validatedUrl = url;
 
-                        this.buttonOk.IsEnabled = true;
+                        this.buttonOk.IsEnabled = (this.textboxFeedUrl.Text == _validatedUrl);
                         this.textboxFeedName.IsEnabled = true;
                         this.textboxFeedName.Text = newsFeed.Name;
                     }
