@@ -50,8 +50,7 @@ namespace DradaRex.Terminal.Windows
 
             textblockAsset.Text = symbol.Symbol;
             gridOpenBinaryPosition.DataContext = symbol;
-            InitializeExpirations();
-            InitializeInstrument();
+            Loaded += (sender, e) => { InitializeExpirations(); InitializeInstrument(); };
             InitializeTickChart();
 
             // The saved investment is applied now. The saved game type and expiration are applied
@@ -84,8 +83,7 @@ namespace DradaRex.Terminal.Windows
 
             textblockAsset.Text = symbol.Symbol;
             gridOpenBinaryPosition.DataContext = symbol;
-            InitializeExpirations();
-            InitializeInstrument();
+            Loaded += (sender, e) => { InitializeExpirations(); InitializeInstrument(); };
             InitializeTickChart();
 
             var lastSettings = SettingsController.Instance.BinaryPositionWindowSettings.GetLastPositionSettings(_symbol.Symbol);
@@ -119,9 +117,9 @@ namespace DradaRex.Terminal.Windows
         {
             TradeManager.Instance.RequestBinaryExpirationInfo(_symbol.Symbol, (expirations, error) =>
             {
-                // Callbacks can arrive after the window has closed, or before it has loaded.
-                // Either way IsLoaded is false, so the result is dropped and does not touch
-                // controls that are gone.
+                // Callbacks can arrive after the window has closed. IsLoaded is false then, so
+                // the result is dropped and does not touch controls that are gone. The requests
+                // are sent once the window has loaded, so no answer comes before that.
                 if (!IsLoaded)
                     return;
 
@@ -134,10 +132,10 @@ namespace DradaRex.Terminal.Windows
                     comboboxExpiration.SelectedIndex = 0;
 
                     // Trading is enabled only after the expirations arrive, because OpenPosition
-                    // needs a selected expiration.
+                    // needs a selected expiration, and only for a positive amount, as when it is
+                    // typed.
                     comboboxInvestment.IsEnabled = true;
-                    EnableTradeButton(buttonUp, true);
-                    EnableTradeButton(buttonDown, true);
+                    comboboxInvestment_TextChanged(null, null);
 
 					var lastSettings = SettingsController.Instance.BinaryPositionWindowSettings.GetLastPositionSettings(_symbol.Symbol);
 					if (lastSettings != null)
@@ -401,8 +399,8 @@ namespace DradaRex.Terminal.Windows
                 return;
             }
 
-            // All inputs lock while the request is pending. On error they stay locked and only the
-            // status message appears.
+            // All inputs lock while the request is pending. On error they unlock again beside the
+            // status message.
             EnableTradeButton(buttonUp, false);
             EnableTradeButton(buttonDown, false);
             comboboxBinaryGameType.IsEnabled = false;
@@ -427,6 +425,10 @@ namespace DradaRex.Terminal.Windows
                 else
                 {
                     SetStatus(error.Message);
+                    comboboxBinaryGameType.IsEnabled = true;
+                    comboboxExpiration.IsEnabled = true;
+                    comboboxInvestment.IsEnabled = true;
+                    comboboxInvestment_TextChanged(null, null);
                 }
             });
         }
@@ -532,17 +534,9 @@ namespace DradaRex.Terminal.Windows
                 // expiry. Example: 30 s into a 60 s position gives Lt = 0.5.
                 decimal Lt = (decimal)((serverNow - _position.OpenTime).TotalMilliseconds / (_position.ExpiryTime - _position.OpenTime).TotalMilliseconds);
 
-                bool isWin = false;
-                // Any command other than CALL is judged as a Down position here, including the
-                // Big/Small and Even/Odd commands.
-                if (_position.Command == TradeCommand.BinaryBuy)
-                {
-                    isWin = _currentPrice > _position.OpenPrice;
-                }
-                else
-                {
-                    isWin = _currentPrice < _position.OpenPrice;
-                }
+                // The position wins as GetPositionWinState judges it for its command; a price
+                // equal to the open price of an Up/Down position counts as a loss.
+                bool isWin = GetPositionWinState() == true;
 
                 if (isWin)
                 {
@@ -634,24 +628,23 @@ namespace DradaRex.Terminal.Windows
                     // Worked example: with Precision 5 the multiplier is 10^4, so a price of
                     // 1.23457 becomes 12345.7. The fraction .7 times 10 gives 7, which counts as
                     // Big because it is at least 5. Only the last quoted digit decides the result.
-                    // The (int) cast limits this to prices whose scaled value fits in an int.
-                    var lastDigitBig = (valueAndDigitBig - (int)valueAndDigitBig) * 10;
+                    var lastDigitBig = (valueAndDigitBig - decimal.Truncate(valueAndDigitBig)) * 10;
                     return (lastDigitBig >= 5);
                 case TradeCommand.BinarySmallOpen:  // Small
                     var digiteSmallOpen = (decimal)Math.Pow(10, _symbol.Precision - 1);
                     var valueAntDigitSmall = _currentPrice * digiteSmallOpen;
-                    var lastDigitSmall = (valueAntDigitSmall - (int)valueAntDigitSmall) * 10;
+                    var lastDigitSmall = (valueAntDigitSmall - decimal.Truncate(valueAntDigitSmall)) * 10;
                     return (lastDigitSmall < 5);
                 case TradeCommand.BinaryEvenOpen:  // Even
                     var digitEvenOpen = (decimal)Math.Pow(10, _symbol.Precision);
                     // Worked example: with Precision 5, a price of 1.23457 becomes 123457, which
                     // is odd. Parity always comes from the last quoted digit, whatever the open
                     // price was.
-                    var even = ((int)(_currentPrice * digitEvenOpen) % 2);
+                    var even = (decimal.Truncate(_currentPrice * digitEvenOpen) % 2);
                     return even == 0;
                 case TradeCommand.BinaryOddOpen:  // Odd
                     var digitOddOpen = (decimal)Math.Pow(10, _symbol.Precision);
-                    var odd = ((int)(_currentPrice * digitOddOpen) % 2);
+                    var odd = (decimal.Truncate(_currentPrice * digitOddOpen) % 2);
                     return odd != 0;
                 default:
                     return null;

@@ -168,9 +168,9 @@ namespace DradaRex.Terminal.Windows
                     _binaryExpirationsView.Refresh();
                     comboboxExpiration.SelectedIndex = 0;
 
+                    // The trade buttons follow the amount's check, as when it is typed.
                     comboboxInvestment.IsEnabled = true;
-                    EnableTradeButton(buttonUp, true);
-                    EnableTradeButton(buttonDown, true);
+                    comboboxInvestment_TextChanged(null, null);
 
                     BinaryPositionSettings settings = SettingsController.Instance.BinaryPositionWindowSettings.GetLastPositionSettings(_symbol.Symbol);
                     if (settings != null)
@@ -583,7 +583,7 @@ namespace DradaRex.Terminal.Windows
         {
             // The horizontal lines exist only after SwitchToRangeView has created them. Index 0 is
             // the minimum line and index 1 is the maximum line.
-            if (tickChart2.HorizontalLines.Count > 0)
+            if (tickChart2.HorizontalLines.Count > 0 && updownPriceMax.Value != null)
             {
                 tickChart2.HorizontalLines[1].Value = (double)updownPriceMax.Value.Value;
                 tickChart2.AdjustAxis();
@@ -591,12 +591,12 @@ namespace DradaRex.Terminal.Windows
             }
 
             BinaryExpirationInfo expiration = comboboxExpiration.SelectedItem as BinaryExpirationInfo;
-            if (expiration != null && expiration.IsRangeExpiration)
+            if (expiration != null && expiration.IsRangeExpiration && updownPriceMin.Value != null && updownPriceMax.Value != null)
             {
                 // This keeps the width within RangeMin..RangeMax by moving the other bound, the
                 // minimum. Setting updownPriceMin fires its own ValueChanged handler, which
                 // re-checks the width from the other side.
-                int diff = (int)Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - (int)Math.Round(updownPriceMin.Value.Value * _symbol.Multiply);
+                int diff = (int)(Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - Math.Round(updownPriceMin.Value.Value * _symbol.Multiply));
                 if (diff < expiration.RangeMin)
                 {
                     updownPriceMin.Value = updownPriceMax.Value.Value - (decimal)expiration.RangeMin * _symbol.Point;
@@ -611,7 +611,7 @@ namespace DradaRex.Terminal.Windows
 
         private void updownPriceMin_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            if (tickChart2.HorizontalLines.Count > 0)
+            if (tickChart2.HorizontalLines.Count > 0 && updownPriceMin.Value != null)
             {
                 tickChart2.HorizontalLines[0].Value = (double)updownPriceMin.Value.Value;
                 tickChart2.AdjustAxis();
@@ -619,12 +619,12 @@ namespace DradaRex.Terminal.Windows
             }
 
             BinaryExpirationInfo expiration = comboboxExpiration.SelectedItem as BinaryExpirationInfo;
-            if (expiration != null && expiration.IsRangeExpiration)
+            if (expiration != null && expiration.IsRangeExpiration && updownPriceMin.Value != null && updownPriceMax.Value != null)
             {
                 // This mirrors the max handler: when the width leaves the allowed span, the
                 // maximum is moved so that max - min equals the violated limit, in points times
                 // Point.
-                int diff = (int)Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - (int)Math.Round(updownPriceMin.Value.Value * _symbol.Multiply);
+                int diff = (int)(Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - Math.Round(updownPriceMin.Value.Value * _symbol.Multiply));
                 if (diff < expiration.RangeMin)
                 {
                     updownPriceMax.Value = updownPriceMin.Value.Value + (decimal)expiration.RangeMin * _symbol.Point;
@@ -682,7 +682,7 @@ namespace DradaRex.Terminal.Windows
                 priceMin = updownPriceMin.Value.Value;
                 priceMax = updownPriceMax.Value.Value;
 
-                int range = (int)Math.Round(priceMax * _symbol.Multiply) - (int)Math.Round(priceMin * _symbol.Multiply);
+                int range = (int)(Math.Round(priceMax * _symbol.Multiply) - Math.Round(priceMin * _symbol.Multiply));
                 if (range < 0 || range < expiration.RangeMin)
                 {
                     MessageBox.Show(string.Format(Strings.MSG_WrongRange_MinimumRangeIs, expiration.RangeMin), Strings.GEN_Error, MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -716,8 +716,8 @@ namespace DradaRex.Terminal.Windows
                 }
             }
 
-            // All inputs are locked while the open request is pending. They are never re-enabled
-            // here, even if the request returns an error.
+            // All inputs are locked while the open request is pending. An error unlocks them
+            // again.
             EnableTradeButton(buttonUp, false);
             EnableTradeButton(buttonDown, false);
             EnableTradeButton(buttonBuyRange, false);
@@ -748,6 +748,12 @@ namespace DradaRex.Terminal.Windows
                 else
                 {
                     SetStatus(error.Message);
+                    comboboxBinaryGameType.IsEnabled = true;
+                    comboboxExpiration.IsEnabled = true;
+                    comboboxInvestment.IsEnabled = true;
+                    updownPriceMin.IsEnabled = true;
+                    updownPriceMax.IsEnabled = true;
+                    comboboxInvestment_TextChanged(null, null);
                 }
             });
         }
@@ -800,8 +806,8 @@ namespace DradaRex.Terminal.Windows
                 // Prices are converted to whole points through Multiply, and each side is rounded
                 // separately before subtracting. This keeps decimal noise from shifting the width
                 // by one point.
-                int minRange = (int)Math.Round(updownPriceMin.Value.Value * _symbol.Multiply);
-                int diff = (int)Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - minRange;
+                decimal minRange = Math.Round(updownPriceMin.Value.Value * _symbol.Multiply);
+                int diff = (int)(Math.Round(updownPriceMax.Value.Value * _symbol.Multiply) - minRange);
                 // A range that is inverted or outside the allowed widths pays 0. The buy-range
                 // checks in OpenPosition reject the same cases.
                 if (diff < 0 || diff < expiration.RangeMin || diff > expiration.RangeMax)
@@ -1002,15 +1008,9 @@ namespace DradaRex.Terminal.Windows
                 // expiry. For a 60 s position checked after 15 s it is 0.25.
                 decimal percent = (decimal)((serverNow - _position.OpenTime).TotalMilliseconds / (_position.ExpiryTime - _position.OpenTime).TotalMilliseconds);
 
-                bool winCondition;
-                if (_position.Command == TradeCommand.BinaryBuy)
-                {
-                    winCondition = _currentPrice > _position.OpenPrice;
-                }
-                else
-                {
-                    winCondition = _currentPrice < _position.OpenPrice;
-                }
+                // The position wins as GetPositionWinState judges it for its command; a price
+                // equal to the open price of an Up/Down position counts as a loss.
+                bool winCondition = GetPositionWinState() == true;
 
                 if (winCondition)
                 {
@@ -1113,7 +1113,7 @@ namespace DradaRex.Terminal.Windows
                     // price.
                     decimal multBig = (decimal)Math.Pow(10.0, _symbol.Precision - 1);
                     decimal valueBig = _currentPrice * multBig;
-                    int numBig = (int)((valueBig - (int)valueBig) * 10);
+                    int numBig = (int)((valueBig - decimal.Truncate(valueBig)) * 10);
                     if (numBig >= 5)
                     {
                         return true;
@@ -1125,7 +1125,7 @@ namespace DradaRex.Terminal.Windows
                     // price exactly one of Big or Small holds.
                     decimal multSmall = (decimal)Math.Pow(10.0, _symbol.Precision - 1);
                     decimal valueSmall = _currentPrice * multSmall;
-                    int numSmall = (int)((valueSmall - (int)valueSmall) * 10);
+                    int numSmall = (int)((valueSmall - decimal.Truncate(valueSmall)) * 10);
                     if (numSmall < 5)
                     {
                         return true;
@@ -1134,10 +1134,10 @@ namespace DradaRex.Terminal.Windows
                     return false;
                 case TradeCommand.BinaryEvenOpen:
                     // Even/Odd tests the last quoted digit. With Precision 5 and price 1.23456 the
-                    // scaled value is 123456, which is even. The int cast truncates, so a price
-                    // carrying more decimals than Precision is cut, not rounded, before the test.
+                    // scaled value is 123456, which is even. Truncate cuts a price carrying more
+                    // decimals than Precision, not rounds it, before the test.
                     decimal multEven = (decimal)Math.Pow(10.0, _symbol.Precision);
-                    if ((int)(_currentPrice * multEven) % 2 == 0)
+                    if (decimal.Truncate(_currentPrice * multEven) % 2 == 0)
                     {
                         return true;
                     }
@@ -1145,7 +1145,7 @@ namespace DradaRex.Terminal.Windows
                     return false;
                 case TradeCommand.BinaryOddOpen:
                     decimal multOdd = (decimal)Math.Pow(10.0, _symbol.Precision);
-                    if ((int)(_currentPrice * multOdd) % 2 != 0)
+                    if (decimal.Truncate(_currentPrice * multOdd) % 2 != 0)
                     {
                         return true;
                     }
