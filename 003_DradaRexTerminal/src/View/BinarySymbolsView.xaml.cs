@@ -27,9 +27,10 @@ namespace DradaRex.Terminal.View
 
             _collectionView = new System.Windows.Data.ListCollectionView(TradeManager.Instance.BinarySymbols as IList);
 			_collectionView.CustomSort = new SymbolsOrder();
+			// Setting Filter runs it over the symbols already there, so it needs the settings.
+			_settings = SettingsController.Instance.BinarySymbolsViewSettings;
 			_collectionView.Filter = FilterSymbols;
 			
-			_settings = SettingsController.Instance.BinarySymbolsViewSettings;
 			_settings.PropertyChanged += Settings_PropertyChanged;
 
 			datagridSymbols.ItemsSource = _collectionView;

@@ -31,8 +31,9 @@ namespace DradaRex.Terminal.View
             // CustomSort takes over from SortDescriptions; ordering comes only from the saved
             // symbol list.
             _collectionView.CustomSort = new SymbolsOrder();
-            _collectionView.Filter = FilterSymbols;
+            // Setting Filter runs it over the symbols already there, so it needs the settings.
             _settings = SettingsController.Instance.SymbolsViewSettings;
+            _collectionView.Filter = FilterSymbols;
             // Subscribing to settings keeps a change of the saved order or selection applied at
             // once through Refresh.
             _settings.PropertyChanged += Settings_PropertyChanged;            
