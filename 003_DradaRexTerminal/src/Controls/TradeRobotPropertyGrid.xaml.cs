@@ -205,9 +205,9 @@ namespace DradaRex.Terminal.Controls
         }
 
         /// <summary>
-        /// Copies editor values back into the property objects. Value.Value throws if the user has
-        /// cleared an up-down box, and IsChecked.Value throws if the check box is in the
-        /// indeterminate state.
+        /// Copies editor values back into the property objects. An up-down box the user has
+        /// cleared keeps the property's previous value, and IsChecked.Value throws if the check
+        /// box is in the indeterminate state.
         /// </summary>
         void UpdateProperties()
         {
@@ -221,7 +221,7 @@ namespace DradaRex.Terminal.Controls
                     Control editor = _propertyEditor[property];
                     if (property.PropertyType == typeof(Int32))
                     {
-                        property.Value = ((IntegerUpDown)editor).Value.Value;
+                        property.Value = ((IntegerUpDown)editor).Value ?? (Int32)property.Value;
                     }
                     else if (property.PropertyType == typeof(Boolean))
                     {
@@ -229,7 +229,7 @@ namespace DradaRex.Terminal.Controls
                     }
                     else if (property.PropertyType == typeof(Double))
                     {
-                        property.Value = ((DoubleUpDown)editor).Value.Value;
+                        property.Value = ((DoubleUpDown)editor).Value ?? (Double)property.Value;
                     }
                     else if (property.PropertyType == typeof(String))
                     {
