@@ -49,11 +49,22 @@ namespace DradaRex.Terminal.View
         }
 
         /// <summary>
-        /// A double-clicked sub-position takes priority over the selected row, so edits aim at it.
+        /// A double-clicked sub-position takes priority over the selected row, so edits aim at it,
+        /// until another row is selected.
         /// </summary>
         public TradeItem SelectedTradeItem
         {
             get { return _selectedSubPosition ?? datagridTrades.SelectedItem as TradeItem; }
+        }
+
+        /// <summary>
+        /// Selection changes of the sub-position lists bubble up here too; only the grid's own
+        /// row selection drops the double-clicked sub-position.
+        /// </summary>
+        private void datagridTrades_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (e.OriginalSource == datagridTrades)
+                _selectedSubPosition = null;
         }
 
         /// <summary>
