@@ -28,7 +28,7 @@ namespace DradaRex.Terminal.View
 
         /// <summary>
         /// Subscriptions and the timer start on Loaded rather than in the constructor, so they
-        /// begin only once the view is shown.
+        /// begin only once the view is shown, and end on Unloaded.
         /// </summary>
         private void OrderBookView_Loaded(object sender, RoutedEventArgs e)
         {
@@ -40,6 +40,13 @@ namespace DradaRex.Terminal.View
             textblockSymbol.Text = _symbol;
 
             _refreshTimer.Start();
+        }
+
+        private void OrderBookView_Unloaded(object sender, RoutedEventArgs e)
+        {
+            TradeManager.Instance.ConnectionStateChanged -= TradeManager_ConnectionStateChanged;
+            MainViewModel.Instance.SymbolsView.SelectedSymbolChanged -= SymbolsView_SelectedSymbolChanged;
+            _refreshTimer.Stop();
         }
 
         private void RefreshTimer_Tick(object sender, EventArgs e)
