@@ -139,8 +139,9 @@ namespace DradaRex.Terminal.View
 		}
 
 		/// <summary>
-		/// The old model's handlers and the TradeManager handlers are detached before the swap.
-		/// With a null model, the view stays unsubscribed.
+		/// The old model's handlers, its last bar's handler and the TradeManager handlers are
+		/// detached before the swap, and its price bullet and trade lines leave the chart. With a
+		/// null model, the view stays unsubscribed.
 		/// </summary>
 		public void SetChartViewModel(ChartViewModel chartViewModel)
 		{
@@ -153,6 +154,11 @@ namespace DradaRex.Terminal.View
 				TradeManager.Instance.TradeItemAdded -= TradeManager_TradeItemAdded;
 				TradeManager.Instance.TradeItemUpdated -= TradeManager_TradeItemUpdated;
 				TradeManager.Instance.TradeItemRemoved -= TradeManager_TradeItemRemoved;
+				if (_lastQuotation != null)
+					_lastQuotation.PropertyChanged -= LastQuotation_PropertyChanged;
+				_lastQuotation = null;
+				stockChart.Charts[0].EventBullets.Remove(_eventBulletBid);
+				Utils.ForEach(TradeManager.Instance.TradeItems, ti => RemoveTradeItemLine(ti));
 			}
 			_chartViewModel = chartViewModel;
 			if (_chartViewModel != null)
