@@ -22,7 +22,8 @@ namespace DradaRex.Terminal.View
             _collectionView = new System.Windows.Data.ListCollectionView(TradeManager.Instance.TradeItems as IList);
 			_collectionView.SortDescriptions.Add(new System.ComponentModel.SortDescription("Id", System.ComponentModel.ListSortDirection.Descending));
 			_collectionView.Filter = FilterPositions;
-			// The view itself is the comparer, which places sub-positions after the other items.
+			// The view itself is the comparer, which places sub-positions after the other items and
+			// keeps the newest Id first within each kind; it replaces the sort description above.
 			_collectionView.CustomSort = this;
 
 			treeViewTrades.ItemsSource = _collectionView;
@@ -79,7 +80,7 @@ namespace DradaRex.Terminal.View
 		}
 		
 		/// <summary>
-		/// Sub-positions sort after everything else, and items of the same kind compare equal.
+		/// Sub-positions sort after everything else, and items of the same kind go by Id descending.
 		/// Example: (Position, SubPosition) gives -1 and (SubPosition, Position) gives 1.
 		/// </summary>
 		public int Compare(object x, object y)
@@ -87,7 +88,7 @@ namespace DradaRex.Terminal.View
 			if (y is SubPosition)
 			{
 				if (x is SubPosition)
-					return 0;
+					return ((TradeItem)y).Id.CompareTo(((TradeItem)x).Id);
 				else
 					return -1;
 			}
@@ -96,7 +97,7 @@ namespace DradaRex.Terminal.View
 				if (x is SubPosition)
 					return 1;
 				else
-					return 0;
+					return ((TradeItem)y).Id.CompareTo(((TradeItem)x).Id);
 			}
 		}
 	}
