@@ -35,20 +35,14 @@ namespace DradaRex.Terminal.Controls
         }
 
         /// <summary>
-        /// Values above TotalSeconds are clamped to it; negative values are accepted as they are.
+        /// Values above TotalSeconds are clamped to it when read, so a later TotalSeconds applies;
+        /// negative values are accepted as they are.
         /// </summary>
         public double CurrentSeconds
         {
-            get { return _currentSeconds; }
+            get { return Math.Min(_currentSeconds, _totalSeconds); }
             set {
-                if (value <= _totalSeconds)
-                {
-                    _currentSeconds = value;
-                }
-                else 
-                {
-                    _currentSeconds = _totalSeconds;
-                }
+                _currentSeconds = value;
                 RefreshData(); 
             }
         }
@@ -59,9 +53,9 @@ namespace DradaRex.Terminal.Controls
         /// </summary>
         private void RefreshData()
         {
-            this.fillArc.StartAngle = ((_totalSeconds - _currentSeconds) / _totalSeconds) * 360.0;
+            this.fillArc.StartAngle = ((_totalSeconds - CurrentSeconds) / _totalSeconds) * 360.0;
 
-            TimeSpan time = TimeSpan.FromSeconds(_totalSeconds - _currentSeconds);
+            TimeSpan time = TimeSpan.FromSeconds(_totalSeconds - CurrentSeconds);
             // The format widens only when it has to: days, then hours, otherwise minutes and
             // seconds.
             if (time.Days > 0)
