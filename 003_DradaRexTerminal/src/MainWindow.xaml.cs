@@ -146,9 +146,10 @@ namespace DradaRex.Terminal
                 layoutSerializer.Serialize(w);
             ConfigurationController.Instance.SetValue("layout", sb.ToString());
             ConfigurationController.Instance.SetValue("charts", ChartsController.Instance.Serialize());
-            // Written in the invariant culture, which Rect.Parse in RestoreWindow reads.
-            ConfigurationController.Instance.SetValue("mainwindowpos", new Rect(new Point(Left, Top), new Size(Width, Height)).ToString(System.Globalization.CultureInfo.InvariantCulture));
-            ConfigurationController.Instance.SetValue("mainwindowstate", WindowState.ToString());
+            // Written in the invariant culture, which Rect.Parse in RestoreWindow reads. The normal
+            // bounds are kept, and a minimized window is saved as normal, so it opens in view.
+            ConfigurationController.Instance.SetValue("mainwindowpos", RestoreBounds.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            ConfigurationController.Instance.SetValue("mainwindowstate", (WindowState == WindowState.Minimized ? WindowState.Normal : WindowState).ToString());
             FavoritesController.Instance.Save();
             TradeRobotsController.Instance.Stop();
         }
