@@ -50,38 +50,38 @@ namespace DradaRex.Core
                 {
                     // Any time past the minute rounds up to the next minute; minute 59 becomes 60,
                     // which AddMinutes carries into the next hour.
-                    var tick = !past ? _time.Minute : _time.Minute + 1;
-                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    var minute = !past ? _time.Minute : _time.Minute + 1;
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(minute);
                     break;
                 }
                 case HistoryPeriod.M5:
                 {
-                    var ost = _time.Minute % 5;
+                    var remainder = _time.Minute % 5;
                     // Adds the distance to the next multiple, so minute 57 gives 60 and the time
                     // rolls into the next hour.
-                    var tick = _time.Minute + (ost == 0 && !past ? 0 : (5 - ost));
-                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    var minute = _time.Minute + (remainder == 0 && !past ? 0 : (5 - remainder));
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(minute);
                     break;
                 }
                 case HistoryPeriod.M10:
                 {
-                    var ost = _time.Minute % 10;
-                    var tick = _time.Minute + (ost == 0 && !past ? 0 : (10 - ost));
-                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    var remainder = _time.Minute % 10;
+                    var minute = _time.Minute + (remainder == 0 && !past ? 0 : (10 - remainder));
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(minute);
                     break;
                 }
                 case HistoryPeriod.M15:
                 {
-                    var ost = _time.Minute % 15;
-                    var tick = _time.Minute + (ost == 0 && !past ? 0 : (15 - ost));
-                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    var remainder = _time.Minute % 15;
+                    var minute = _time.Minute + (remainder == 0 && !past ? 0 : (15 - remainder));
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(minute);
                     break;
                 }
                 case HistoryPeriod.M30:
                 {
-                    var ost = _time.Minute % 30;
-                    var tick = _time.Minute + (ost == 0 && !past ? 0 : (30 - ost));
-                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(tick);
+                    var remainder = _time.Minute % 30;
+                    var minute = _time.Minute + (remainder == 0 && !past ? 0 : (30 - remainder));
+                    _time = _time.Date.AddHours(_time.Hour).AddMinutes(minute);
                     break;
                 }
                 case HistoryPeriod.H1:
@@ -91,8 +91,8 @@ namespace DradaRex.Core
                     // Hour 23 with nonzero minutes gives 24, and AddHours rolls the time into the
                     // next day. H2 and H4 go on to the next multiple of 2 or 4 hours.
                     var hours = period == HistoryPeriod.H1 ? 1 : period == HistoryPeriod.H2 ? 2 : 4;
-                    var tick = _time.Minute == 0 && !past ? _time.Hour : _time.Hour + 1;
-                    _time = _time.Date.AddHours(tick + (hours - tick % hours) % hours);
+                    var hour = _time.Minute == 0 && !past ? _time.Hour : _time.Hour + 1;
+                    _time = _time.Date.AddHours(hour + (hours - hour % hours) % hours);
                     break;
                 }
                 // Daily, weekly and monthly bars are truncated to midnight rather than rounded up.
