@@ -249,7 +249,7 @@ namespace DradaRex.Net.Tcp
                 request_type = P.RequestResponseType.QUOTATION_HISTORY,
                 request_quotation_history = new P.RequestQuotationHistory
                 {
-                    symbol = symbol, time_range = (P.RequestQuotationHistory.OHLCRange)(100 + (int)period), count = count
+                    symbol = symbol, time_range = P.RequestQuotationHistory.OHLCRange.MINUTE1 + (int)period, count = count
                 }
             });
         }
