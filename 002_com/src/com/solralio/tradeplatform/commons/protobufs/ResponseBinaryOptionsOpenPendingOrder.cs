@@ -31,7 +31,7 @@ public class ResponseBinaryOptionsOpenPendingOrder : IExtensible
   /// POSITION_OPENED.
   /// </summary>
   [ProtoMember(2, IsRequired = false, Name = @"order", DataFormat = DataFormat.Default)]
-  [DefaultValue((string)null)]
+  [DefaultValue(null)]
   public BinaryOptionsPendingOrderInfo order
   {
     get { return _order; }
