@@ -105,14 +105,14 @@ namespace DradaRex.TradeRobots.Api
 			double result = double.NaN;
 			if (position <= (array.Length - period) && period > 0)
 			{
-				double divisor = 0;
+				double weightedSum = 0;
 				int weight = 0;
 				for (int i = period; i > 0; i--)
 				{
 					weight = weight + i;
-					divisor = divisor + array[position + i - 1] * ((period + 1) - i);
+					weightedSum = weightedSum + array[position + i - 1] * ((period + 1) - i);
 				}
-				result = divisor / weight;
+				result = weightedSum / weight;
 			}
 			return result;
 		}
@@ -189,7 +189,7 @@ namespace DradaRex.TradeRobots.Api
 				return double.NaN;
 
 			// стандартное отклонение индикатора от скользящего среднего
-			double dTmp = 0.0;
+			double dSumSquares = 0.0;
 			// Deviation is measured against the chosen moving average at the same shift, over the
 			// same window.
 			double dAvg = iMAOnArray(array, ma_period, 0, ma_method, shift);
@@ -197,9 +197,9 @@ namespace DradaRex.TradeRobots.Api
 			for (int k = 0; k < ma_period; k++)
 			{
 				dDiff = array[shift + k] - dAvg;
-				dTmp += dDiff * dDiff;
+				dSumSquares += dDiff * dDiff;
 			}
-			return Math.Sqrt(dTmp / ma_period);
+			return Math.Sqrt(dSumSquares / ma_period);
 		}
 
 		/// <summary>
@@ -208,7 +208,7 @@ namespace DradaRex.TradeRobots.Api
 		/// <returns></returns>
 		public static int iLowestOnArray(double[] array, int count, int start)
 		{
-			int startPos = start;
+			int lowestIndex = start;
 			double minValue = double.MaxValue;
 			// Indexes outside the array are skipped; if none are valid, or count is zero or less,
 			// start is returned unchanged.
@@ -220,12 +220,12 @@ namespace DradaRex.TradeRobots.Api
 					if (currValue < minValue)
 					{
 						// Strict comparison keeps the first index on ties.
-						startPos = i;
+						lowestIndex = i;
 						minValue = currValue;
 					}
 				}
 			}
-			return startPos;
+			return lowestIndex;
 		}
 
 		/// <summary>
@@ -234,7 +234,7 @@ namespace DradaRex.TradeRobots.Api
 		/// </summary>
 		public static int iHighestOnArray(double[] array, int count, int start)
 		{
-			int startPos = start;
+			int highestIndex = start;
 			double maxValue = double.MinValue;
 			for (int i = start; i < (start + count); i++)
 			{
@@ -243,12 +243,12 @@ namespace DradaRex.TradeRobots.Api
 					double currValue = array[i];
 					if (currValue > maxValue)
 					{
-						startPos = i;
+						highestIndex = i;
 						maxValue = currValue;
 					}
 				}
 			}
-			return startPos;
+			return highestIndex;
 		}
 	}
 }
