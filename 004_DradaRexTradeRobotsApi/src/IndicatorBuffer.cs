@@ -99,8 +99,7 @@ namespace DradaRex.TradeRobots.Api
             double[] result = new double[count];
             for (int i = 0; i < count; i++)
             {
-                double value = this[i];
-                result[i] = value;
+                result[i] = this[i];
             }
             return result;
         }
