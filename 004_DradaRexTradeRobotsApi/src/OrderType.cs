@@ -14,7 +14,7 @@ namespace DradaRex.TradeRobots.Api
         SellLimit,	//Sell limit pending position, 
         SellStop,	//Sell stop pending position.  
         /// <summary>
-        /// Not handled by any shown code.
+        /// Binary option types; the terminal refuses them in SendOrder.
         /// </summary>
         UP,
         DOWN,
