@@ -1262,8 +1262,7 @@ namespace AlvaTro.Windows.Stock
 					// band between the two graphs.
 					foreach (PathFigure figure2 in previousGeo.Figures)
 					{
-						PathFigure figureoldCopy = figure2.Clone();
-						fillGeo.Figures.Add(figureoldCopy);
+						fillGeo.Figures.Add(figure2.Clone());
 					}
 				}
 				DrawingHelper.DrawGeometry(drawingContext, fill, null, 0, null, fillGeo);
@@ -1643,7 +1642,7 @@ namespace AlvaTro.Windows.Stock
 			DateTime? newDate = (DateTime?)e.NewValue;
 			if (newDate != null && newDate >= graph.Chart.StartDate.GetGroupingDateTime(graph.Chart.GroupingInterval) && newDate <= graph.Chart.EndDate)
 			{
-				graph.CurrentDataItem = graph.ActiveDataSet.Items.FirstOrDefault((f) => { return f.Date == ((DateTime?)newDate).Value.GetGroupingDateTime(graph.Chart.GroupingInterval); });
+				graph.CurrentDataItem = graph.ActiveDataSet.Items.FirstOrDefault((f) => { return f.Date == newDate.Value.GetGroupingDateTime(graph.Chart.GroupingInterval); });
 			}
 			else
 			{

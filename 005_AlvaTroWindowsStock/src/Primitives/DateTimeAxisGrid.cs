@@ -54,8 +54,7 @@ namespace AlvaTro.Windows.Stock.Primitives
                         DoubleCollection col = new DoubleCollection();
                         foreach (double d in DashArray)
                         {
-                            double x = (double)d;
-                            col.Add(x);
+                            col.Add(d);
                         }
                         line.StrokeDashArray = col;
                     }

@@ -958,7 +958,6 @@ namespace AlvaTro.Windows.Stock.Primitives
             if (!ValuesEnabled) return;
 
             int gridCount = GridCount;
-            double axis_length = Length;
 
             double stepSize = Step;
             int valuesFrequency = ValuesFrequency;
@@ -1147,7 +1146,6 @@ namespace AlvaTro.Windows.Stock.Primitives
             // AddValues, so value order matches each loop's direction.
             base.DrawTicks();
             int gridCount = GridCount;
-            double axis_length = Length;
 
             double stepSize = Step;
             int valuesFrequency = ValuesFrequency;
