@@ -162,11 +162,11 @@ namespace AlvaTro.Windows.Stock.Primitives
 
             if (!Chart.StockChart.IsEquallySpaced)
             {
-                // Time mode: width per millisecond is plot width over the span. For example, 10
+                // Time mode: milliseconds per pixel is the span over plot width. For example, 10
                 // days across 500 px puts a date 2 days after StartDate at 100.5.
                 var allDatesInterval = (EndDate - StartDate);
-                var valueDatesInterval = allDatesInterval.TotalMilliseconds/Chart.PlotAreaInnerSize.Width;
-                return Math.Round((value - StartDate).TotalMilliseconds/valueDatesInterval) + 0.5;
+                var millisecondsPerPixel = allDatesInterval.TotalMilliseconds/Chart.PlotAreaInnerSize.Width;
+                return Math.Round((value - StartDate).TotalMilliseconds/millisecondsPerPixel) + 0.5;
             }
 
             // Dividing by at least 1 keeps the width finite when nothing is visible.
@@ -217,8 +217,8 @@ namespace AlvaTro.Windows.Stock.Primitives
             if (!Chart.StockChart.IsEquallySpaced)
             {
                 var allDatesInterval = (EndDate - StartDate);
-                var valueDatesInterval = allDatesInterval.TotalMilliseconds/Length;
-                return StartDate.AddMilliseconds(valueDatesInterval*coordinate);
+                var millisecondsPerPixel = allDatesInterval.TotalMilliseconds/Length;
+                return StartDate.AddMilliseconds(millisecondsPerPixel*coordinate);
             }
 
             double stepWidth = _stepWidth;
@@ -305,7 +305,7 @@ namespace AlvaTro.Windows.Stock.Primitives
             {
                 var mainDataSet = Chart.StockChart.MainDataSet;
 
-                int gridLineIndex = 0;
+                int gridLineCount = 0;
 
                 // Aim for roughly one grid line per 50 px. For example, a 500 px axis with 95
                 // items gives round(9.5 + 0.5) = 10, so every tenth item gets a line.
@@ -313,10 +313,10 @@ namespace AlvaTro.Windows.Stock.Primitives
 
                 _stepWidth = Length/(VisibleItemsCount);
 
-                gridLineIndex = Convert.ToInt32(Math.Floor(Length/gridLineStep));
+                gridLineCount = Convert.ToInt32(Math.Floor(Length/gridLineStep));
                 // Adding 0.5 before rounding biases the step upward, which keeps the number of
                 // lines at or under the target.
-                var gridLineIndexStep = (int) Math.Round(1d*VisibleItemsCount/gridLineIndex + 0.5);
+                var gridLineIndexStep = (int) Math.Round(1d*VisibleItemsCount/gridLineCount + 0.5);
                 // A zero step would make the modulo test below divide by zero.
                 if (gridLineIndexStep==0)
                 {
@@ -433,9 +433,9 @@ namespace AlvaTro.Windows.Stock.Primitives
             {
                 // A first grid line closer than 20 px to the left edge gets no label, so the label
                 // is not clipped.
-                var showFirst = GetCoordinateByValue(GridLinePlaces[0]) < 20;
+                var skipFirst = GetCoordinateByValue(GridLinePlaces[0]) < 20;
 
-                for (int i = (showFirst ? 1 : 0); i < GridLinePlaces.Count; i++)
+                for (int i = (skipFirst ? 1 : 0); i < GridLinePlaces.Count; i++)
                 {
                     var coordinate = GetCoordinateByValue(GridLinePlaces[i]);
 
@@ -533,18 +533,17 @@ namespace AlvaTro.Windows.Stock.Primitives
 
                         if (ValuesRotationAngle != 0)
                         {
-                            // Despite the name, this keeps its sign. Only the magnitude is folded
-                            // below 180.
-                            double absAngle = ValuesRotationAngle;
-                            if (Math.Abs(absAngle) > 180)
+                            // This keeps its sign. Only the magnitude is folded below 180.
+                            double angle = ValuesRotationAngle;
+                            if (Math.Abs(angle) > 180)
                             {
-                                absAngle %= 180;
+                                angle %= 180;
                             }
-                            tb.RenderTransform = new RotateTransform() { Angle = absAngle };
+                            tb.RenderTransform = new RotateTransform() { Angle = angle };
                             // Rotated labels pivot on the edge that touches the tick. When the
                             // pivot is on the right edge, the label is first shifted left by its
                             // width.
-                            if ((absAngle > 0 && !insideFlag) || absAngle < 0 && insideFlag)
+                            if ((angle > 0 && !insideFlag) || angle < 0 && insideFlag)
                             {
                                 tb.RenderTransformOrigin = new Point(0, 0.5);
                             }
