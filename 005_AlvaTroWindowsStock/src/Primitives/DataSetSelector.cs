@@ -109,11 +109,11 @@ namespace AlvaTro.Windows.Stock.Primitives
 			{
 				// Syncs the combo box to a data set set from code. A data set that is not in the
 				// list, or null, leaves the selection as it is.
-				foreach( DataSetWrapper ds2 in uc._mainDataSetSelector.Items )
+				foreach( DataSetWrapper wrapper in uc._mainDataSetSelector.Items )
 				{
-					if( ds2.DataSet == ds )
+					if( wrapper.DataSet == ds )
 					{
-						uc._mainDataSetSelector.SelectedItem = ds2;
+						uc._mainDataSetSelector.SelectedItem = wrapper;
 						return;
 					}
 				}
@@ -137,13 +137,13 @@ namespace AlvaTro.Windows.Stock.Primitives
 				_stockChart._mainSelectorDataSets.CollectionChanged -= new NotifyCollectionChangedEventHandler( _mainSelectorDataSets_CollectionChanged );
 				_stockChart._mainSelectorDataSets.CollectionChanged += new NotifyCollectionChangedEventHandler( _mainSelectorDataSets_CollectionChanged );
 
-				Binding b2 = new Binding();
-				b2.Source = _stockChart;
-				b2.Mode = BindingMode.TwoWay;
-				b2.Path = new PropertyPath( "MainDataSet" );
+				Binding mainDataSetBinding = new Binding();
+				mainDataSetBinding.Source = _stockChart;
+				mainDataSetBinding.Mode = BindingMode.TwoWay;
+				mainDataSetBinding.Path = new PropertyPath( "MainDataSet" );
 				// A two-way binding to StockChart.MainDataSet, so a choice made in either place
 				// flows to the other.
-				this.SetBinding( MainDataSetProperty, b2 );
+				this.SetBinding( MainDataSetProperty, mainDataSetBinding );
 			}
 
 			if( _comparisonDataSetSelector != null )
