@@ -36,12 +36,12 @@ namespace AlvaTro.Windows.Stock.Util
 
 			// Days to step back to the culture's first day of week, kept in 0..6. Example: Monday
 			// start, date on Sunday gives 0 - 1 = -1, then 6, so the result is six days earlier.
-			int x = (int)date.DayOfWeek - firstDayOfWeek;
-			if (x < 0)
-				x += 7;
+			int daysBack = (int)date.DayOfWeek - firstDayOfWeek;
+			if (daysBack < 0)
+				daysBack += 7;
 
 			// .Date drops the time, so a week always starts at midnight.
-			return date.AddDays(-(x)).Date;
+			return date.AddDays(-(daysBack)).Date;
 		}
 
 		/// <summary>
