@@ -519,9 +519,9 @@ namespace AlvaTro.Windows.Stock.Primitives
                 double height_per_label = 25;
                 grid_count = Math.Max(1, (int)(ActualHeight / height_per_label));
             }
-            // The linear path uses AdjustMinMax2, which splits the range evenly instead of
+            // The linear path uses AdjustLinearMinMax, which splits the range evenly instead of
             // rounding to 1, 2, 5 or 10 steps.
-            this.AdjustMinMax2(min, max, min_defined, max_defined, grid_count);
+            this.AdjustLinearMinMax(min, max, min_defined, max_defined, grid_count);
         }
 
         private void SetStackedMinMax(DateTime fromDate, DateTime toDate, int grid_count)
@@ -737,7 +737,7 @@ namespace AlvaTro.Windows.Stock.Primitives
         ///<summary>
         /// Counts the nice min/max values and sets main Axis class properties.
         ///</summary>
-        protected void AdjustMinMax2(double min, double max, double min_defined, double max_defined, int grid_count)
+        protected void AdjustLinearMinMax(double min, double max, double min_defined, double max_defined, int grid_count)
         {
             double real_min = min;
             // check if min value was user defined
