@@ -31,7 +31,7 @@ namespace DradaRex.Terminal.Model
             Precision = instrumentInfo.Precision;
             PriceFormat = "N" + instrumentInfo.Precision;
             // Precision 5 gives Multiply 100000 and Point 0.00001.
-            Multiply = (decimal)Math.Pow(10, (double)Precision);
+            Multiply = (decimal)Math.Pow(10, Precision);
             Point = Pips = 1m / Multiply;
             // With an odd precision a pip is ten points: precision 5 gives Pips 0.0001, precision
             // 2 leaves Pips at 0.01.
@@ -160,7 +160,7 @@ namespace DradaRex.Terminal.Model
             _instrumentInfo = instrumentInfo;
             Precision = instrumentInfo.Precision;
             PriceFormat = "N" + instrumentInfo.Precision;
-            Multiply = (decimal)Math.Pow(10, (double)Precision);
+            Multiply = (decimal)Math.Pow(10, Precision);
             Point = Pips = 1m / Multiply;
             if (Precision % 2 != 0)
                 Pips *= 10;

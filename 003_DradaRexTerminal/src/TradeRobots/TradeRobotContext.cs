@@ -188,7 +188,7 @@ namespace DradaRex.Terminal.TradeRobots
                 }
                 else if (order.Type == OrderType.Buy || order.Type == OrderType.Sell)
                 {
-                    TradeManager.Instance.RequestUpdatePosition(ticket, (decimal)stoploss, (decimal)takeprofit, (decimal)0, null, delegate(PositionInfo position, long dealerRequestId, string failReason)
+                    TradeManager.Instance.RequestUpdatePosition(ticket, (decimal)stoploss, (decimal)takeprofit, decimal.Zero, null, delegate(PositionInfo position, long dealerRequestId, string failReason)
                     {
                         if (failReason == null)
                         {

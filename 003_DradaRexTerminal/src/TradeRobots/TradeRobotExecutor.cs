@@ -182,7 +182,7 @@ namespace DradaRex.Terminal.TradeRobots
                 // Subscribed before the worker starts, so a robot that throws on its first run
                 // unsubscribes after this, not before it.
                 TradeManager.Instance.Tick += TradeManager_Tick;
-                _execThread = new Thread((ThreadStart)WorkThread);
+                _execThread = new Thread(WorkThread);
                 _execThread.IsBackground = true;
                 _execThread.Start();
             }

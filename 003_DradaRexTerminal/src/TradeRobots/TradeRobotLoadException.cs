@@ -42,7 +42,7 @@ namespace DradaRex.Terminal.TradeRobots
       base.GetObjectData(info, context);
       if (info == null)
         return;
-      info.AddValue("TradeRobotDescription", (object) this.TradeRobotDescription);
+      info.AddValue("TradeRobotDescription", this.TradeRobotDescription);
     }
   }
 }
