@@ -122,8 +122,7 @@ namespace DradaRex.Terminal.TradeRobots
         {
             get
             {
-                IBarInfo[] bars = _bars.ToArray();                                
-                return bars;                
+                return _bars.ToArray();
             }
         }        
     }

@@ -43,11 +43,9 @@ namespace DradaRex.Terminal.TradeRobots
         private static void UpdateOrders()
         {
             // OrderInfo knows no binary commands; the binary positions are no orders of a robot.
-            var orders = (from ti in TradeManager.Instance.TradeItems
-                          where !(ti is BinaryPosition)
-                          select (new OrderInfo(ti))).ToArray();
-
-            _orders = orders;
+            _orders = (from ti in TradeManager.Instance.TradeItems
+                       where !(ti is BinaryPosition)
+                       select (new OrderInfo(ti))).ToArray();
         }
 
         public static IAccountInfo Account
