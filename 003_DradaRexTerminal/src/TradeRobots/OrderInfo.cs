@@ -63,10 +63,10 @@ namespace DradaRex.Terminal.TradeRobots
                 // and reads 0.
                 if (_tradeItem is BinaryPosition)
                 {
-                    BinaryPosition d = _tradeItem as BinaryPosition;
+                    BinaryPosition binaryPosition = _tradeItem as BinaryPosition;
 
-                    if (d.Status != Core.BinaryPositionStatus.LIVE)
-                        return (double)(d.Payout - d.Volume);
+                    if (binaryPosition.Status != Core.BinaryPositionStatus.LIVE)
+                        return (double)(binaryPosition.Payout - binaryPosition.Volume);
                 }
                 
                 if (_tradeItem is Position)
