@@ -355,7 +355,7 @@ namespace DradaRex.Terminal.Controllers
 
 					// Properties are read before Initialize and applied again afterwards, so
 					// Initialize cannot lose them.
-					TradeRobotProperty[] properties = robotExecutor.TradeRobotProperies;
+					TradeRobotProperty[] properties = robotExecutor.TradeRobotProperties;
 					// A robot that stopped on its own error still holds its domain and its place on
 					// the chart; they go as on a stop, before the new start takes that place.
 					StopTradeRobot(robotExecutor, chartViewModel);

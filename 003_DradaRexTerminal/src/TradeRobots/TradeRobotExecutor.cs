@@ -44,7 +44,7 @@ namespace DradaRex.Terminal.TradeRobots
         /// Queries the live host when one is loaded. Otherwise returns the values cached by
         /// SetTradeRobotProperty or by the last Stop.
         /// </summary>
-        public TradeRobotProperty[] TradeRobotProperies
+        public TradeRobotProperty[] TradeRobotProperties
         {
             get
             {

@@ -22,7 +22,7 @@ namespace DradaRex.Terminal.Windows
         public bool? ShowDialog(TradeRobotExecutor robotExecutor)
         {
             _robotExecutor = robotExecutor;
-            propertyGrid.TradeRobotProperties = robotExecutor.TradeRobotProperies;
+            propertyGrid.TradeRobotProperties = robotExecutor.TradeRobotProperties;
             return base.ShowDialog();
         }
 

@@ -96,7 +96,7 @@ namespace DradaRex.Terminal.Windows
             if (robotExecutor != null)
             {
                 // A robot with no properties gets a message instead of an empty editor.
-                if (robotExecutor.TradeRobotProperies.Length == 0)
+                if (robotExecutor.TradeRobotProperties.Length == 0)
                 {
                     App.ShowMessageBox(Strings.MSG_ThereAreNoPropertiesToEdit);
                     return;

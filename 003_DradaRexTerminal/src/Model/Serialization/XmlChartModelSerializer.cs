@@ -34,7 +34,7 @@ namespace DradaRex.Terminal.Model.Serialization
                     new XElement("TradeRobots", chart.TradeRobotsExecutors.Select(executor => new XElement("TradeRobot",
                         new XAttribute("Name", executor.TradeRobotDescription.Name),
                         new XAttribute("IsRunning", executor.IsRunning),
-                        executor.TradeRobotProperies.Select(property => new XElement("Property",
+                        executor.TradeRobotProperties.Select(property => new XElement("Property",
                             new XAttribute("Name", property.Name),
                             new XAttribute("DisplayName", property.DisplayName),
                             new XAttribute("Type", property.PropertyType.AssemblyQualifiedName),
