@@ -44,7 +44,7 @@ namespace DradaRex.Terminal.TradeRobots
         /// Queries the live host when one is loaded. Otherwise returns the values cached by
         /// SetTradeRobotProperty or by the last Stop.
         /// </summary>
-        public TradeRobotProperty[] TradeRobotProperies
+        public TradeRobotProperty[] TradeRobotProperties
         {
             get
             {
@@ -182,7 +182,7 @@ namespace DradaRex.Terminal.TradeRobots
                 // Subscribed before the worker starts, so a robot that throws on its first run
                 // unsubscribes after this, not before it.
                 TradeManager.Instance.Tick += TradeManager_Tick;
-                _execThread = new Thread((ThreadStart)WorkThread);
+                _execThread = new Thread(WorkThread);
                 _execThread.IsBackground = true;
                 _execThread.Start();
             }
