@@ -25,7 +25,7 @@ namespace DradaRex.Terminal.View
 		{
 			InitializeComponent();
 
-            _collectionView = new System.Windows.Data.ListCollectionView(TradeManager.Instance.BinarySymbols as IList);
+            _collectionView = new System.Windows.Data.ListCollectionView(TradeManager.Instance.BinarySymbols);
 			_collectionView.CustomSort = new SymbolsOrder();
 			// Setting Filter runs it over the symbols already there, so it needs the settings.
 			_settings = SettingsController.Instance.BinarySymbolsViewSettings;

@@ -23,7 +23,7 @@ namespace DradaRex.Terminal.View
 
 			_logItems = new ObservableCollection<MatLogItem>();
 
-            _collectionView = new System.Windows.Data.ListCollectionView((System.Collections.IList)_logItems);
+            _collectionView = new System.Windows.Data.ListCollectionView(_logItems);
 			_collectionView.SortDescriptions.Add(new System.ComponentModel.SortDescription(nameof(MatLogItem.Time), System.ComponentModel.ListSortDirection.Descending));
 			datagridMatLog.ItemsSource = _collectionView;
 

@@ -17,7 +17,7 @@ namespace DradaRex.Terminal.View
 		{
 			InitializeComponent();
 
-            _logItemsCollectionView = new System.Windows.Data.ListCollectionView((System.Collections.IList)Logger.LogItems);
+            _logItemsCollectionView = new System.Windows.Data.ListCollectionView(Logger.LogItems);
 			_logItemsCollectionView.SortDescriptions.Add(new System.ComponentModel.SortDescription(nameof(LogItem.Time), System.ComponentModel.ListSortDirection.Descending));
 			_logItemsCollectionView.Filter = FilterLogItems;
 			datagridTradeRobotsLog.ItemsSource = _logItemsCollectionView;

@@ -19,7 +19,7 @@ namespace DradaRex.Terminal.View
 		{
 			InitializeComponent();
 
-            _collectionView = new System.Windows.Data.ListCollectionView(TradeManager.Instance.TradeItems as IList);
+            _collectionView = new System.Windows.Data.ListCollectionView(TradeManager.Instance.TradeItems);
 			_collectionView.SortDescriptions.Add(new System.ComponentModel.SortDescription("Id", System.ComponentModel.ListSortDirection.Descending));
 			_collectionView.Filter = FilterPositions;
 			// The view itself is the comparer, which places sub-positions after the other items and
