@@ -88,13 +88,13 @@ namespace DradaRex.Terminal.View
 		}
         
 
-		private void datagridTradeRobots_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+		private void treeviewTradeRobots_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			// The press point is in window coordinates, the same space MouseMove measures in.
 			_startPoint = e.GetPosition(null);
 		}
 
-		private void datagridTradeRobots_MouseMove(object sender, MouseEventArgs e)
+		private void treeviewTradeRobots_MouseMove(object sender, MouseEventArgs e)
 		{
 			if (e.LeftButton == MouseButtonState.Pressed)
 			{

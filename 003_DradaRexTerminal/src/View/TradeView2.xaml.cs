@@ -63,7 +63,7 @@ namespace DradaRex.Terminal.View
 		}
 
 
-		private void datagridTradesRow_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+		private void treeViewTradesItem_MouseDoubleClick(object sender, MouseButtonEventArgs e)
 		{
 			// A double-click on the scroll area does not open the order editor.
 			if (e.OriginalSource is ScrollViewer) return;

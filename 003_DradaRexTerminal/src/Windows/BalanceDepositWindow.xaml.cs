@@ -67,7 +67,7 @@ namespace DradaRex.Terminal.Windows
             Process.Start(new ProcessStartInfo("https://cex.io/r/0/REFERRAL_ID/0/"));
         }
 
-        private void buttoDeposit_Click(object sender, RoutedEventArgs e)
+        private void buttonDeposit_Click(object sender, RoutedEventArgs e)
         {
             Account account = TradeManager.Instance.Account;
             String url = TradeManager.Instance.CurrentServer?.UrlDeposit;
