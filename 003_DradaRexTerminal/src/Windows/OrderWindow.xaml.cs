@@ -446,11 +446,11 @@ namespace DradaRex.Terminal.Windows
             decimal trailingStop = numericTrailingStop.Value ?? 0M;
             decimal limitStopLevel = (decimal)_symbol.InstrumentInfo.LimitStopLevel * _symbol.Point;
 
-            var inputCheck = _symbol.ValidatePrice(stopLoss);
-            var inputCheck1 = _symbol.ValidatePrice(takeProfit);
-            var inputCheck2 = _symbol.ValidatePrice(trailingStop);
+            var isValidStopLoss = _symbol.ValidatePrice(stopLoss);
+            var isValidTakeProfit = _symbol.ValidatePrice(takeProfit);
+            var isValidTrailingStop = _symbol.ValidatePrice(trailingStop);
 
-            bool isValid = inputCheck && inputCheck1 && inputCheck2 && (numericLots.Value == _tradeItem.Volume);
+            bool isValid = isValidStopLoss && isValidTakeProfit && isValidTrailingStop && (numericLots.Value == _tradeItem.Volume);
             bool isValidVolume = true;
 
             // The volume is checked only when it differs from the position's volume; the original

@@ -57,7 +57,7 @@ namespace DradaRex.Terminal.Windows
                     // Both the chosen folder and its bin subfolder are accepted. The folder itself
                     // wins when both contain SharpDevelop.exe.
                     var path = Path.Combine(dialog.SelectedPath, @"SharpDevelop.exe");
-                    var path2 = Path.Combine(dialog.SelectedPath, @"bin\SharpDevelop.exe");
+                    var binPath = Path.Combine(dialog.SelectedPath, @"bin\SharpDevelop.exe");
 
                     if (File.Exists(path))
                     {
@@ -67,9 +67,9 @@ namespace DradaRex.Terminal.Windows
                         DialogResult = true;
                         return;
                     }
-                    else if(File.Exists(path2))
+                    else if(File.Exists(binPath))
                     {
-                        SharpDevelopFilePath = path2;
+                        SharpDevelopFilePath = binPath;
                         DialogResult = true;
                         return;
                     }
