@@ -623,17 +623,17 @@ namespace DradaRex.Terminal.Windows
                     // For Big/Small and Even/Odd, the result depends only on the current price,
                     // never on OpenPrice. These cases never return null, so some colour is always
                     // shown.
-                    var digiteBigOpen = (decimal)Math.Pow(10, _symbol.Precision - 1);
-                    var valueAndDigitBig = _currentPrice * digiteBigOpen;
+                    var digitBigOpen = (decimal)Math.Pow(10, _symbol.Precision - 1);
+                    var valueAndDigitBig = _currentPrice * digitBigOpen;
                     // Worked example: with Precision 5 the multiplier is 10^4, so a price of
                     // 1.23457 becomes 12345.7. The fraction .7 times 10 gives 7, which counts as
                     // Big because it is at least 5. Only the last quoted digit decides the result.
                     var lastDigitBig = (valueAndDigitBig - decimal.Truncate(valueAndDigitBig)) * 10;
                     return (lastDigitBig >= 5);
                 case TradeCommand.BinarySmallOpen:  // Small
-                    var digiteSmallOpen = (decimal)Math.Pow(10, _symbol.Precision - 1);
-                    var valueAntDigitSmall = _currentPrice * digiteSmallOpen;
-                    var lastDigitSmall = (valueAntDigitSmall - decimal.Truncate(valueAntDigitSmall)) * 10;
+                    var digitSmallOpen = (decimal)Math.Pow(10, _symbol.Precision - 1);
+                    var valueAndDigitSmall = _currentPrice * digitSmallOpen;
+                    var lastDigitSmall = (valueAndDigitSmall - decimal.Truncate(valueAndDigitSmall)) * 10;
                     return (lastDigitSmall < 5);
                 case TradeCommand.BinaryEvenOpen:  // Even
                     var digitEvenOpen = (decimal)Math.Pow(10, _symbol.Precision);
