@@ -412,10 +412,10 @@ namespace DradaRex.Terminal.Windows
                     // the server's expiry. A negative remaining time leaves the display unchanged
                     // until the status changes.
                     DateTime serverNow = DateTime.Now + _position.ServerTimeDiff;
-                    double totalSec = (_position.ExpiryTime - serverNow).TotalSeconds;
-                    if (totalSec >= 0)
+                    double secondsRest = (_position.ExpiryTime - serverNow).TotalSeconds;
+                    if (secondsRest >= 0)
                     {
-                        roundProgress.CurrentSeconds = roundProgress.TotalSeconds - totalSec;
+                        roundProgress.CurrentSeconds = roundProgress.TotalSeconds - secondsRest;
                         UpdateCloseNowButtonContent();
                         UpdateProfitContent();
                     }
@@ -898,10 +898,10 @@ namespace DradaRex.Terminal.Windows
             }
 
             _binaryExpirationsView.Refresh();
-            BinaryExpirationInfo firstRangeExpiration = _binaryExpirationsView.Cast<BinaryExpirationInfo>().FirstOrDefault(exp => exp.PeriodSeconds == prevSelectedPeriod);
-            if (firstRangeExpiration != null)
+            BinaryExpirationInfo prevSelectedExpiration = _binaryExpirationsView.Cast<BinaryExpirationInfo>().FirstOrDefault(exp => exp.PeriodSeconds == prevSelectedPeriod);
+            if (prevSelectedExpiration != null)
             {
-                comboboxExpiration.SelectedItem = firstRangeExpiration;
+                comboboxExpiration.SelectedItem = prevSelectedExpiration;
             }
             else
             {
@@ -935,10 +935,10 @@ namespace DradaRex.Terminal.Windows
             }
 
             _binaryExpirationsView.Refresh();
-            BinaryExpirationInfo firstRangeExpiration = _binaryExpirationsView.Cast<BinaryExpirationInfo>().FirstOrDefault(exp => exp.PeriodSeconds == prevSelectedPeriod);
-            if (firstRangeExpiration != null)
+            BinaryExpirationInfo prevSelectedExpiration = _binaryExpirationsView.Cast<BinaryExpirationInfo>().FirstOrDefault(exp => exp.PeriodSeconds == prevSelectedPeriod);
+            if (prevSelectedExpiration != null)
             {
-                comboboxExpiration.SelectedItem = firstRangeExpiration;
+                comboboxExpiration.SelectedItem = prevSelectedExpiration;
             }
             else
             {
@@ -1037,9 +1037,9 @@ namespace DradaRex.Terminal.Windows
                     // This is the amount left from the stake when the bet loses. Early-close loss
                     // grows with elapsed time plus the commission. When that loss would exceed the
                     // amount left, closing is disabled.
-                    decimal profit = _position.Volume - _position.Volume * _position.LossPercent;
-                    decimal loss = profit * percent + _position.Volume * _position.ManualCloseCommissionPercent;
-                    if (loss > profit)
+                    decimal lossPayout = _position.Volume - _position.Volume * _position.LossPercent;
+                    decimal loss = lossPayout * percent + _position.Volume * _position.ManualCloseCommissionPercent;
+                    if (loss > lossPayout)
                     {
                         buttonClosePosition.IsEnabled = false;
                         textblockWinLoss.Text = string.Empty;
