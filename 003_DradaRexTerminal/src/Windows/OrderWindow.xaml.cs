@@ -714,13 +714,11 @@ namespace DradaRex.Terminal.Windows
                 }
                 else
                 {
-                    decimal volume = positionInfo.Volume;
-                    decimal deltaProfit = positionInfo.Profit;
                     string message = string.Format(Strings.MSG_PositionClosed,
                                                             positionInfo.Id, CustomEnumTypeConverter<TradeCommand>.GetDescription(positionInfo.Command),
-                                                            volume, positionInfo.Symbol, 
+                                                            positionInfo.Volume, positionInfo.Symbol, 
                                                             positionInfo.OpenPrice.ToString(_symbol.PriceFormat),
-                                                            deltaProfit.ToString(TradeManager.Instance.Account.CurrencyFormat));
+                                                            positionInfo.Profit.ToString(TradeManager.Instance.Account.CurrencyFormat));
 
 
                     App.ShowMessageBox(this, message);
