@@ -203,7 +203,7 @@ namespace DradaRex.Terminal.Windows
         {
             this.rowPendingOrderDetails.Height = new GridLength(this.comboBoxOrderType.SelectedIndex == 0 ? 0 : 30);
 
-            if (this.comboBoxOrderType.SelectedIndex == 1 && _symbol != null)
+            if (IsPendingOrder && _symbol != null)
             {
                 this.numericOpenPrice.Value = _symbol.RoundPrice(_symbol.Bid);
             }
