@@ -249,36 +249,36 @@ namespace DradaRex.Terminal.Windows
 
         private void InitializeTickChart()
         {
-            tickChart1.ValuesPrecision = (int)_symbol.Precision;
-            tickChart2.ValuesPrecision = (int)_symbol.Precision;
-            tickChart3.ValuesPrecision = (int)_symbol.Precision;
+            tickChartUpDown.ValuesPrecision = (int)_symbol.Precision;
+            tickChartRange.ValuesPrecision = (int)_symbol.Precision;
+            tickChartPosition.ValuesPrecision = (int)_symbol.Precision;
 
             var ticks = TradeManager.Instance.TicksCache.GetTicks(_symbol.Symbol);
             if (ticks != null)
             {
                 foreach (var tick in ticks)
                 {
-                    tickChart1.AddValue((double)tick.Bid, (double)tick.Ask);
-                    tickChart2.AddValue((double)tick.Bid, (double)tick.Ask);
+                    tickChartUpDown.AddValue((double)tick.Bid, (double)tick.Ask);
+                    tickChartRange.AddValue((double)tick.Bid, (double)tick.Ask);
                 }
 
                 // AdjustAxis is called only when the cache holds more ticks than the chart keeps,
                 // presumably to rescale after trimming.
-                if (ticks.Count > tickChart1.MaxValuesCount)
+                if (ticks.Count > tickChartUpDown.MaxValuesCount)
                 {
-                    tickChart1.AdjustAxis();
+                    tickChartUpDown.AdjustAxis();
                 }
 
-                if (ticks.Count > tickChart2.MaxValuesCount)
+                if (ticks.Count > tickChartRange.MaxValuesCount)
                 {
-                    tickChart2.AdjustAxis();
+                    tickChartRange.AdjustAxis();
                 }
             }
         }
 
         private void InitializeTickChartPosition()
         {
-            tickChart3.ValuesPrecision = (int)_symbol.Precision;
+            tickChartPosition.ValuesPrecision = (int)_symbol.Precision;
 
             if (_position.Status == BinaryPositionStatus.LIVE)
             {
@@ -287,14 +287,14 @@ namespace DradaRex.Terminal.Windows
                 {
                     foreach (var tick in ticks)
                     {
-                        tickChart3.AddValue((double)tick.Bid, (double)tick.Ask);
+                        tickChartPosition.AddValue((double)tick.Bid, (double)tick.Ask);
                     }
                 }
             }
             else
             {
                 // For a closed position only the final price is plotted, as both bid and ask.
-                tickChart3.AddValue((double)_position.CurrentPrice, (double)_position.CurrentPrice);
+                tickChartPosition.AddValue((double)_position.CurrentPrice, (double)_position.CurrentPrice);
             }
 
             if (_position.Command == TradeCommand.BinaryRangeOpen)
@@ -334,9 +334,9 @@ namespace DradaRex.Terminal.Windows
                     minLine.HeaderDrawStyle = HorizontalLineHeaderDrawStyle.None;
                 }
 
-                tickChart3.HorizontalLines.Add(minLine);
-                tickChart3.HorizontalLines.Add(maxLine);
-                tickChart3.AdjustAxis();
+                tickChartPosition.HorizontalLines.Add(minLine);
+                tickChartPosition.HorizontalLines.Add(maxLine);
+                tickChartPosition.AdjustAxis();
             }
             else
             {
@@ -353,8 +353,8 @@ namespace DradaRex.Terminal.Windows
                     HeaderDrawStyle = HorizontalLineHeaderDrawStyle.AboveLineAtLeft
                 };
 
-                tickChart3.HorizontalLines.Add(posLine);
-                tickChart3.AdjustAxis();
+                tickChartPosition.HorizontalLines.Add(posLine);
+                tickChartPosition.AdjustAxis();
             }
         }
 
@@ -377,12 +377,12 @@ namespace DradaRex.Terminal.Windows
                 _currentPrice = e.Ask;
                 if (_position == null)
                 {
-                    tickChart1.AddValue((double)e.Bid, (double)e.Ask);
-                    tickChart2.AddValue((double)e.Bid, (double)e.Ask);
+                    tickChartUpDown.AddValue((double)e.Bid, (double)e.Ask);
+                    tickChartRange.AddValue((double)e.Bid, (double)e.Ask);
 
                     // A minimum line still at 0 means the range bounds were never set because no
                     // tick had arrived yet. The first tick seeds them.
-                    if (GetCurrentBinaryGameType() == BinaryGameType.Range && tickChart2.HorizontalLines[0].Value == 0.0)
+                    if (GetCurrentBinaryGameType() == BinaryGameType.Range && tickChartRange.HorizontalLines[0].Value == 0.0)
                     {
                         InitializeRangeValues();
                     }
@@ -396,7 +396,7 @@ namespace DradaRex.Terminal.Windows
 
                     if (_position.Status == BinaryPositionStatus.LIVE)
                     {
-                        tickChart3.AddValue((double)e.Bid, (double)e.Ask);
+                        tickChartPosition.AddValue((double)e.Bid, (double)e.Ask);
                     }
                 }
             }
@@ -502,18 +502,18 @@ namespace DradaRex.Terminal.Windows
                     // are hidden and the max line is labelled as the predicted price.
                     if (expiration.RangeMin == 0 && expiration.RangeMax == 0)
                     {
-                        tickChart2.HorizontalLines[1].Header = Strings.GEN_PredictedPrice;
-                        tickChart2.HorizontalLines[0].ValueDrawStyle = HorizontalLineValueDrawStyle.None;
-                        tickChart2.HorizontalLines[0].HeaderDrawStyle = HorizontalLineHeaderDrawStyle.None;
+                        tickChartRange.HorizontalLines[1].Header = Strings.GEN_PredictedPrice;
+                        tickChartRange.HorizontalLines[0].ValueDrawStyle = HorizontalLineValueDrawStyle.None;
+                        tickChartRange.HorizontalLines[0].HeaderDrawStyle = HorizontalLineHeaderDrawStyle.None;
                     }
                     else
                     {
-                        tickChart2.HorizontalLines[1].Header = Strings.POS_MaxPrice;
-                        tickChart2.HorizontalLines[0].ValueDrawStyle = HorizontalLineValueDrawStyle.BelowLineAtRight;
-                        tickChart2.HorizontalLines[0].HeaderDrawStyle = HorizontalLineHeaderDrawStyle.BelowLineAtLeft;
+                        tickChartRange.HorizontalLines[1].Header = Strings.POS_MaxPrice;
+                        tickChartRange.HorizontalLines[0].ValueDrawStyle = HorizontalLineValueDrawStyle.BelowLineAtRight;
+                        tickChartRange.HorizontalLines[0].HeaderDrawStyle = HorizontalLineHeaderDrawStyle.BelowLineAtLeft;
                     }
 
-                    tickChart2.InvalidateMeasure();
+                    tickChartRange.InvalidateMeasure();
                 }
 
                 UpdatePayout();
@@ -521,7 +521,7 @@ namespace DradaRex.Terminal.Windows
             else
             {
                 textblockPayoutPercent.Text = "0";
-                textblockPayoutPercent2.Text = "0";
+                textblockRangePayoutPercent.Text = "0";
             }
         }
 
@@ -583,10 +583,10 @@ namespace DradaRex.Terminal.Windows
         {
             // The horizontal lines exist only after SwitchToRangeView has created them. Index 0 is
             // the minimum line and index 1 is the maximum line.
-            if (tickChart2.HorizontalLines.Count > 0 && updownPriceMax.Value != null)
+            if (tickChartRange.HorizontalLines.Count > 0 && updownPriceMax.Value != null)
             {
-                tickChart2.HorizontalLines[1].Value = (double)updownPriceMax.Value.Value;
-                tickChart2.AdjustAxis();
+                tickChartRange.HorizontalLines[1].Value = (double)updownPriceMax.Value.Value;
+                tickChartRange.AdjustAxis();
                 UpdatePayout();
             }
 
@@ -611,10 +611,10 @@ namespace DradaRex.Terminal.Windows
 
         private void updownPriceMin_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            if (tickChart2.HorizontalLines.Count > 0 && updownPriceMin.Value != null)
+            if (tickChartRange.HorizontalLines.Count > 0 && updownPriceMin.Value != null)
             {
-                tickChart2.HorizontalLines[0].Value = (double)updownPriceMin.Value.Value;
-                tickChart2.AdjustAxis();
+                tickChartRange.HorizontalLines[0].Value = (double)updownPriceMin.Value.Value;
+                tickChartRange.AdjustAxis();
                 UpdatePayout();
             }
 
@@ -778,14 +778,14 @@ namespace DradaRex.Terminal.Windows
                 decimal profit = expiration != null ? GetPayoutPercent(expiration) : 0;
 
                 textblockPayoutPercent.Text = (profit * 100m).ToString("N0");
-                textblockPayoutPercent2.Text = textblockPayoutPercent.Text;
+                textblockRangePayoutPercent.Text = textblockPayoutPercent.Text;
                 textblockPayoutValue.Text = (volume * (1.0m + profit)).ToString(_currencyFormat);
-                textblockPayoutValue2.Text = textblockPayoutValue.Text;
+                textblockRangePayoutValue.Text = textblockPayoutValue.Text;
             }
             else
             {
                 textblockPayoutValue.Text = "-";
-                textblockPayoutValue2.Text = textblockPayoutValue.Text;
+                textblockRangePayoutValue.Text = textblockPayoutValue.Text;
             }
         }
 
@@ -851,7 +851,7 @@ namespace DradaRex.Terminal.Windows
             gridOpenBinaryPosition.Visibility = Visibility.Collapsed;
             gridOpenRangeBinaryPosition.Visibility = Visibility.Visible;
 
-            if (tickChart2.HorizontalLines.Count == 0)
+            if (tickChartRange.HorizontalLines.Count == 0)
             {
                 HorizontalLine minLine = new HorizontalLine()
                 {
@@ -879,12 +879,12 @@ namespace DradaRex.Terminal.Windows
                     HeaderDrawStyle = HorizontalLineHeaderDrawStyle.AboveLineAtLeft
                 };
 
-                tickChart2.HorizontalLines.Add(minLine);
-                tickChart2.HorizontalLines.Add(maxLine);
+                tickChartRange.HorizontalLines.Add(minLine);
+                tickChartRange.HorizontalLines.Add(maxLine);
             }
 
             // The 0 sentinel set when the lines are created means "not yet seeded".
-            if (tickChart2.HorizontalLines[0].Value == 0)
+            if (tickChartRange.HorizontalLines[0].Value == 0)
             {
                 InitializeRangeValues();
             }
@@ -915,7 +915,7 @@ namespace DradaRex.Terminal.Windows
         {
             // This seeds a default range 5 to 15 points above the chart's MaxValue. It does
             // nothing until the chart holds a positive value.
-            decimal lastValue = (decimal)tickChart2.MaxValue;
+            decimal lastValue = (decimal)tickChartRange.MaxValue;
             if (lastValue > 0)
             {
                 updownPriceMax.Value = lastValue + _symbol.Point * 15;
