@@ -203,7 +203,7 @@ namespace DradaRex.Terminal.Windows
         {
             this.rowPendingOrderDetails.Height = new GridLength(this.comboBoxOrderType.SelectedIndex == 0 ? 0 : 30);
 
-            if (this.comboBoxOrderType.SelectedIndex == 1 && _symbol != null)
+            if (IsPendingOrder && _symbol != null)
             {
                 this.numericOpenPrice.Value = _symbol.RoundPrice(_symbol.Bid);
             }
@@ -446,11 +446,11 @@ namespace DradaRex.Terminal.Windows
             decimal trailingStop = numericTrailingStop.Value ?? 0M;
             decimal limitStopLevel = (decimal)_symbol.InstrumentInfo.LimitStopLevel * _symbol.Point;
 
-            var inputCheck = _symbol.ValidatePrice(stopLoss);
-            var inputCheck1 = _symbol.ValidatePrice(takeProfit);
-            var inputCheck2 = _symbol.ValidatePrice(trailingStop);
+            var isValidStopLoss = _symbol.ValidatePrice(stopLoss);
+            var isValidTakeProfit = _symbol.ValidatePrice(takeProfit);
+            var isValidTrailingStop = _symbol.ValidatePrice(trailingStop);
 
-            bool isValid = inputCheck && inputCheck1 && inputCheck2 && (numericLots.Value == _tradeItem.Volume);
+            bool isValid = isValidStopLoss && isValidTakeProfit && isValidTrailingStop && (numericLots.Value == _tradeItem.Volume);
             bool isValidVolume = true;
 
             // The volume is checked only when it differs from the position's volume; the original
@@ -714,13 +714,11 @@ namespace DradaRex.Terminal.Windows
                 }
                 else
                 {
-                    decimal volume = positionInfo.Volume;
-                    decimal deltaProfit = positionInfo.Profit;
                     string message = string.Format(Strings.MSG_PositionClosed,
                                                             positionInfo.Id, CustomEnumTypeConverter<TradeCommand>.GetDescription(positionInfo.Command),
-                                                            volume, positionInfo.Symbol, 
+                                                            positionInfo.Volume, positionInfo.Symbol, 
                                                             positionInfo.OpenPrice.ToString(_symbol.PriceFormat),
-                                                            deltaProfit.ToString(TradeManager.Instance.Account.CurrencyFormat));
+                                                            positionInfo.Profit.ToString(TradeManager.Instance.Account.CurrencyFormat));
 
 
                     App.ShowMessageBox(this, message);
