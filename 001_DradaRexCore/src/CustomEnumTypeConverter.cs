@@ -14,8 +14,7 @@ namespace DradaRex.Core
     public class CustomEnumTypeConverter<T> : TypeConverter where T : struct
     {
         /// <summary>
-        /// Static fields in a generic class exist once per closed type, so each T has its own cache
-        /// and its own flag.
+        /// Static fields in a generic class exist once per closed type, so each T has its own cache.
         /// </summary>
         private static readonly Dictionary<T, DisplayAttribute> _toStringLocalized = new Dictionary<T, DisplayAttribute>();
 
